@@ -1,0 +1,8 @@
+namespace Dalmelor.Torterio.Framework.Compress
+{
+    public interface ICompressHelper
+    {
+        byte[] Compress(byte[] byteWaitingCompressedArray, int intLength);
+        byte[] Decompress(byte[] byteWaitingDccompressedArray, int intLength);
+    }
+}
