@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Text;
+using Dalmelor.Torterio.Framework.Commander;
+using Dalmelor.Torterio.Framework.Common;
+using Dalmelor.Torterio.Framework.Compress;
+using Dalmelor.Torterio.Framework.Db;
+using Dalmelor.Torterio.Framework.Serialize;
+using Xunit;
+
+namespace Dalmelor.Torterio.Tests
+{
+    /// <summary>
+    /// F1 to F4: the command text protocol, compression, binary serialization and the wire wrappers.
+    /// </summary>
+    public class ProtocolAndSerializationTests
+    {
+        [Fact]
+        public void CommandTextProtocolRoundTrips()
+        {
+            string strRaw = new CommandArgsObj(CommandType.LOGIN, "alice", 42, "");
+            Assert.Equal("LOGIN alice,42,", strRaw);
+
+            CommandArgsObj udtParsed = strRaw;
+            Assert.Equal(CommandType.LOGIN, udtParsed.CommandType);
+            Assert.Equal(new[] { "alice", "42", "" }, udtParsed.CommandArgs);
+
+            CommandArgsObj udtBare = new CommandArgsObj();
+            Assert.True(udtBare.ParseRawCommandMessage("keep_alive"));
+            Assert.Equal(CommandType.KEEP_ALIVE, udtBare.CommandType);
+            Assert.False(udtBare.ParseRawCommandMessage("NO_SUCH_COMMAND a,b"));
+            Assert.Null((CommandArgsObj)"");
+
+            CommandResult udtResult = new CommandResult(CommandType.LOGIN_FAIL, false, "detail", CommandErrorCode.ArgumentError, "bad user");
+            CommandResultProxy udtProxy = udtResult;
+            CommandResult udtBack = (CommandResultProxy)MyMethods.BinaryDeserialize(MyMethods.BinarySerialize(udtProxy));
+            Assert.Equal(CommandType.LOGIN_FAIL, udtBack.CommandType);
+            Assert.False(udtBack.IsSucceed);
+            Assert.Equal("detail", udtBack.Result);
+            Assert.Equal(CommandErrorCode.ArgumentError, udtBack.CommandErrorCode);
+            Assert.Equal("bad user", udtBack.Message);
+        }
+
+        [Fact]
+        public void EachCompressorReadsWhatTheOthersWrite()
+        {
+            byte[] bytData = Encoding.UTF8.GetBytes(new string('x', 70000) + "end of drive test");
+            ICompressHelper udtPlain = new CompressHelper();
+            ICompressHelper udtGZip = new GZipCompressHelper();
+
+            byte[] bytPacked = udtPlain.Compress(bytData, bytData.Length);
+            Assert.True(bytPacked.Length < bytData.Length);
+            Assert.Equal(bytData, udtGZip.Decompress(bytPacked, bytPacked.Length));
+
+            bytPacked = udtGZip.Compress(bytData, bytData.Length);
+            Assert.Equal(bytData, MyMethods.Decompress(bytPacked));
+            Assert.Equal(bytData, TorterioUtils.Decompress(MyMethods.Compress(bytData)));
+            bytPacked = TorterioUtils.Compress(bytData);
+            Assert.Equal(bytData, udtPlain.Decompress(bytPacked, bytPacked.Length));
+            Assert.Null(udtGZip.Compress(null, 0));
+        }
+
+        [Fact]
+        public void BinarySerializationRoundTrips()
+        {
+            List<string> lstValue = new List<string> { "CDMA", "EVDO" };
+
+            SerializeHelper<List<string>> udtHelper = new SerializeHelper<List<string>>();
+            Assert.Equal(lstValue, udtHelper.Deserialize(udtHelper.Serialize(lstValue)));
+
+            SerializeWithZipHelper<List<string>> udtZipHelper = new SerializeWithZipHelper<List<string>>();
+            Assert.Equal(lstValue, udtZipHelper.Deserialize(udtZipHelper.Serialize(lstValue)));
+
+            byte[] bytWrapped = MyMethods.BinarySerialize(new SerializeObject<List<string>>(lstValue));
+            SerializeObject<List<string>> udtBack = (SerializeObject<List<string>>)TorterioUtils.BinaryDeserialize(bytWrapped);
+            Assert.Equal(lstValue, udtBack.Value);
+            Assert.Null(MyMethods.BinarySerialize(null));
+        }
+
+        [Fact]
+        public void WrappersSurviveSerializationBelowAndAboveTheCompressionThreshold()
+        {
+            foreach (int intCount in new[] { 3, 3000 })
+            {
+                string strValue = new string('k', intCount * 10);
+                byte[] bytString = MyMethods.BinarySerialize(new WrappedString(strValue));
+                Assert.Equal(strValue, (string)(WrappedString)MyMethods.BinaryDeserialize(bytString));
+
+                DataTable dtbTable = new DataTable("Kpi");
+                dtbTable.Columns.Add("Name", typeof(string));
+                dtbTable.Columns.Add("Value", typeof(double));
+                for (int intIndex = 0; intIndex < intCount; intIndex++)
+                {
+                    dtbTable.Rows.Add("Rx" + intIndex, intIndex * 0.5);
+                }
+                DataTable dtbBack = (WrappedDataTable)MyMethods.BinaryDeserialize(MyMethods.BinarySerialize(new WrappedDataTable(dtbTable)));
+                Assert.Equal(intCount, dtbBack.Rows.Count);
+                Assert.Equal((intCount - 1) * 0.5, dtbBack.Rows[intCount - 1]["Value"]);
+
+                DataSet dtsSet = new DataSet("Survey");
+                dtsSet.Tables.Add(dtbTable);
+                DataSet dtsBack = (WrappedDataSet)MyMethods.BinaryDeserialize(MyMethods.BinarySerialize(new WrappedDataSet(dtsSet)));
+                Assert.Equal("Rx" + (intCount - 1), dtsBack.Tables["Kpi"].Rows[intCount - 1]["Name"]);
+
+                if (intCount > 100)
+                {
+                    Assert.True(bytString.Length < strValue.Length / 10);
+                }
+            }
+            Assert.Null(AdoNetHelper.SerializeDataTable(null));
+            Assert.Null(AdoNetHelper.DeserializeDataSet(null));
+        }
+    }
+}
