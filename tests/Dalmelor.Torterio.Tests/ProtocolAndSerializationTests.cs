@@ -7,6 +7,7 @@ using Dalmelor.Torterio.Framework.Common;
 using Dalmelor.Torterio.Framework.Compress;
 using Dalmelor.Torterio.Framework.Db;
 using Dalmelor.Torterio.Framework.Serialize;
+using CommandType = Dalmelor.Torterio.Framework.Commander.CommandType;
 using Xunit;
 
 namespace Dalmelor.Torterio.Tests

@@ -403,7 +403,11 @@ namespace Dalmelor.Torterio.Framework.Common
         /// <summary>
         /// 语音质量差分析
         /// </summary>
-        VoiceQualityAnalysis = 4
+        VoiceQualityAnalysis = 4,
+        /// <summary>
+        /// 后处理分析
+        /// </summary>
+        Post = 5
     }
     #endregion
 

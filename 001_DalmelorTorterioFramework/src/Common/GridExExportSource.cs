@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Janus.Windows.GridEX;
-using Janus.Windows.GridEX.Export;
 
 namespace Dalmelor.Torterio.Framework.Common
 {
@@ -73,7 +72,7 @@ namespace Dalmelor.Torterio.Framework.Common
                     int j = 0;
                     foreach (GridEXColumn oneColumn in lstGridExColumn)
                     {
-                        args[i, j++] = m_gridExExport.GetRow(i).Cells[oneColumn];
+                        args[i, j++] = m_gridExExport.GetRow(i).Cells[oneColumn].Value;
                     }
                 }
 

@@ -201,6 +201,7 @@ namespace Dalmelor.Torterio.Framework.Db
                     {
                         dbcomm.Connection = m_dbcnnServerConnection;
                         dbcomm.CommandText = udtMoreQuerySql.Value;
+                        dbcomm.Transaction = m_dbtTransaction;
                         dbdadapter.SelectCommand = dbcomm;
                         dbdadapter.Fill(dset);
                     }

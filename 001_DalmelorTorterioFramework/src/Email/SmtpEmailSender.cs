@@ -88,7 +88,7 @@ namespace Dalmelor.Torterio.Framework.Email
 				// [MailMessage]
 				udtSmtpClient.Send(udtMail);
 			}
-			catch { }
+			catch { return false; }
 
 			return true;
 		}

@@ -6,7 +6,8 @@ namespace Dalmelor.Torterio.Framework.Serialize
 	/// 类，用于原始对象的序列化操作
 	/// </summary>
 	/// <typeparam name="T"></typeparam>
-	public class SerializeObject<T> : ISerializeObject<T>
+	[System.Serializable]
+	public class SerializeObject<T> : ISerializeObject<T>, ISerializable
 	{
 		/// <summary>
 		/// 构造函数

@@ -5,7 +5,6 @@ using Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using Janus.Windows.GridEX;
-using Janus.Windows.GridEX.Export;
 
 using Dalmelor.Torterio.Framework.Common;
 
@@ -123,7 +122,7 @@ namespace Dalmelor.Torterio.Framework.UI
                     {
                         for (int intColumnIndex = 0; intColumnIndex < lstColumnIndex.Count; intColumnIndex++)
                         {
-                            exlWorkSheet.Cells[intRowIndex + 2, intColumnIndex + 1] = this.m_gridExExport.GetRows()[intRowIndex].Cells[lstColumnIndex[intColumnIndex]];
+                            exlWorkSheet.Cells[intRowIndex + 2, intColumnIndex + 1] = this.m_gridExExport.GetRows()[intRowIndex].Cells[lstColumnIndex[intColumnIndex]].Value;
                         }
                         m_intExportProgress++;
 

@@ -12,7 +12,7 @@ namespace Dalmelor.Torterio.Framework.Common.ExcelScan
     {
         private ComboBox m_cbxSheetName = null;
         private GridEX m_gridExSheet = null;
-        private Application m_applExcel = null;
+        private Microsoft.Office.Interop.Excel.Application m_applExcel = null;
         private Workbook m_wkbExcelBook = null;
         private Worksheet m_wktWorksheet = null;
 

@@ -1,0 +1,62 @@
+// Stand-in for the Excel interop, backed by NPOI (not the vendor's code): the font of a block of cells.
+using System;
+using System.Globalization;
+using NPOI.HSSF.Util;
+using NPOI.SS.UserModel;
+
+namespace Microsoft.Office.Interop.Excel
+{
+    /// <summary>
+    /// The font of a block of cells.
+    /// </summary>
+    public class Font
+    {
+        #region Fields
+
+        private Range m_udtRange = null;
+        #endregion
+
+        #region Constructors
+
+        internal Font(Range udtRange)
+        {
+            m_udtRange = udtRange;
+        }
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// Font colour as Excel gives it, red + green * 256 + blue * 65536; an .xls file keeps the
+        /// nearest colour of its palette.
+        /// </summary>
+        public object Color
+        {
+            get
+            {
+                Workbook udtWorkbook = m_udtRange.m_udtWorksheet.m_udtWorkbook;
+                ICell udtCell = m_udtRange.GetCell(m_udtRange.m_intFirstRow, m_udtRange.m_intFirstColumn, false);
+                short intIndex = null == udtCell ? HSSFColor.Automatic.Index : udtCell.CellStyle.GetFont(udtWorkbook.m_udtHssf).Color;
+                HSSFColor udtColor = udtWorkbook.m_udtHssf.GetCustomPalette().GetColor(intIndex) ?? new HSSFColor.Black();
+                byte[] aryRgb = udtColor.GetTriplet();
+                return (double)(aryRgb[0] + aryRgb[1] * 256 + aryRgb[2] * 65536);
+            }
+            set
+            {
+                Workbook udtWorkbook = m_udtRange.m_udtWorksheet.m_udtWorkbook;
+                int intColor = Convert.ToInt32(Convert.ToDouble(value, CultureInfo.InvariantCulture));
+                HSSFColor udtColor = udtWorkbook.m_udtHssf.GetCustomPalette().FindSimilarColor(
+                    (byte)(intColor & 0xFF), (byte)((intColor >> 8) & 0xFF), (byte)((intColor >> 16) & 0xFF));
+                for (int intRow = m_udtRange.m_intFirstRow; intRow <= m_udtRange.m_intLastRow; intRow++)
+                {
+                    for (int intColumn = m_udtRange.m_intFirstColumn; intColumn <= m_udtRange.m_intLastColumn; intColumn++)
+                    {
+                        ICell udtCell = m_udtRange.GetCell(intRow, intColumn, true);
+                        udtCell.CellStyle = udtWorkbook.GetStyle(udtCell.CellStyle, "color", udtColor.Indexed.ToString(CultureInfo.InvariantCulture));
+                    }
+                }
+            }
+        }
+        #endregion
+    }
+}
