@@ -6,7 +6,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Dalmelor.Torterio.CellSiteManager;
 using Dalmelor.Torterio.Dtms.Common;
 using Dalmelor.Torterio.Framework;
 using Dalmelor.Torterio.Framework.Common;

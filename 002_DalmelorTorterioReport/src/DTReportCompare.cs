@@ -6,13 +6,9 @@ using System.Text;
 using System.Linq;
 using System.IO;
 using System.Runtime.CompilerServices;
-using Torterio.Nims.Common.NimsCommonInterface;
-using Torterio.Nims.Common.NimsCommonEnum;
 using Dalmelor.Torterio.Framework.Common;
 using Dalmelor.Torterio.Utility;
 using _Excel = Microsoft.Office.Interop.Excel;
-using Dalmelor.Torterio.Nims.Common;
-using Dalmelor.Torterio.Nims.Common.NimsCommonEnum;
 
 namespace Dalmelor.Torterio.Report
 {

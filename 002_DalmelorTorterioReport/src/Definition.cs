@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 
-using Dalmelor.Torterio.Framework.Common.Controls;
 
 namespace Dalmelor.Torterio.Report
 {

@@ -9,7 +9,6 @@ using System.Data;
 using Dalmelor.Torterio.Framework.Common;
 using Dalmelor.Torterio.Framework.Db;
 using Dalmelor.Torterio.Framework.Services.Reference.DbCommandServiceReference;
-using Dalmelor.Torterio.Framework.Services.Reference.ConfigServiceReference;
 using Dalmelor.Torterio.Utility;
 
 namespace Dalmelor.Torterio.Report

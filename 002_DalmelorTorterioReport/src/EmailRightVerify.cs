@@ -1,5 +1,6 @@
 using System;
 
+using Dalmelor.Torterio.Framework.Db;
 using Dalmelor.Torterio.Framework.Services.Reference.DbCommandServiceReference;
 
 namespace Dalmelor.Torterio.Report

@@ -6,10 +6,7 @@ using System.IO;
 using Dalmelor.Torterio.Utility;
 using Dalmelor.Torterio.Framework.UI;
 using Dalmelor.Torterio.Framework.Common;
-using Dalmelor.Torterio.Framework.IO;
 using Dalmelor.Torterio.Framework;
-using Dalmelor.Torterio.Framework.Util;
-using Dalmelor.Torterio.Framework.Reference.Common;
 using Dalmelor.Torterio.Dtms.Common;
 
 namespace Dalmelor.Torterio.Report

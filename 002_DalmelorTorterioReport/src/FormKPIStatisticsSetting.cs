@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Dalmelor.Torterio.Dtms.Common;
-using Dalmelor.Torterio.CellSiteManager;
 
 namespace Dalmelor.Torterio.Report
 {

@@ -8,7 +8,6 @@ using System.Xml;
 using Dalmelor.Torterio.Upm.PermissionManagerUtility;
 using Dalmelor.Torterio.Framework.Common;
 using Dalmelor.Torterio.Utility;
-using Dalmelor.Torterio.Framework.IO;
 using Dalmelor.Torterio.Framework;
 
 namespace Dalmelor.Torterio.Report

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using Dalmelor.Torterio.Framework;
-using Dalmelor.Torterio.Framework.Data;
 using Dalmelor.Torterio.Framework.Db;
-using Dalmelor.Torterio.Framework.ExceptionHandling;
 using Dalmelor.Torterio.Framework.Services;
 using Dalmelor.Torterio.Framework.Services.Reference.DbCommandServiceReference;
 using Dalmelor.Torterio.Utility;

@@ -4,24 +4,12 @@ namespace Dalmelor.Torterio.Report
     using System.Collections.Generic;
     using System.Data;
     using System.Windows.Forms;
-    using UPM.PermissionManagerUtility;
     using System.Collections;
     using Dalmelor.Torterio.Dtms.Common;
-    using Dalmelor.Torterio.Dtms.Common.CaptionItem;
-    using Dalmelor.Torterio.Dtms.Common.CftData;
-    using Dalmelor.Torterio.Dtms.Common.DataSourceFieldController;
-    using Dalmelor.Torterio.Dtms.Common.Skins;
     using Dalmelor.Torterio.Dtms.Common.Statistics;
-    using Dalmelor.Torterio.Dtms.Common.ThinClient;
-    using Dalmelor.Torterio.Dtms.Common.UploadInformation;
     using Dalmelor.Torterio.Framework;
     using Dalmelor.Torterio.Framework.Common;
-    using Dalmelor.Torterio.Framework.Controls;
-    using Dalmelor.Torterio.Framework.Controls.NodeInfoFilter;
-    using Dalmelor.Torterio.Framework.DataBlock;
     using Dalmelor.Torterio.Framework.Email;
-    using Dalmelor.Torterio.Framework.Properties;
-    using Dalmelor.Torterio.Framework.TableParse;
     using Dalmelor.Torterio.Utility;
     using Dalmelor.Torterio.Utility.Theme;
 
@@ -1060,7 +1048,7 @@ namespace Dalmelor.Torterio.Report
             SmtpEmailServerConfigure udtSmtpEmailServerConfigure = new SmtpEmailServerConfigure();
             // The SMTP configuration file is resolved in the temp special folder and must be
             // readable there before any send.
-            udtSmtpEmailServerConfigure.Initialize(MyPath.AdjustFileFullName(EmailReadOnly.SmtpMail_Configure_File_Name, SpecialFolderType.TEMP));
+            udtSmtpEmailServerConfigure.Initialize(MyPath.AdjustFileFullName(EmailReadOnly.SmtpMail_Configure_File_Name, SpecialFolderType.TemporaryFiles));
 
             m_udtEmailSender = new SmtpEmailSender(udtSmtpEmailServerConfigure);
         }
@@ -1075,7 +1063,7 @@ namespace Dalmelor.Torterio.Report
 
             // Subscribers are loaded on each send and appended to the recipient list, so repeated
             // sends on one instance add the same recipients again.
-            LoadSubscription(MyPath.AdjustFileFullName(@"EMailSubscribeInfo.XML", SpecialFolderType.TEMP));
+            LoadSubscription(MyPath.AdjustFileFullName(@"EMailSubscribeInfo.XML", SpecialFolderType.TemporaryFiles));
             return m_udtEmailSender.Send(m_udtEmailInfo, m_lstEmailUserInfo);
         }
 
