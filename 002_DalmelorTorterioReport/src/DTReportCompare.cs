@@ -50,6 +50,9 @@ namespace Dalmelor.Torterio.Report
             // The KPI series for A and B are followed by their B-minus-A series inside AddKPIData.
             AddKPIData(udtMultiReportDataStructA, udtMultiReportDataStructB);
             AddFileList(udtMultiReportDataStructA, udtMultiReportDataStructB);
+            m_udtExcelData.FillMultiKPIData();
+            m_udtExcelData.ExportReport(ReportNameConst.MULTI_KPI_REPORT_MACRO);
+            m_udtExcelData.ReleaseObject();
         }
 
         /// <summary>
@@ -1230,9 +1233,9 @@ namespace Dalmelor.Torterio.Report
             {
                 return strResult;
             }
-            // The difference is B minus A with two decimals and a '%' sign added. For example, A
-            // "150.0" and B "162.5" give "12.50%".
-            strResult = (Convert.ToDouble(strValueB) - Convert.ToDouble(strValueA)).ToString("F2") + "%";
+            // The difference is B minus A with two decimals, no unit. For example, A
+            // "150.0" and B "162.5" give "12.50".
+            strResult = (Convert.ToDouble(strValueB) - Convert.ToDouble(strValueA)).ToString("F2");
             return strResult;
         }
 

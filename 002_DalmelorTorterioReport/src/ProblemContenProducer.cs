@@ -32,11 +32,11 @@ namespace Dalmelor.Torterio.Report
                     xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "VoiceDeepCoverageCount", udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_strVoiceDeepCoverageCount);
                     xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "VoiceBasicCoverageCount", udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_strVoiceBasicCoverageCount);
                     xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "DataDeepCoverageCount", udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_strDataDeepCoverageCount);
-                    xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "BasicCoverageCount", udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblVoiceQuality.ToString());
+                    xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "BasicCoverageCount", udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_strDataBasicCoverageCount);
                     xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "ISVoiceTest", udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_strISVoiceTest);
                     xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "ISDataTest", udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_strISDataTest);
-                    xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "VoiceBasicCoverageRate", udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_strDataBasicCoverageRate);
-                    xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "DataDeepCoverageRate", udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblVoiceBasicCoverageRate.ToString());
+                    xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "VoiceBasicCoverageRate", udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_strVoiceBasicCoverageRate);
+                    xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "DataDeepCoverageRate", udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_strDataDeepCoverageRate);
                     xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "VoiceDeepCoverageRate", udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_strVoiceDeepCoverageRate);
                     xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "VoiceDropRate", udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_strVoiceDropRate);
 

@@ -306,11 +306,14 @@ namespace Dalmelor.Torterio.Report
             m_strVoiceStartCallCount = Convert.ToString(tempCallEventStruct.m_intCallStartCount);
             m_strVoiceCallSuccessCount = Convert.ToString(tempCallEventStruct.m_intCall_SetupCount);
             m_strVoiceDropCount = Convert.ToString(tempCallEventStruct.m_intInCall_DroppedCount + tempCallEventStruct.m_intOutCall_DroppedCount);
+            // ProduceProblemData reads the count and the rate as numbers, as the XML path fills them.
+            m_intDRopCount = tempCallEventStruct.m_intInCall_DroppedCount + tempCallEventStruct.m_intOutCall_DroppedCount;
             if (tempCallEventStruct.m_intCallStartCount != 0)
             {
                 // The rate is rounded to two decimals through a string: 2 of 3 calls gives 66.67.
                 m_dblTempAccessSuccessRate = Convert.ToDouble(Convert.ToDouble(tempCallEventStruct.m_intCall_SetupCount * 100d /
                     tempCallEventStruct.m_intCallStartCount).ToString("F2"));
+                m_dblAccessRate = m_dblTempAccessSuccessRate;
                 m_strVoiceAccessSuccessRate = Convert.ToString(m_dblTempAccessSuccessRate) + "%";
                 // The drop percent is treated as a fraction, so 0.05 is shown as 5%.
                 m_strVoiceDropRate = Convert.ToString(tempCallEventStruct.m_dblCall_DroppedPercent * 100d) + "%";
