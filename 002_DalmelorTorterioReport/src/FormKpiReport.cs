@@ -120,7 +120,6 @@ namespace Dalmelor.Torterio.Report
             udtDataStatisticExport.Clear();
             prbReport.Value = 100;
             Cursor.Current = Cursors.Default;
-            Close();
         }
     }
 }

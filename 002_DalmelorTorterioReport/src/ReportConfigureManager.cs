@@ -123,7 +123,7 @@ namespace Dalmelor.Torterio.Report
                             tempArrXmlNodeAdopter[0].DeleteNode();
                             foreach (string strStatisticsKPi in lstStatisticsKpis)
                             {
-                                tempArrXmlNodeAdopter[0].CreateOrUpdateSingleNode("StatisticsKPI", strStatisticsKPi);
+                                tempArrXmlNodeAdopter[0].CreateNewSingleNode("StatisticsKPI", strStatisticsKPi);
                             }
 
                             // The save happens only after every indicator has been written.
