@@ -20,6 +20,22 @@ namespace Dalmelor.Torterio.Dtms.Common
         /// <summary>
         /// 正常结束呼叫
         /// </summary>
-        EndOfCall = 1006
+        EndOfCall = 1006,
+        /// <summary>
+        /// EVDO接入成功
+        /// </summary>
+        AccessSuccess = 2001,
+        /// <summary>
+        /// EVDO接入失败
+        /// </summary>
+        AccessFailure = 2002,
+        /// <summary>
+        /// EVDO会话建立成功
+        /// </summary>
+        SessionSuccess = 2003,
+        /// <summary>
+        /// EVDO会话建立失败
+        /// </summary>
+        SessionFailure = 2004
     }
 }

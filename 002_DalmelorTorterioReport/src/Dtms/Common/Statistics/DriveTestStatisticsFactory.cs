@@ -9,10 +9,14 @@ namespace Dalmelor.Torterio.Dtms.Common.Statistics
         /// 根据技术号取得统计引擎
         /// </summary>
         /// <param name="intTechnologyID">技术号：1为CDMA，2为EVDO</param>
-        /// <returns>No technology has an engine yet, so this is null; callers then report no
+        /// <returns>Other technologies have no engine: null, and callers then report no
         /// statistics.</returns>
         public static IDriveTestStatistics GetDriveTestStatistics(int intTechnologyID)
         {
+            if (intTechnologyID == 1 || intTechnologyID == 2)
+            {
+                return new DriveTestStatistics(intTechnologyID);
+            }
             return null;
         }
     }
