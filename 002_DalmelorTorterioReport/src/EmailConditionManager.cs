@@ -35,7 +35,7 @@ namespace Dalmelor.Torterio.Report
             return m_lstEmailCondition;
         }
         /// <summary>
-        /// Expects /SubscribeInfo/Conditions with Name, Relation and ConditionValue children per
+        /// Expects /SubscribeInfo/Conditions with Name, Relation and Value children per
         /// entry; a missing node or bad number stops loading, keeping entries read so far.
         /// </summary>
         private void Load()
@@ -54,7 +54,7 @@ namespace Dalmelor.Torterio.Report
                     tempEmailCondition = new EmailCondition();
                     tempEmailCondition.m_strName = Convert.ToString(tempNode.SelectSingleNode("Name").InnerText);
                     tempEmailCondition.m_intRelation = Convert.ToInt32(tempNode.SelectSingleNode("Relation").InnerText);
-                    tempEmailCondition.m_dblValue = Convert.ToDouble(tempNode.SelectSingleNode("ConditionValue").InnerText);
+                    tempEmailCondition.m_dblValue = Convert.ToDouble(tempNode.SelectSingleNode("Value").InnerText);
                     m_lstEmailCondition.Add(tempEmailCondition);
                 }
                 

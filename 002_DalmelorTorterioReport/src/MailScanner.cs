@@ -89,7 +89,7 @@ namespace Dalmelor.Torterio.Report
                 SmtpClient client = new SmtpClient();
                 client.Host = udtEMailServer.m_strIPAddress;
                 client.Port = udtEMailServer.m_intPort;
-                client.Credentials = new System.Net.NetworkCredential(udtEMailServer.m_strIPAddress, udtEMailServer.m_strPassword); 
+                client.Credentials = new System.Net.NetworkCredential(udtEMailServer.m_strUserName, udtEMailServer.m_strPassword); 
                 client.DeliveryMethod = SmtpDeliveryMethod.Network;
 
                 // Send failures go only to the console, so callers cannot detect them.

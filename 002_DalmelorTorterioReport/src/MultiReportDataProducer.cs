@@ -267,6 +267,7 @@ namespace Dalmelor.Torterio.Report
         public void ProduceReportData(DataTable dtbTable, List<string> lstDTFullFileName, List<string> lstRelativePath, DataTable dtblEventData)
         {
             this.m_lstDtCSVFileName = lstDTFullFileName;
+            this.m_lstRelativePath = lstRelativePath;
             // Device IDs are looked up per file by the CSV name derived from the relative path.
             // lstRelativePath must be at least as long as lstDTFullFileName.
             List<int> lstDeviceID = GetDeviceID(lstDTFullFileName, lstRelativePath);
@@ -707,11 +708,11 @@ namespace Dalmelor.Torterio.Report
         {
             //取得循环结构
             string strMarkerLoop = "";
-            // Takes the text from the first "${Loop}" through the 10-character "${EndLoop}" marker
-            // plus one more character, which is where the +11 comes from. Only the first loop
+            // Takes the text from the first "${Loop}" through the end of the 10-character
+            // "${EndLoop}" marker, hence the +10. Only the first loop
             // block is found. If either marker is missing, IndexOf returns -1 and Substring
             // throws.
-            strMarkerLoop = strOldString.Substring(strOldString.IndexOf("${Loop}"), strOldString.IndexOf("${EndLoop}") - strOldString.IndexOf("${Loop}") + 11);
+            strMarkerLoop = strOldString.Substring(strOldString.IndexOf("${Loop}"), strOldString.IndexOf("${EndLoop}") - strOldString.IndexOf("${Loop}") + 10);
             return strMarkerLoop;
         }
 
@@ -874,7 +875,7 @@ namespace Dalmelor.Torterio.Report
                     if (m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_ISTrue == 1)
                     {
                         strProblemInfo = String.Format(ProblemString.ConnectionAttemptFailureNumMoreMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_intConnectionAttemptFailureNum, udtConditon.m_dblValue);
-                        lstProblemsHeader.Add(ProblemString.ConnectionReleaseFailureInChinese);
+                        lstProblemsHeader.Add(ProblemString.ConnectionAttemptFailureNumMoreInChinese);
                         lstProblems.Add(strProblemInfo);
                     }
                 }
@@ -883,7 +884,7 @@ namespace Dalmelor.Torterio.Report
                     if (m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_ISTrue == 1)
                     {
                         strProblemInfo = String.Format(ProblemString.ConnectionReleaseFailureMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_intConnectionReleaseFailureNum, udtConditon.m_dblValue);
-                        lstProblemsHeader.Add(ProblemString.ConnectionAttemptFailureNumMoreInChinese);
+                        lstProblemsHeader.Add(ProblemString.ConnectionReleaseFailureInChinese);
                         lstProblems.Add(strProblemInfo);
                     }
                 }

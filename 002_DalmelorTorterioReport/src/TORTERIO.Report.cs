@@ -661,6 +661,7 @@ namespace Dalmelor.Torterio.Report
                 // 30.833…, stored as 30.83 and shown as "30.83%".
                 this.m_dblVoiceQuality = System.Convert.ToDouble(((System.Convert.ToDouble(this.GetCountByThemeCondition(strVoiceQualityCondition)) * 100) / intCountBase).ToString("F2"));
                 this.m_strVoiceQuality = this.m_dblVoiceQuality + "%";
+                this.m_dblNewVoiceQuality = this.m_dblVoiceQuality;
             }
             else
             {
@@ -679,6 +680,7 @@ namespace Dalmelor.Torterio.Report
         {
             // The coverage sample count is the denominator for both the basic and the deep rate.
             this.m_strVoiceSampleCount = System.Convert.ToString(this.GetCountByThemeCondition(this.m_strCoverageSampleCountComputeCondition));
+            this.m_strCoverageSampleCount = this.m_strVoiceSampleCount;
             this.m_strVoiceBasicCoverageCondition = strVoiceBasicCoverageCondition;
             this.m_strVoiceDeepCoverageCondition = strVoiceDeepCoerageCondition;
             // Rates are only computed when the sample count is non-zero; otherwise the previous
@@ -690,11 +692,16 @@ namespace Dalmelor.Torterio.Report
                 // Example: 45 of 60 samples gives 75.
                 this.m_dblVoiceBasicCoverageRate = System.Convert.ToDouble((System.Convert.ToDouble(this.m_strVoiceBasicCoverageCount) * 100.0 / System.Convert.ToDouble(this.m_strVoiceSampleCount)).ToString("F2"));
                 this.m_strVoiceBasicCoverageRate = this.m_dblVoiceBasicCoverageRate + "%";
+                this.m_dblCoverage1Rate = this.m_dblVoiceBasicCoverageRate;
+                this.m_strCoverage1Count = this.m_strVoiceBasicCoverageCount;
+                this.m_strCoverage1Rate = this.m_dblVoiceBasicCoverageRate.ToString("F2");
 
                 this.m_strVoiceDeepCoverageCount = System.Convert.ToString(this.GetCountByThemeCondition(strVoiceDeepCoerageCondition));//语音测试覆盖2计算结果
                 // The deep rate keeps only its text form; unlike the basic rate, no double is
                 // stored for it.
                 this.m_strVoiceDeepCoverageRate = (System.Convert.ToDouble(this.m_strVoiceDeepCoverageCount) * 100.0 / System.Convert.ToDouble(this.m_strVoiceSampleCount)).ToString("F2") + "%";
+                this.m_strCoverage2Count = this.m_strVoiceDeepCoverageCount;
+                this.m_strCoverage2Rate = this.m_strVoiceDeepCoverageRate.TrimEnd('%');
             }
         }
 

@@ -33,7 +33,7 @@ namespace Dalmelor.Torterio.Tests
             }
         }
 
-        private static string DecodeBase64Part(string strMail, string strPartHeader)
+        internal static string DecodeBase64Part(string strMail, string strPartHeader)
         {
             int intStart = strMail.IndexOf("\n\n", strMail.IndexOf(strPartHeader, StringComparison.OrdinalIgnoreCase)) + 2;
             string strBase64 = strMail.Substring(intStart, strMail.IndexOf("\n\n", intStart) - intStart);

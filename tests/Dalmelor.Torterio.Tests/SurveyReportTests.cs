@@ -1,22 +1,27 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml;
 using Dalmelor.Torterio.Dtms.Common;
 using Dalmelor.Torterio.Dtms.Common.Statistics;
 using Dalmelor.Torterio.Framework.Common;
+using Dalmelor.Torterio.Framework.Db;
+using Dalmelor.Torterio.Framework.Services.Reference.DbCommandServiceReference;
 using Dalmelor.Torterio.Report;
 using Dalmelor.Torterio.Utility;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Xunit;
+using Worksheet = Microsoft.Office.Interop.Excel.Worksheet;
 
 namespace Dalmelor.Torterio.Tests
 {
     /// <summary>
-    /// R8 call-event report, R10 problem-content file, R11 comparison of two survey reports.
+    /// R7 survey report, R8 call-event report, R9 survey mail body and mail info, R10 problem-content file,
+    /// R11 comparison of two survey reports.
     /// </summary>
     public class SurveyReportTests
     {
@@ -254,6 +259,185 @@ namespace Dalmelor.Torterio.Tests
             Dictionary<string, string> dicTable = ReadSheet(strReport, "4");
             Assert.Equal("FileInfoA|north1.csv", dicTable["A1"] + "|" + dicTable["C3"]);
             Assert.Equal("south2.csv", dicTable["C" + (int.Parse(dicTable.First(kv => kv.Value == "FileInfoB").Key.Substring(1)) + 3)]);
+        }
+
+        /// <summary>
+        /// Four CDMA samples: all are coverage samples; Coverage1 holds for rows 1 and 3 (50.00), Coverage2
+        /// for rows 1-3 (75.00), Ec/Io &gt;= -12 and FER &lt;= 3 for rows 1 and 3 (50.00); RX Power averages -86.75.
+        /// </summary>
+        private static readonly string[] m_aryRoute = { "RX Power,TX Power,Strongest Ec/Io,F-FCH FER,PN", "-70,0,-6,1,12", "-92,18,-13,5,36", "-85,10,-10,2,12", "-100,25,-16,4,36" };
+
+        private static DataTable RouteTable(string[] aryLine)
+        {
+            DataTable dtbRoute = new DataTable();
+            foreach (string strColumn in aryLine[0].Split(','))
+            {
+                dtbRoute.Columns.Add(strColumn, typeof(double));
+            }
+            foreach (string strLine in aryLine.Skip(1))
+            {
+                dtbRoute.Rows.Add(strLine.Split(',').Select(v => (object)double.Parse(v, CultureInfo.InvariantCulture)).ToArray());
+            }
+            return dtbRoute;
+        }
+
+        /// <summary>
+        /// The database rows of one uploaded drive-test file (ParseFileName strFile) in a region and location
+        /// of its own; every key is intID, the uploader is "u" + intID. A null strFile removes them.
+        /// </summary>
+        private static void DriveTestFileRows(int intID, string strFile, string strRegion, int intTechnology, string strTechnology)
+        {
+            string strSql = (null == strFile)
+                ? "DELETE FROM T_Location WHERE LocationID = @ID; DELETE FROM T_Region WHERE RegionID = @ID; DELETE FROM T_User WHERE UserID = @ID;"
+                + " DELETE FROM T_DriveTest_FileInfo WHERE FileID = @ID; DELETE FROM T_DriveTest_DeviceInfo WHERE DeviceID = @ID; DELETE FROM DEF_TestMode WHERE TestModeID = @ID;"
+                + " DELETE FROM T_DriveTest_TestMode WHERE TestModeID = @ID; DELETE FROM DEF_ServiceOption WHERE ServiceOptionID = @ID; DELETE FROM T_DriveTest_ServiceOption WHERE TestModeID = @ID"
+                : "INSERT INTO T_Location VALUES (@ID, @Region); INSERT INTO T_Region VALUES (@ID, @ID); INSERT INTO T_User(UserID, LoginName, UserName) VALUES (@ID, @User, @User);"
+                + " INSERT INTO T_DriveTest_FileInfo(FileID, OriginalFileName, ImportUserName, FileSize, RegionID) VALUES (@ID, @File, @User, 2048000, @ID);"
+                + " INSERT INTO T_DriveTest_DeviceInfo VALUES (@ID, @ID, @File, 'UE-7', '460030000000007', '2024-05-06 08:00:00', '2024-05-06 09:30:00', @Technology);"
+                + " INSERT IGNORE INTO DEF_NeTechnology VALUES (@Technology, @TechnologyName); INSERT INTO DEF_TestMode VALUES (@ID, 'Voice');"
+                + " INSERT INTO T_DriveTest_TestMode VALUES (@ID, @ID, @ID); INSERT INTO DEF_ServiceOption VALUES (@ID, 'Speech'); INSERT INTO T_DriveTest_ServiceOption VALUES (@ID, @ID)";
+            using (IDbCommandService udtDbCommandService = DbCommandServiceFactory.Create())
+            {
+                Assert.True(udtDbCommandService.ExecuteNoQuerySQLWithParams(strSql, new[] { new DbParam("@ID", DbType.Int32, intID),
+                    new DbParam("@Region", DbType.String, strRegion), new DbParam("@User", DbType.String, "u" + intID), new DbParam("@File", DbType.String, strFile),
+                    new DbParam("@Technology", DbType.Int32, intTechnology), new DbParam("@TechnologyName", DbType.String, strTechnology) }));
+            }
+        }
+
+        [Fact]
+        public void SurveyReportFromFilesOrTablesFillsTheTemplateAndHandsTheHostItsSheets()
+        {
+            string strFolder = NewFolder();
+            List<string> lstFile = new List<string> { Path.Combine(strFolder, "west.csv") };
+            List<string> lstEventFile = new List<string> { Path.Combine(strFolder, "west_Event.xml") };
+            File.WriteAllLines(lstFile[0], m_aryRoute);
+            // 4 attempts: 1 failed, 1 dropped and 2 ended, so 3 set up (75.00) and 1 of 3 dropped (33.33).
+            DataTable dtbEvent = EventTable(EventType.EndOfCall, "Incoming", EventType.DroppedCall, "Outgoing", EventType.FailedCall, "Outgoing", EventType.EndOfCall, "Outgoing");
+            dtbEvent.WriteXml(lstEventFile[0]);
+            DataTable dtbRoute = RouteTable(m_aryRoute);
+
+            foreach (bool blnTables in new[] { false, true })
+            {
+                string strName = "w" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                List<object> lstGot = new List<object>();
+                using (FormMultiReport frmReport = new FormMultiReport())
+                {
+                    frmReport.FillMultiKPIDataEvent += (lstDtFile, objSheet, intTechnology, dtbData) =>
+                    {
+                        lstGot.AddRange(new object[] { lstDtFile, intTechnology, dtbData });
+                        ((Worksheet)objSheet).Cells[1, 1] = "KPIs in " + ((Worksheet)objSheet).Name;
+                    };
+                    frmReport.FillCallEventDataEvent += (lstDtEvent, dtbData, objSheet) =>
+                    {
+                        lstGot.AddRange(new object[] { lstDtEvent, dtbData });
+                        ((Worksheet)objSheet).Cells[1, 1] = "Events in " + ((Worksheet)objSheet).Name;
+                    };
+                    if (blnTables)
+                    {
+                        frmReport.Initialize(dtbRoute, lstFile, new List<string> { strName + ".csv" }, dtbEvent, 1);
+                    }
+                    else
+                    {
+                        frmReport.Initialize(lstFile, new List<string> { strName + ".csv" }, lstEventFile, 1);
+                    }
+                }
+
+                Assert.Equal(5, lstGot.Count);
+                Assert.Same(lstFile, lstGot[0]);
+                Assert.Equal(1, lstGot[1]);
+                Assert.Same(blnTables ? dtbRoute : null, lstGot[2]);
+                Assert.Equal(blnTables ? new List<string>() : lstEventFile, lstGot[3]);
+                Assert.Same(blnTables ? dtbEvent : null, lstGot[4]);
+                string strReport = Directory.GetFiles(Path.GetTempPath(), strName + "_*.xls").Single();
+                Dictionary<string, string> dicSummary = ReadSheet(strReport, "SummaryData");
+                Func<string, string> funValues = n => string.Join("|", n.Split(' ').Select(h => Header(dicSummary, h)));
+                Assert.Equal("50.00%|75.00%|4|2|50.00%|50.00%", funValues("Coverage1Rate Coverage2Rate CoverageSampleCount Coverage1Count ConnectEcIoRate VoiceQualityRate"));
+                Assert.Equal("75.00%|33.33%|4|3|1", funValues("CallSetupSuccessRate CallDropRate CallAttemptCount CallSetupCount CallDropCount"));
+                Assert.Equal("-86.75|12,36|12|0.00km", funValues("AvgRxPower PNList MainPN TestMileage"));
+                Assert.Equal("RX Power >= -90 AND TX Power <= 15 AND Strongest Ec/Io >= -12", Header(dicSummary, "Coverage1"));
+                Assert.Equal(strName + ".csv", ReadSheet(strReport, "FileInfo")["C3"]);
+                Assert.Equal("KPIs in MultiKPIData", ReadSheet(strReport, "MultiKPIData")["A1"]);
+                Assert.Equal("Events in CallEventData", ReadSheet(strReport, "CallEventData")["A1"]);
+                File.Delete(strReport);
+            }
+        }
+
+        [Fact]
+        public void MailBodyAndMailInfoCarryTheComputedValuesProblemsAndRegion()
+        {
+            // The shipped problem conditions are written back with CallDrop raised to 2, and restored at the end.
+            string strConditionFile = PathReadonly.m_strConfigurePath + @"\ProblemAnalysisCondition.xml";
+            string strShipped = File.ReadAllText(strConditionFile);
+            ProblemAnalysisCondition udtCondition = new ProblemAnalysisCondition();
+            udtCondition.Read();
+            udtCondition.GetProbleCondition(ConditionConst.CALL_DROP).m_dblValue = 2;
+            udtCondition.Write();
+            int intID = new Random().Next(100000, 900000);
+            string strFolder = NewFolder();
+            string strCdma = "east" + intID;
+            string strEvdo = "dnorth" + intID;
+            try
+            {
+                DriveTestFileRows(intID, strCdma + ".csv", "East", 1, "CDMA");
+                DriveTestFileRows(intID + 1, strEvdo + ".csv", "North", 2, "EVDO");
+                udtCondition = new ProblemAnalysisCondition();
+                udtCondition.Read();
+                Assert.Equal(8, udtCondition.CondttionList.Count);
+                Assert.Equal(2, udtCondition.GetProbleCondition(ConditionConst.CALL_DROP).m_dblValue);
+
+                // CDMA from the host's tables: 5 calls, 4 set up (80), 2 of them dropped (50%).
+                MultiReportDataProducer udtProducer = new MultiReportDataProducer();
+                udtProducer.ProduceReportData(RouteTable(m_aryRoute), new List<string> { Path.Combine(strFolder, strCdma + ".csv") }, new List<string> { strCdma + ".csv" },
+                    EventTable(EventType.EndOfCall, "Incoming", EventType.DroppedCall, "Incoming", EventType.DroppedCall, "Outgoing", EventType.FailedCall, "Outgoing", EventType.EndOfCall, "Outgoing"));
+                udtProducer.AnalyseTrouble(1);
+                udtProducer.ProduceEmailBodyByTemplate(1);
+                string strBody = File.ReadAllText(Path.Combine(strFolder, strCdma + "_MailBody.html"));
+                foreach (string strText in new[] { "Drive Survey of City East. By", "<p>[*]Call drop,Count = 2( >= 2)<br><br>[*]Low call setup rate,Call setup success rate = 80( <= 90)<br><br>",
+                    "Basic Cover Rate = 50( <= 90)", "Voice quality = 50( <= 90)", "<td>Region</td><td>East</td>", "<td>1</td><td>" + strCdma + ".csv</td><td>East</td><td>2.000MB</td><td>460030000000007</td>",
+                    "<td>Coverage rate 1</td><td>50.00</td>", "<td>Coverage rate 2</td><td>75.00</td>", "<td>Coverage samples</td><td>4</td>", "<td>Coverage 1 samples</td><td>2</td>",
+                    "<td>Voice quality</td><td>50%</td>", "<td>Call setup success rate</td><td>80%</td>", "<td>Call drop rate</td><td>50%</td>",
+                    "<td>Call attempts</td><td>5</td>", "<td>Calls set up</td><td>4</td>", "<td>Call drops</td><td>2</td>" })
+                {
+                    Assert.Contains(strText, strBody);
+                }
+                MailInfo udtMail = new MailInfo();
+                udtMail.LoadXml(Path.Combine(strFolder, strCdma + "_MailInfo.xml"));
+                Assert.Equal(intID, udtMail.m_intRegionID);
+                Assert.StartsWith("Drive Survey of City East [Call drop,Low call setup rate,Poor coverage,Low voice quality", udtMail.m_strMailSubject);
+                Assert.Contains("] by u" + intID + ",Test Time:", udtMail.m_strMailSubject);
+                Assert.Equal("CallDrop|AccessSuccessRate", string.Join("|", udtMail.m_lstConditionStruct.Take(2).Select(c => c.m_strConditionName)));
+
+                // EVDO from drive-test and event files: 3 of 4 samples covered; 4 connection attempts, 1 failed,
+                // 1 of 3 released by a drop; 1 of 2 accesses and 1 of 1 sessions succeeded.
+                string strEvdoCsv = Path.Combine(strFolder, strEvdo + ".csv");
+                File.WriteAllLines(strEvdoCsv, new[] { "Best Ec/Io,PN", "-8,100", "-13,200", "-11,100", "-6,300" });
+                string strEvdoEvent = Path.Combine(strFolder, strEvdo + "_Event.xml");
+                EventTable(EventType.FailedCall, "", EventType.DroppedCall, "", EventType.EndOfCall, "", EventType.EndOfCall, "",
+                    EventType.AccessSuccess, "", EventType.AccessFailure, "", EventType.SessionSuccess, "").WriteXml(strEvdoEvent);
+                udtProducer = new MultiReportDataProducer();
+                Assert.True(udtProducer.ProduceReportData(new List<string> { strEvdoCsv }, new List<string> { strEvdo + ".csv" }, new List<string> { strEvdoEvent }, 2));
+                udtProducer.AnalyseTrouble(2);
+                udtProducer.ProduceEmailBodyByTemplate(2);
+                strBody = File.ReadAllText(Path.Combine(strFolder, strEvdo + "_MailBody.html"));
+                foreach (string strText in new[] { "Drive Survey of City North. By", "[*]Connection Attempt Failure,Count = 1( >= 1)", "[*]Connection Release Failure,Count = 1( >= 1)",
+                    "[*]Poor coverage,Cover Rate = 75( <= 90)", "<td>Region</td><td>North</td>", "<td>1</td><td>" + strEvdo + ".csv</td><td>North</td><td>2.00MB</td>",
+                    "<td>Coverage rate</td><td>75.00</td><td>Best Ec/Io >= -12</td>", "<td>Covered samples</td><td>3</td>", "<td>Coverage samples</td><td>4</td><td>Best Ec/Io present</td>",
+                    "<td>PN list</td><td>100, 200, 300</td>", "<td>Connection attempt success rate</td><td>75.00</td>", "<td>Connection release success rate</td><td>66.67</td>",
+                    "<td>Access attempt success rate</td><td>50.00</td>", "<td>Session attempt success rate</td><td>100.00</td>" })
+                {
+                    Assert.Contains(strText, strBody);
+                }
+                udtMail = new MailInfo();
+                udtMail.LoadXml(Path.Combine(strFolder, strEvdo + "_MailInfo.xml"));
+                Assert.Equal(intID + 1, udtMail.m_intRegionID);
+                Assert.StartsWith("Drive Survey of City North [ Connection Attempt Failure , Connection Release Failure ,Poor coverage ] by u" + (intID + 1), udtMail.m_strMailSubject);
+            }
+            finally
+            {
+                File.WriteAllText(strConditionFile, strShipped);
+                DriveTestFileRows(intID, null, null, 0, null);
+                DriveTestFileRows(intID + 1, null, null, 0, null);
+            }
         }
     }
 }
