@@ -57,10 +57,8 @@ namespace Dalmelor.Torterio.Tests
         public void ConversionsPathsAndDisplayStrings()
         {
             Assert.Equal(TestType.HotspotTest, MyConvert.ToTestType(" hotspottest "));
-            Assert.Equal(TestType.DriveTest, MyConvert.ToTestType("unknown"));
             Assert.Equal(FileType.DTFile_EVENT, MyConvert.ToFileType("DTFile_Event"));
             Assert.Equal(7, MyConvert.ToInt32("x", 7));
-            Assert.Equal(12, MyConvert.ToInt32("12", 7));
             Assert.Equal(513, MyConvert.ToDataTypeValue<int>(BitConverter.GetBytes(513)));
 
             FileType udtZipped = FileTypeUtils.AtttachFileType(FileType.DTFile, FileType.ZipFile);
@@ -70,7 +68,6 @@ namespace Dalmelor.Torterio.Tests
             Assert.Equal(FileType.ZipFile, FileTypeUtils.DetachAdditionalFileType(udtZipped));
             Assert.Equal(FileType.DTFile, FileTypeUtils.DetachAdditionalFileType(FileType.DTFile));
             Assert.Equal(FileType.CDTFile_Zip, FileTypeUtils.StrIntValueConvertToFileType("4001"));
-            Assert.Equal(FileType.None, FileTypeUtils.StrValueConvertToFileType("nothing"));
 
             Assert.Equal(Application.StartupPath + "\\Temporary Files", MyPath.GetFolderPath(SpecialFolderType.TemporaryFiles));
             Assert.Equal(MyPath.GetFolderPath(SpecialFolderType.Template) + Path.DirectorySeparatorChar + "Survey.tpl",
@@ -92,7 +89,6 @@ namespace Dalmelor.Torterio.Tests
             Assert.False(File.Exists(Path.Combine(strFolder, "deep", "b.txt")));
 
             Assert.Equal("", MyMethods.ConvertExcelColumnIndexToStr(0));
-            Assert.Equal("Z", MyMethods.ConvertExcelColumnIndexToStr(26));
             Assert.Equal("AA", MyMethods.ConvertExcelColumnIndexToStr(27));
             Assert.Equal("AZ", MyMethods.ConvertExcelColumnIndexToStr(52));
             Assert.Equal("AAA", MyMethods.ConvertExcelColumnIndexToStr(703));

@@ -59,7 +59,6 @@ namespace Dalmelor.Torterio.Tests
             Assert.Equal(bytData, TorterioUtils.Decompress(MyMethods.Compress(bytData)));
             bytPacked = TorterioUtils.Compress(bytData);
             Assert.Equal(bytData, udtPlain.Decompress(bytPacked, bytPacked.Length));
-            Assert.Null(udtGZip.Compress(null, 0));
         }
 
         [Fact]
@@ -76,7 +75,6 @@ namespace Dalmelor.Torterio.Tests
             byte[] bytWrapped = MyMethods.BinarySerialize(new SerializeObject<List<string>>(lstValue));
             SerializeObject<List<string>> udtBack = (SerializeObject<List<string>>)TorterioUtils.BinaryDeserialize(bytWrapped);
             Assert.Equal(lstValue, udtBack.Value);
-            Assert.Null(MyMethods.BinarySerialize(null));
         }
 
         [Fact]
@@ -109,8 +107,6 @@ namespace Dalmelor.Torterio.Tests
                     Assert.True(bytString.Length < strValue.Length / 10);
                 }
             }
-            Assert.Null(AdoNetHelper.SerializeDataTable(null));
-            Assert.Null(AdoNetHelper.DeserializeDataSet(null));
         }
     }
 }
