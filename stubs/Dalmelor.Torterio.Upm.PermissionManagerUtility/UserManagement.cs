@@ -78,7 +78,8 @@ namespace Dalmelor.Torterio.Upm.PermissionManagerUtility
         {
             foreach (DataRow dtrRow in Query(strSql).Rows)
             {
-                if (Convert.ToString(dtrRow[strColumnName]) == Convert.ToString(objValue))
+                // Case-insensitive, as the database's default collation compares LoginName
+                if (string.Equals(Convert.ToString(dtrRow[strColumnName]), Convert.ToString(objValue), StringComparison.OrdinalIgnoreCase))
                 {
                     return dtrRow;
                 }

@@ -6,13 +6,18 @@ namespace Janus.Windows.GridEX
     /// </summary>
     public class GridEXRow
     {
+        #region Fields
         private GridEXCellCollection m_lstCells = null;
+        #endregion
 
+        #region Constructor
         internal GridEXRow(GridEX gridOwner, object[] aryValues)
         {
             m_lstCells = new GridEXCellCollection(gridOwner, aryValues);
         }
+        #endregion
 
+        #region Properties
         /// <summary>
         /// Cells of the row.
         /// </summary>
@@ -20,6 +25,7 @@ namespace Janus.Windows.GridEX
         {
             get { return m_lstCells; }
         }
+        #endregion
     }
 
     /// <summary>
@@ -27,13 +33,18 @@ namespace Janus.Windows.GridEX
     /// </summary>
     public class GridEXCell
     {
+        #region Fields
         private object m_objValue = null;
+        #endregion
 
+        #region Constructor
         internal GridEXCell(object objValue)
         {
             m_objValue = objValue;
         }
+        #endregion
 
+        #region Properties
         /// <summary>
         /// Value held by the cell.
         /// </summary>
@@ -41,6 +52,7 @@ namespace Janus.Windows.GridEX
         {
             get { return m_objValue; }
         }
+        #endregion
     }
 
     /// <summary>
@@ -48,9 +60,12 @@ namespace Janus.Windows.GridEX
     /// </summary>
     public class GridEXCellCollection
     {
+        #region Fields
         private GridEX m_gridOwner = null;
         private GridEXCell[] m_aryCells = null;
+        #endregion
 
+        #region Constructor
         internal GridEXCellCollection(GridEX gridOwner, object[] aryValues)
         {
             m_gridOwner = gridOwner;
@@ -60,7 +75,9 @@ namespace Janus.Windows.GridEX
                 m_aryCells[intIndex] = new GridEXCell(aryValues[intIndex]);
             }
         }
+        #endregion
 
+        #region Indexers
         /// <summary>
         /// The cell under the column at the given position.
         /// </summary>
@@ -76,5 +93,6 @@ namespace Janus.Windows.GridEX
         {
             get { return m_aryCells[m_gridOwner.RootTable.Columns.IndexOf(udtColumn)]; }
         }
+        #endregion
     }
 }

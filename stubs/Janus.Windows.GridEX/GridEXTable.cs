@@ -10,8 +10,11 @@ namespace Janus.Windows.GridEX
     /// </summary>
     public class GridEXTable
     {
+        #region Fields
         private GridEXColumnCollection m_lstColumns = new GridEXColumnCollection();
+        #endregion
 
+        #region Properties
         /// <summary>
         /// Columns of the table.
         /// </summary>
@@ -19,6 +22,7 @@ namespace Janus.Windows.GridEX
         {
             get { return m_lstColumns; }
         }
+        #endregion
     }
 
     /// <summary>
@@ -85,7 +89,9 @@ namespace Janus.Windows.GridEX
     /// </summary>
     public class GridEXColumnCollection : IEnumerable<GridEXColumn>
     {
+        #region Fields
         private List<GridEXColumn> m_lstColumns = new List<GridEXColumn>();
+        #endregion
 
         #region Members
         /// <summary>

@@ -19,7 +19,6 @@ namespace Microsoft.Office.Interop.Excel
         #region Fields
 
         private Workbooks m_udtWorkbooks = null;
-        private bool m_blnVisible = false;
         #endregion
 
         #region Constructors
@@ -49,10 +48,8 @@ namespace Microsoft.Office.Interop.Excel
         /// </summary>
         public bool Visible
         {
-            get { return m_blnVisible; }
             set
             {
-                m_blnVisible = value;
                 if (value)
                 {
                     foreach (Workbook udtWorkbook in new List<Workbook>(m_udtWorkbooks.m_lstWorkbook))

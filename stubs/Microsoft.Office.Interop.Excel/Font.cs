@@ -27,20 +27,11 @@ namespace Microsoft.Office.Interop.Excel
         #region Properties
 
         /// <summary>
-        /// Font colour as Excel gives it, red + green * 256 + blue * 65536; an .xls file keeps the
-        /// nearest colour of its palette.
+        /// Sets the font colour, given as Excel takes it, red + green * 256 + blue * 65536; an .xls
+        /// file keeps the nearest colour of its palette.
         /// </summary>
         public object Color
         {
-            get
-            {
-                Workbook udtWorkbook = m_udtRange.m_udtWorksheet.m_udtWorkbook;
-                ICell udtCell = m_udtRange.GetCell(m_udtRange.m_intFirstRow, m_udtRange.m_intFirstColumn, false);
-                short intIndex = null == udtCell ? HSSFColor.Automatic.Index : udtCell.CellStyle.GetFont(udtWorkbook.m_udtHssf).Color;
-                HSSFColor udtColor = udtWorkbook.m_udtHssf.GetCustomPalette().GetColor(intIndex) ?? new HSSFColor.Black();
-                byte[] aryRgb = udtColor.GetTriplet();
-                return (double)(aryRgb[0] + aryRgb[1] * 256 + aryRgb[2] * 65536);
-            }
             set
             {
                 Workbook udtWorkbook = m_udtRange.m_udtWorksheet.m_udtWorkbook;

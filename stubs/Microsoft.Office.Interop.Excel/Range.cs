@@ -86,11 +86,6 @@ namespace Microsoft.Office.Interop.Excel
         /// </summary>
         public object NumberFormatLocal
         {
-            get
-            {
-                ICell udtCell = GetCell(m_intFirstRow, m_intFirstColumn, false);
-                return null == udtCell ? "General" : udtCell.CellStyle.GetDataFormatString();
-            }
             set
             {
                 string strFormat = string.IsNullOrEmpty(Convert.ToString(value)) ? "General" : Convert.ToString(value);

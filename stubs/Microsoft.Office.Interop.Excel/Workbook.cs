@@ -8,7 +8,7 @@ using NPOI.SS.UserModel;
 namespace Microsoft.Office.Interop.Excel
 {
     /// <summary>
-    /// One workbook held in memory and written to its file on Save, SaveAs and Close(true).
+    /// One workbook held in memory and written to its file on Save and SaveAs.
     /// </summary>
     public class Workbook
     {
@@ -67,18 +67,10 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>
-        /// Closes the workbook, saving it first (to Filename when given) when SaveChanges is true.
+        /// Closes the workbook without saving it (the callers pass SaveChanges false).
         /// </summary>
         public void Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null)
         {
-            if (SaveChanges is bool && (bool)SaveChanges)
-            {
-                if (Filename is string)
-                {
-                    m_strFileFullName = (string)Filename;
-                }
-                WriteToFile();
-            }
             m_udtWorkbooks.m_lstWorkbook.Remove(this);
         }
 

@@ -29,23 +29,14 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>
-        /// Creates a new, unsaved workbook: a copy of the template when Template is a file name,
-        /// otherwise one empty sheet "Sheet1".
+        /// Creates a new, unsaved workbook of one empty sheet "Sheet1" (the callers ask for
+        /// xlWBATWorksheet).
         /// </summary>
         public Workbook Add(object Template = null)
         {
-            string strTemplate = Template as string;
-            Workbook udtWorkbook;
-            if (string.IsNullOrEmpty(strTemplate))
-            {
-                NPOI.HSSF.UserModel.HSSFWorkbook udtHssf = new NPOI.HSSF.UserModel.HSSFWorkbook();
-                udtHssf.CreateSheet("Sheet1");
-                udtWorkbook = new Workbook(this, udtHssf, null);
-            }
-            else
-            {
-                udtWorkbook = new Workbook(this, Workbook.ReadFile(strTemplate), null);
-            }
+            NPOI.HSSF.UserModel.HSSFWorkbook udtHssf = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            udtHssf.CreateSheet("Sheet1");
+            Workbook udtWorkbook = new Workbook(this, udtHssf, null);
             m_lstWorkbook.Add(udtWorkbook);
             return udtWorkbook;
         }

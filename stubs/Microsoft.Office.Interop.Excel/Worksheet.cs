@@ -94,12 +94,12 @@ namespace Microsoft.Office.Interop.Excel
         #region Methods
 
         /// <summary>
-        /// The block spanned by Cell1 and Cell2, each a Range or an address such as "A1" or "A1:C3".
+        /// The block spanned by the cells Cell1 and Cell2 (each a Range, as the callers pass them).
         /// </summary>
         public Range get_Range(object Cell1, object Cell2 = null)
         {
-            Range udtFirst = Cell1 as Range ?? Range.Parse(this, (string)Cell1);
-            Range udtSecond = Cell2 as Range ?? (Cell2 is string ? Range.Parse(this, (string)Cell2) : udtFirst);
+            Range udtFirst = (Range)Cell1;
+            Range udtSecond = (Range)(Cell2 ?? Cell1);
             return new Range(this, System.Math.Min(udtFirst.m_intFirstRow, udtSecond.m_intFirstRow),
                 System.Math.Min(udtFirst.m_intFirstColumn, udtSecond.m_intFirstColumn),
                 System.Math.Max(udtFirst.m_intLastRow, udtSecond.m_intLastRow),

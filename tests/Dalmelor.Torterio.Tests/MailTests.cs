@@ -57,7 +57,9 @@ namespace Dalmelor.Torterio.Tests
                 new EmailUserInfo("second@torterio.test")
             };
 
-            Assert.True(new SmtpEmailSender(new LocalSmtpServerConfigure(2525)).Send(udtEmailInfo, lstReceivers));
+            bool blnSent = new SmtpEmailSender(new LocalSmtpServerConfigure(2525)).Send(udtEmailInfo, lstReceivers);
+            File.Delete(strAttachment);
+            Assert.True(blnSent);
 
             string strMail = null;
             foreach (string strFile in Directory.GetFiles(Path.Combine(Application.StartupPath, "Mail", "new")))

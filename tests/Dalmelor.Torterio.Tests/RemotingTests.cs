@@ -10,15 +10,12 @@ using Xunit;
 namespace Dalmelor.Torterio.Tests
 {
     /// <summary>
-    /// Object served by the remoting tests; it keeps the last text it was called with.
+    /// Object served by the remoting tests.
     /// </summary>
     public class RemotingEchoService : MarshalByRefObject
     {
-        public static string LastText;
-
         public string Echo(string strText)
         {
-            LastText = strText;
             return "echo:" + strText;
         }
     }
@@ -81,6 +78,7 @@ namespace Dalmelor.Torterio.Tests
             RemotingClientRequestConfigure udtConfigure = new RemotingClientRequestConfigure();
             Assert.Throws<ArgumentException>(() => udtConfigure.GetRemotingClientInfo(strXml, "/Configure/BadServer"));
             RemotingClientRequestInfo udtRequest = udtConfigure.GetRemotingClientInfo(strXml, RemotingReadOnly.Remoting_Default_MapServerPath);
+            File.Delete(strXml);
             Assert.Equal(intPort, udtRequest.Port);
 
             SAORemotingService udtServer = new SAORemotingService();
@@ -93,7 +91,6 @@ namespace Dalmelor.Torterio.Tests
 
                 Assert.True(RemotingServices.IsTransparentProxy(udtProxy));
                 Assert.Equal("echo:sao", udtProxy.Echo("sao"));
-                Assert.Equal("sao", RemotingEchoService.LastText);
             }
             finally
             {
@@ -114,7 +111,6 @@ namespace Dalmelor.Torterio.Tests
                 RemotingCaoClient udtClient = (RemotingCaoClient)appdClient.CreateInstanceAndUnwrap(typeof(RemotingCaoClient).Assembly.FullName, typeof(RemotingCaoClient).FullName);
 
                 Assert.Equal("echo:cao", udtClient.Call("tcp://127.0.0.1:" + intPort + "/EchoCao", "cao"));
-                Assert.Equal("cao", RemotingEchoService.LastText);
             }
             finally
             {

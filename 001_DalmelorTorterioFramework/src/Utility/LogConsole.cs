@@ -38,7 +38,9 @@ namespace Dalmelor.Torterio.Utility
             m_logLogger.Debug(strMessage);
         }
 
-        // The logger of this class; log4net without a configuration writes to the console.
+        /// <summary>
+        /// The logger of this class; log4net without a configuration writes to the console.
+        /// </summary>
         private static ILog CreateLogger()
         {
             if (!LogManager.GetRepository(typeof(LogConsole).Assembly).Configured)

@@ -5,9 +5,11 @@ namespace Dalmelor.Torterio.Utility
     /// </summary>
     public static class UtilityReadOnly
     {
+        #region Buffers
         /// <summary>
         /// Size of the buffer used when a stream is copied block by block.
         /// </summary>
         public static readonly int Data_Buffer_Length = 65536;
+        #endregion
     }
 }

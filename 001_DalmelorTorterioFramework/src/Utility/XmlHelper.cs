@@ -13,7 +13,9 @@ namespace Dalmelor.Torterio.Utility
         #region Fields
         private XmlDocument m_xmlDocument = new XmlDocument();
 
-        // The file that Save writes: set by a successful Create or Load.
+        /// <summary>
+        /// The file that Save writes: set by a successful Create or Load.
+        /// </summary>
         private string m_strFileFullName = null;
         #endregion
 
@@ -118,8 +120,10 @@ namespace Dalmelor.Torterio.Utility
             return new XmlNodeAdopter(XmlNodeAdopter.CreateOrUpdateElement(xmlParent, strName, strInnerText));
         }
 
-        // Writes a document through a file stream (the path may be written with backslashes),
-        // in the encoding of its declaration.
+        /// <summary>
+        /// Writes a document through a file stream (the path may be written with backslashes),
+        /// in the encoding of its declaration.
+        /// </summary>
         private static void Save(XmlDocument xmlDocument, string strFileFullName)
         {
             using (FileStream fsmFile = new FileStream(strFileFullName, FileMode.Create, FileAccess.Write))

@@ -75,14 +75,6 @@ namespace Dalmelor.Torterio.Utility
         }
 
         /// <summary>
-        /// Sets the text of the child element of that name, adding the child when there is none.
-        /// </summary>
-        public XmlNodeAdopter CreateOrUpdateSingleNode(string strName, string strInnerText)
-        {
-            return new XmlNodeAdopter(CreateOrUpdateElement(m_xmlNode, strName, strInnerText));
-        }
-
-        /// <summary>
         /// Deletes the contents of this element (its children); the element stays, so new
         /// children can be added to it.
         /// </summary>
@@ -96,7 +88,9 @@ namespace Dalmelor.Torterio.Utility
         #endregion
 
         #region Internal helpers
-        // "/A/B" is read from this element as "./A/B"; "A/B" is relative already.
+        /// <summary>
+        /// "/A/B" is read from this element as "./A/B"; "A/B" is relative already.
+        /// </summary>
         private static string ToRelativePath(string strPath)
         {
             return strPath.StartsWith("/") ? "." + strPath : strPath;
