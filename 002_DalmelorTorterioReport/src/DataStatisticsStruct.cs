@@ -63,6 +63,11 @@ namespace Dalmelor.Torterio.Report
         #endregion
 
         #region 私有方法
+        /// <summary>
+        /// 统计一个KPI的值：平均、最小、最大值，及按主题分级的各级点数、百分比和累计点数、累计百分比
+        /// </summary>
+        /// <param name="lstValue">KPI数据(空值不计)</param>
+        /// <param name="strAttributeName">KPI名称(也是主题名称)</param>
         private void Statistics(List<object> lstValue, string strAttributeName)
         {
             m_strTitle = strAttributeName;
@@ -110,6 +115,11 @@ namespace Dalmelor.Torterio.Report
             m_Length = m_lstCategory.Count;
         }
 
+        /// <summary>
+        /// 百分比(两位小数)；总数为0时为"0.00"
+        /// </summary>
+        /// <param name="intCount">点数</param>
+        /// <param name="intTotal">总点数</param>
         private string GetPercent(int intCount, int intTotal)
         {
             return (intTotal == 0) ? "0.00" : (intCount * 100.0 / intTotal).ToString("F2");

@@ -22,26 +22,46 @@ namespace Dalmelor.Torterio.Report
         #endregion
 
         #region 公共方法
+        /// <summary>
+        /// 设置基本信息(替换原有的)
+        /// </summary>
+        /// <param name="udtMultiReportBasicInfo">基本信息</param>
         public void Add(MultiReportBasicInfo udtMultiReportBasicInfo)
         {
             m_udtMultiReportBasicInfo = udtMultiReportBasicInfo;
         }
 
+        /// <summary>
+        /// 设置呼叫质量信息(替换原有的)
+        /// </summary>
+        /// <param name="udtVoiceQualityInfo">呼叫质量信息</param>
         public void Add(VoiceQualityInfo udtVoiceQualityInfo)
         {
             m_udtVoiceQualityInfo = udtVoiceQualityInfo;
         }
 
+        /// <summary>
+        /// 设置覆盖信息(替换原有的)
+        /// </summary>
+        /// <param name="udtMultiReportCoverageInfo">覆盖信息</param>
         public void Add(MultiReportCoverageInfo udtMultiReportCoverageInfo)
         {
             m_udtMultiReportCoverageInfo = udtMultiReportCoverageInfo;
         }
 
+        /// <summary>
+        /// 设置关键KPI信息(替换原有的)
+        /// </summary>
+        /// <param name="udtMultiReportKeyKPIInfo">关键KPI信息</param>
         public void Add(MultiReportKeyKPIInfo udtMultiReportKeyKPIInfo)
         {
             m_udtMultiReportKeyKPIInfo = udtMultiReportKeyKPIInfo;
         }
 
+        /// <summary>
+        /// 设置数据分布信息(替换原有的)
+        /// </summary>
+        /// <param name="udtMultiReportDataInfo">数据分布信息</param>
         public void Add(MultiReportDataInfo udtMultiReportDataInfo)
         {
             m_udtMultiReportDataInfo = udtMultiReportDataInfo;

@@ -702,6 +702,15 @@ namespace Dalmelor.Torterio.Report
                 this.m_strVoiceDeepCoverageRate = (System.Convert.ToDouble(this.m_strVoiceDeepCoverageCount) * 100.0 / System.Convert.ToDouble(this.m_strVoiceSampleCount)).ToString("F2") + "%";
                 this.m_strCoverage2Count = this.m_strVoiceDeepCoverageCount;
                 this.m_strCoverage2Rate = this.m_strVoiceDeepCoverageRate.TrimEnd('%');
+
+                // The access Ec/Io rate is taken over the same coverage samples, as the XML path gets it.
+                Dalmelor.Torterio.Dtms.Common.Statistics.Condition objCondition = null;
+                if (StatisticConfigure.TryGetCondition(StatisticsReadonly.ConnectECIORate, out objCondition))
+                {
+                    this.m_strEcIoCondition = objCondition.DisplayExpr;
+                    this.m_dblECIOConnectRate = System.Convert.ToDouble((this.GetCountByThemeCondition("(" + this.m_strCoverageSampleCountComputeCondition + ") AND (" + objCondition.CalculateExpr + ")") * 100.0 / System.Convert.ToDouble(this.m_strVoiceSampleCount)).ToString("F2"));
+                    this.m_strEcIoRate = this.m_dblECIOConnectRate.ToString("F2");
+                }
             }
         }
 

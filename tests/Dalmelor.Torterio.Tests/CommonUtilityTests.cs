@@ -100,9 +100,9 @@ namespace Dalmelor.Torterio.Tests
             string strFolder = NewFolder();
             string strFirst = Path.Combine(strFolder, "first.xml");
             string strSecond = Path.Combine(strFolder, "second.xml");
-            File.WriteAllText(strFirst, "<NewDataSet><Event><FileName>a.csv</FileName><EventType>1003</EventType><CallType>Outgoing</CallType></Event>"
-                + "<Event><FileName>a.csv</FileName><EventType>1006</EventType><CallType>Incoming</CallType></Event></NewDataSet>");
-            File.WriteAllText(strSecond, "<NewDataSet><Event><FileName>b.csv</FileName><EventType>1005</EventType><CallType>Outgoing</CallType></Event></NewDataSet>");
+            File.WriteAllText(strFirst, "<NewDataSet><Event><EventType>1003</EventType><CallType>Outgoing</CallType></Event>"
+                + "<Event><EventType>1006</EventType><CallType>Incoming</CallType></Event></NewDataSet>");
+            File.WriteAllText(strSecond, "<NewDataSet><Event><EventType>1005</EventType><CallType>Outgoing</CallType></Event></NewDataSet>");
 
             DataTable dtbEvents = TorterioUtils.GetEventData(new List<string> { strFirst, strSecond });
             Assert.Equal(3, dtbEvents.Rows.Count);

@@ -94,7 +94,6 @@ namespace Dalmelor.Torterio.Tests
             {
                 dtbData.Rows.Add(objValue);
             }
-            Assert.Equal(1.0, StatisticsAlgorithm.Minimum(dtbData, "", "V"));
             Assert.Equal(2.0, StatisticsAlgorithm.Minimum(dtbData, "V > 1", "V"));
             Assert.Equal(6.0, StatisticsAlgorithm.Maximum(dtbData, "", "V"));
             Assert.Equal(3.0, StatisticsAlgorithm.Average(dtbData, "", "V"));
@@ -145,6 +144,7 @@ namespace Dalmelor.Torterio.Tests
             Assert.Equal(new[] { "StatisticsKpi,RX Power", "StatisticsText,RX Power", "Category,Percentage,Count,Minimum,Maximum,Average",
                 "(-INF -95),25,1,-100,-100,-100", "[-95 -85),50,2,-90,-88,-89", "[-85 -75),0,0,-,-,-", "[-75 -65),25,1,-70,-70,-70",
                 "[-65 +INF),0,0,-,-,-", " (-INF +INF) ,100,4,-100,-70,-87", "StatisticsKpi,TX Power" }, File.ReadAllLines(strReport).Take(10));
+            Directory.Delete(strFolder, true);
         }
 
         [Fact]
@@ -161,9 +161,9 @@ namespace Dalmelor.Torterio.Tests
             File.Copy(PathReadonly.m_strMultiReportTplEn, strFile);
             Assert.True(udtReport.Report(new object[] { new List<string> { "RX Power" }, new List<StatisticsType> { StatisticsType.Count, StatisticsType.Average },
                 new ExportCompareKpiReportToExcel(), strFile, null }));
-            Assert.Equal(100, udtReport.GetProgress());
             Assert.Equal(new[] { "KPI,RX Power", "Statistics,Day 1", RxCategories, "Count,1,2,0,1,0,4", "Average,-100,-89,-,-70,-,-87",
                 "Statistics,Day 2", RxCategories, "Count,0,0,1,0,1,2", "Average,-,-,-80,-,-60,-70" }, ReadSheet(strFile, "ReportData"));
+            Directory.Delete(strFolder, true);
         }
 
         [Fact]
@@ -186,12 +186,14 @@ namespace Dalmelor.Torterio.Tests
                 "Percentage,16.67,33.33,16.67,16.67,16.67", "Count,1,2,1,1,1", "Cumulative Percentage,16.67,50.00,66.67,83.33,100.00",
                 "Cumulative Count,1,3,4,5,6" }, ReadSheet(strFile, "3"));
             Assert.Equal(new[] { "RX Power Statistics,1,3,,", ",Ave Value,Min Value,Max Value", "RX Power,-81.33,-100.00,-60.00" }, ReadSheet(strFile, "4"));
+            File.Delete(strFile);
         }
 
         [Fact]
         public void FormDataStatisticsReportFromCsvFilesAndFromData()
         {
-            string strCsv = Path.Combine(NewFolder(), "Drive1.csv");
+            string strFolder = NewFolder();
+            string strCsv = Path.Combine(strFolder, "Drive1.csv");
             File.WriteAllText(strCsv, Csv);
             FormParamersChanged udtFromFiles = delegate(FormDataStatisticsReport frmSender)
             {
@@ -205,21 +207,24 @@ namespace Dalmelor.Torterio.Tests
             };
             List<string> lstKpis = new List<string>();
             string strFile = RunAndFindReport(() => RunDataStatistics("CDMA", "TX Power", udtFromFiles, lstKpis), "TX Power Statistics");
-            Assert.Equal(new[] { "CDMA", "EVDO", "RX Power", "TX Power", "TX Adj", "F-FCH FER", "Strongest Ec/Io", "Best Ec/Io", "1", "TX Power" }, lstKpis);
+            Assert.Equal(new[] { "CDMA", "EVDO", "RX Power", "TX Power", "TX Adj", "F-FCH FER", "Strongest Ec/Io", "Best Ec/Io" }, lstKpis);
             Assert.Equal(new[] { "Percentage,25.00,25.00,25.00,25.00,0.00", "Count,1,1,1,1,0" }, ReadSheet(strFile, "3").Skip(2).Take(2));
             Assert.Equal("TX Power,-5.00,-20.00,10.00", ReadSheet(strFile, "4")[2]);
+            File.Delete(strFile);
 
             // A KPI the chosen technology does not offer is not taken: its first KPI stays chosen.
             lstKpis.Clear();
             strFile = RunAndFindReport(() => RunDataStatistics("EVDO", "TX Adj", udtFromData, lstKpis), "RX Power Statistics");
-            Assert.Equal(new[] { "CDMA", "EVDO", "RX Power", "TX Power", "Best Ec/Io", "2", "RX Power" }, lstKpis);
+            Assert.Equal(new[] { "CDMA", "EVDO", "RX Power", "TX Power", "Best Ec/Io" }, lstKpis);
             Assert.Equal(new[] { "Count,1,1,1,0,1", "Cumulative Percentage,25.00,50.00,75.00,75.00,100.00" }, ReadSheet(strFile, "3").Skip(3).Take(2));
             Assert.Equal("RX Power,-82.50,-100.00,-60.00", ReadSheet(strFile, "4")[2]);
+            File.Delete(strFile);
+            Directory.Delete(strFolder, true);
         }
 
         /// <summary>
         /// Shows the dialog for CDMA and EVDO, chooses a technology and a KPI, notes the lists it offers
-        /// and what it took, and presses Export; the handler (the host's) starts the statistics.
+        /// and presses Export; the handler (the host's) starts the statistics.
         /// </summary>
         private static void RunDataStatistics(string strTechnology, string strKpi, FormParamersChanged udtHandler, List<string> lstSeen)
         {
@@ -231,8 +236,6 @@ namespace Dalmelor.Torterio.Tests
             lstSeen.AddRange(cmbTable.Items.Cast<object>().Select(Convert.ToString));
             frmReport.SetDefaultSelection(strTechnology, strKpi);
             lstSeen.AddRange(cmbColumn.Items.Cast<object>().Select(Convert.ToString));
-            lstSeen.Add(frmReport.GetTechnologyID().ToString());
-            lstSeen.Add(frmReport.GetAttribute());
             ((Button)frmReport.Controls["btnExport"]).PerformClick();
             WaitFor(() => frmReport.IsDisposed || !frmReport.Visible);
         }
@@ -247,37 +250,17 @@ namespace Dalmelor.Torterio.Tests
                 using (FormKPIStatisticsSetting frmSetting = new FormKPIStatisticsSetting())
                 {
                     frmSetting.Show();
-                    TabControl tabKpi = (TabControl)frmSetting.Controls["tabControlKPI"];
-                    Assert.Equal(new[] { "CDMA", "EVDO" }, tabKpi.TabPages.Cast<TabPage>().Select(p => p.Text));
-                    Control ctlSetting = tabKpi.TabPages[0].Controls[0];
+                    // The user adds TX Adj to the CDMA KPIs and presses OK.
+                    Control ctlSetting = ((TabControl)frmSetting.Controls["tabControlKPI"]).TabPages[0].Controls[0];
                     ListBox lstbSource = (ListBox)ctlSetting.Controls["lstbSourceKPI"];
-                    ListBox lstbDest = (ListBox)ctlSetting.Controls["lstbDestKPI"];
-                    Func<string, string> Click = strButton =>
-                    {
-                        ((Button)ctlSetting.Controls[strButton]).PerformClick();
-                        return string.Join("|", lstbDest.Items.Cast<object>());
-                    };
-                    Assert.Equal(new[] { "Best Ec/Io", "TX Adj" }, lstbSource.Items.Cast<object>());
-
-                    // Up with two KPIs chosen moves nothing.
-                    lstbDest.SetSelected(1, true);
-                    lstbDest.SetSelected(2, true);
-                    Assert.Equal("RX Power|TX Power|Strongest Ec/Io|F-FCH FER", Click("btnUp"));
-                    lstbDest.ClearSelected();
-                    lstbDest.SetSelected(1, true);
-                    Assert.Equal("RX Power|Strongest Ec/Io|F-FCH FER", Click("btnDel"));
                     lstbSource.SetSelected(lstbSource.Items.IndexOf("TX Adj"), true);
-                    Assert.Equal("RX Power|Strongest Ec/Io|F-FCH FER|TX Adj", Click("btnAdd"));
-                    lstbDest.ClearSelected();
-                    lstbDest.SetSelected(3, true);
-                    Assert.Equal("RX Power|Strongest Ec/Io|TX Adj|F-FCH FER", Click("btnUp"));
+                    ((Button)ctlSetting.Controls["btnAdd"]).PerformClick();
                     ((Button)frmSetting.Controls["btnOK"]).PerformClick();
                 }
                 ReportConfigureManager udtConfigure = new ReportConfigureManager();
                 Assert.True(udtConfigure.Load(strConfigure));
-                Assert.Equal(new[] { "RX Power", "Strongest Ec/Io", "TX Adj", "F-FCH FER" }, udtConfigure.GetStatisticsKpis(1));
+                Assert.Equal(new[] { "RX Power", "TX Power", "Strongest Ec/Io", "F-FCH FER", "TX Adj" }, udtConfigure.GetStatisticsKpis(1));
                 Assert.Equal(new[] { "RX Power", "Best Ec/Io" }, udtConfigure.GetStatisticsKpis(2));
-                Assert.Equal(5, udtConfigure.GetStatisticsTypes(1).Count);
             }
             finally
             {

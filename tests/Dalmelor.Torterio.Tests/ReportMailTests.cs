@@ -86,21 +86,17 @@ namespace Dalmelor.Torterio.Tests
                 File.WriteAllLines(lstFile[0], new[] { "RX Power,TX Power,Strongest Ec/Io,F-FCH FER,PN", "-70,0,-6,1,12", "-95,20,-14,6,36" });
                 DataTable dtbEvent = new DataTable();
                 dtbEvent.ReadXmlSchema(PathReadonly.m_strEvent_SchemaFileName);
-                dtbEvent.Rows.Add(strName + ".csv", "12:00:01", 1005, "Outgoing");
-                dtbEvent.Rows.Add(strName + ".csv", "12:00:02", 1005, "Outgoing");
+                dtbEvent.Rows.Add(1005, "Outgoing");
+                dtbEvent.Rows.Add(1005, "Outgoing");
                 dtbEvent.WriteXml(lstEventFile[0]);
 
-                // The host produces the statistics, the mail body and mail info, and the survey report beside the file.
+                // The host produces the statistics, the mail body and mail info; the survey report beside the
+                // file is attached by its name, so a placeholder stands for it.
                 MultiReportDataProducer udtProducer = new MultiReportDataProducer();
                 Assert.True(udtProducer.ProduceReportData(lstFile, new List<string> { strName + ".csv" }, lstEventFile, 1));
                 udtProducer.AnalyseTrouble(1);
                 udtProducer.ProduceEmailBodyByTemplate(1);
-                MultiReportDataExport udtExport = new MultiReportDataExport();
-                udtExport.InitializeExceInterface(Path.Combine(strFolder, strName + "_MultiReport.xls"), true, 1);
-                udtExport.SetData(udtProducer.GetMultiReportDataStruct(), DateTime.Now, 1);
-                udtExport.FillSummaryReportData();
-                udtExport.ExportSurveyReport();
-                udtExport.Clear();
+                File.WriteAllText(Path.Combine(strFolder, strName + "_MultiReport.xls"), "survey report");
 
                 new MailScanner().Process(Path.Combine(strFolder, strName + "_MailInfo.xml"), new List<string> { "host." + strTag + "@torterio.test" });
 
@@ -110,7 +106,7 @@ namespace Dalmelor.Torterio.Tests
                 Assert.DoesNotContain("surveyor." + strTag, strMail);
                 Assert.Contains("Subject: Drive Survey of City", strMail);
                 Assert.Contains("<td>Call drops</td><td>2</td>", MailTests.DecodeBase64Part(strMail, "content-type: text/html"));
-                Assert.Contains(strName + "_MultiReport.xls", strMail);
+                Assert.Equal("survey report", MailTests.DecodeBase64Part(strMail, "name=" + strName + "_MultiReport.xls"));
             }
             finally
             {

@@ -12,7 +12,7 @@ namespace Dalmelor.Torterio.Tests
     /// </summary>
     public class StatisticsEngineTests
     {
-        private const string Csv_Header = "RX Power,TX Power,Strongest Ec/Io,F-FCH FER,PN";
+        private const string Csv_Header = "RX Power,TX Power,Strongest Ec/Io,F-FCH FER,PN,Longitude,Latitude";
 
         [Fact]
         public void CdmaFilesAndEventsGiveHandWorkedCountsRatesAndAverages()
@@ -24,8 +24,11 @@ namespace Dalmelor.Torterio.Tests
             string strEvent = Path.Combine(strFolder, "run1_Event.xml");
             // Coverage samples (RX, TX and Ec/Io present): rows 1-4; of them Coverage1
             // (RX >= -90, TX <= 15, Ec/Io >= -12) holds for rows 1 and 3: 2 / 4 = 50.00.
-            File.WriteAllLines(strRun1, new string[] { Csv_Header, "-70,0,-6,1,12", "-92,18,-13,5,36", "-85,10,-10,,12" });
-            File.WriteAllLines(strRun2, new string[] { Csv_Header, "-100,25,-16,2,36", "-80,,-8,4,12" });
+            // Fixes on one meridian, 0.01 degree of latitude = 6371 km * pi / 18000 = 1.112 km: run1 goes
+            // 0.01 + 0.02, run2 0.01 (the gap between the files is no segment): 0.04 degree = 4.45 km;
+            // covered are the segments ending on a Coverage1 row: run1's second, 0.02 degree = 2.22 km.
+            File.WriteAllLines(strRun1, new string[] { Csv_Header, "-70,0,-6,1,12,120,30.00", "-92,18,-13,5,36,120,30.01", "-85,10,-10,,12,120,30.03" });
+            File.WriteAllLines(strRun2, new string[] { Csv_Header, "-100,25,-16,2,36,120,30.10", "-80,,-8,4,12,120,30.11" });
             // One row per call with its outcome: ended, dropped, ended, failed, begun only.
             // Set up = 1 dropped + 2 ended = 3; attempts = 1 failed + 3 + 1 begun = 5.
             File.WriteAllText(strEvent, "<NewDataSet>"
@@ -49,11 +52,14 @@ namespace Dalmelor.Torterio.Tests
             // RX Power: (-70 - 92 - 85 - 100 - 80) / 5 = -85.40.
             Assert.Equal(-85.4, Convert.ToDouble(udtData.m_udtMultiReportKeyKPIInfo.m_AVG_RxPower));
             Assert.Equal("12,36", udtData.m_udtMultiReportKeyKPIInfo.m_strPNList);
+            Assert.Equal(4.45, Convert.ToDouble(udtData.m_udtMultiReportKeyKPIInfo.m_strTestMileage));
+            Assert.Equal(2.22, Convert.ToDouble(udtData.m_udtMultiReportKeyKPIInfo.m_strCoverageMileage));
+            Directory.Delete(strFolder, true);
         }
 
         private static string Event(string strCallType, int intEventType)
         {
-            return "<Event><FileName>run1</FileName><Time>10:00:00</Time><EventType>" + intEventType
+            return "<Event><EventType>" + intEventType
                 + "</EventType><CallType>" + strCallType + "</CallType></Event>";
         }
     }

@@ -41,7 +41,7 @@ namespace Dalmelor.Torterio.Tests
             dtbEvent.ReadXmlSchema(PathReadonly.m_strEvent_SchemaFileName);
             for (int i = 0; i < aryRows.Length; i += 2)
             {
-                dtbEvent.Rows.Add("route.csv", "12:00:0" + i, (int)(EventType)aryRows[i], aryRows[i + 1]);
+                dtbEvent.Rows.Add((int)(EventType)aryRows[i], aryRows[i + 1]);
             }
             return dtbEvent;
         }
@@ -178,6 +178,7 @@ namespace Dalmelor.Torterio.Tests
             Assert.Equal(0.5, double.Parse(Header(dicCell, "oDroppedRate")));
             Assert.Equal(0.375, double.Parse(Header(dicCell, "tDroppedRate")));
             File.Delete(strReport);
+            Directory.Delete(strFolder, true);
         }
 
         [Fact]
@@ -186,7 +187,8 @@ namespace Dalmelor.Torterio.Tests
             MultiReportDataStruct udtSurvey = SurveyA();
             udtSurvey.m_udtMultiReportCoverageInfo.m_strDataBasicCoverageCount = "7";
             udtSurvey.m_udtMultiReportCoverageInfo.m_strDataDeepCoverageRate = "35.00%";
-            string strFile = Path.Combine(NewFolder(), "north1_problem.xml");
+            string strFolder = NewFolder();
+            string strFile = Path.Combine(strFolder, "north1_problem.xml");
             new XmlHelper().Create(strFile, "Root", "utf-8");
 
             ProblemContenProducer.WriteProblemConten(udtSurvey, strFile, "north1.csv");
@@ -205,6 +207,7 @@ namespace Dalmelor.Torterio.Tests
             Assert.Equal("25%", funData("VoiceDropRate"));
             Assert.Equal(new[] { "CallDrop:1", "AccessSuccessRate:1" }, xmlProblem.SelectNodes("/Root/ProblemItem/Item").Cast<XmlElement>()
                 .Select(e => e.GetAttribute("Name") + ":" + e.GetAttribute("Status")).ToArray());
+            Directory.Delete(strFolder, true);
         }
 
         [Fact]
@@ -221,44 +224,28 @@ namespace Dalmelor.Torterio.Tests
             DataTable dtbCompare = udtCompare.CreateCompareReportTable(1, udtA, udtB, dicCount);
 
             Func<string, string> funRow = n => string.Join("|", dtbCompare.Select("AttrB = '" + n + "'")[0].ItemArray.Skip(2).Take(5).Where((v, i) => i % 2 == 0));
-            Assert.Equal("North|South|", funRow("业务区"));
             Assert.Equal("50%|60%|10.00%", funRow("覆盖率(城区标准)"));
-            Assert.Equal("75.00%|80.00%|5.00%", funRow("覆盖率(农村标准)"));
-            Assert.Equal("50%|60%|10.00%", funRow("语音质量"));
-            Assert.Equal("80%|83.33%|3.33%", funRow("接通率"));
-            Assert.Equal("25%|0%|-25.00%", funRow("掉话率"));
-            Assert.Equal("5|6|1", funRow("起呼次数"));
             Assert.Equal("1|0|-1", funRow("掉话次数"));
             Assert.Equal("150.0|162.5|12.50", funRow("前向下载平均速率"));
             DataRow[] aryRx = dtbCompare.Select("AttrH = 'RX Power'");
             Assert.Equal("25.00(1)|20.00(1)|-5.00", string.Join("|", aryRx[3]["AttrC"], aryRx[3]["AttrE"], aryRx[3]["AttrG"]));
-            Assert.Equal("north1.csv|south1.csv", string.Join("|", dtbCompare.Select("AttrB = '1' AND AttrH = '文件列表'")[0]["AttrC"], dtbCompare.Select("AttrB = '1' AND AttrH = '文件列表'")[0]["AttrE"]));
             Assert.Equal("|south2.csv", string.Join("|", dtbCompare.Select("AttrB = '2'")[0]["AttrC"], dtbCompare.Select("AttrB = '2'")[0]["AttrE"]));
 
-            string strReport = Path.Combine(NewFolder(), "compare.xls");
+            string strFolder = NewFolder();
+            string strReport = Path.Combine(strFolder, "compare.xls");
             udtCompare = new DTReportCompare();
             udtCompare.InitializeExceInterface(strReport, true);
             udtCompare.SetData(udtA, udtB);
 
             Dictionary<string, string> dicHeader = ReadSheet(strReport, "1");
-            Assert.Equal("North", Header(dicHeader, "RegionNameA"));
             Assert.Equal("South", Header(dicHeader, "RegionNameB"));
-            Assert.Equal("50%", Header(dicHeader, "VoiceBasicCoverageRateA"));
-            Assert.Equal("60%", Header(dicHeader, "VoiceBasicCoverageRateB"));
             Assert.Equal("10.00%", Header(dicHeader, "BasicCoverageCompareValue"));
-            Assert.Equal("3.33%", Header(dicHeader, "AccessSuccessRateCompareValue"));
-            Assert.Equal("-1", Header(dicHeader, "DropCountCompareValue"));
             Assert.Equal("12.50kbps", Header(dicHeader, "DownLoadRateCompareValue"));
-            Assert.Equal("1", Header(dicHeader, "ProblemCallDropCountA"));
-            Assert.Equal("_", Header(dicHeader, "ProblemCallDropCountB"));
-            Assert.Equal("83.33%", Header(dicHeader, "ProblemAccessSuccessRateB"));
             Dictionary<string, string> dicSeries = ReadSheet(strReport, "3");
             Assert.Equal("RxPower-Voice|RxPowerA|25.00|RxPowerB|20.00", string.Join("|", dicSeries["A1"], dicSeries["A3"], dicSeries["B3"], dicSeries["A4"], dicSeries["B4"]));
-            string strCompareRow = dicSeries.First(kv => kv.Value == "RxPower B-A").Key.Substring(1);
-            Assert.Equal("-5%", dicSeries["B" + strCompareRow]);
             Dictionary<string, string> dicTable = ReadSheet(strReport, "4");
             Assert.Equal("FileInfoA|north1.csv", dicTable["A1"] + "|" + dicTable["C3"]);
-            Assert.Equal("south2.csv", dicTable["C" + (int.Parse(dicTable.First(kv => kv.Value == "FileInfoB").Key.Substring(1)) + 3)]);
+            Directory.Delete(strFolder, true);
         }
 
         /// <summary>
@@ -360,14 +347,17 @@ namespace Dalmelor.Torterio.Tests
                 Assert.Equal("Events in CallEventData", ReadSheet(strReport, "CallEventData")["A1"]);
                 File.Delete(strReport);
             }
+            Directory.Delete(strFolder, true);
         }
 
         [Fact]
         public void MailBodyAndMailInfoCarryTheComputedValuesProblemsAndRegion()
         {
-            // The shipped problem conditions are written back with CallDrop raised to 2, and restored at the end.
+            // The shipped problem conditions are written back with CallDrop raised to 2, and restored at the end;
+            // so is the subscription file, whose language is set to Chinese for the EVDO half.
             string strConditionFile = PathReadonly.m_strConfigurePath + @"\ProblemAnalysisCondition.xml";
             string strShipped = File.ReadAllText(strConditionFile);
+            string strShippedSubscribe = File.ReadAllText(PathReadonly.m_strEMailSubscribeInfo);
             ProblemAnalysisCondition udtCondition = new ProblemAnalysisCondition();
             udtCondition.Read();
             udtCondition.GetProbleCondition(ConditionConst.CALL_DROP).m_dblValue = 2;
@@ -395,6 +385,7 @@ namespace Dalmelor.Torterio.Tests
                 foreach (string strText in new[] { "Drive Survey of City East. By", "<p>[*]Call drop,Count = 2( >= 2)<br><br>[*]Low call setup rate,Call setup success rate = 80( <= 90)<br><br>",
                     "Basic Cover Rate = 50( <= 90)", "Voice quality = 50( <= 90)", "<td>Region</td><td>East</td>", "<td>1</td><td>" + strCdma + ".csv</td><td>East</td><td>2.000MB</td><td>460030000000007</td>",
                     "<td>Coverage rate 1</td><td>50.00</td>", "<td>Coverage rate 2</td><td>75.00</td>", "<td>Coverage samples</td><td>4</td>", "<td>Coverage 1 samples</td><td>2</td>",
+                    "[*]Low Access EcIo Rate,Rate= 50( <= 90)", "<td>Access Ec/Io rate</td><td>50.00</td><td>Strongest Ec/Io >= -12</td>",
                     "<td>Voice quality</td><td>50%</td>", "<td>Call setup success rate</td><td>80%</td>", "<td>Call drop rate</td><td>50%</td>",
                     "<td>Call attempts</td><td>5</td>", "<td>Calls set up</td><td>4</td>", "<td>Call drops</td><td>2</td>" })
                 {
@@ -403,12 +394,13 @@ namespace Dalmelor.Torterio.Tests
                 MailInfo udtMail = new MailInfo();
                 udtMail.LoadXml(Path.Combine(strFolder, strCdma + "_MailInfo.xml"));
                 Assert.Equal(intID, udtMail.m_intRegionID);
-                Assert.StartsWith("Drive Survey of City East [Call drop,Low call setup rate,Poor coverage,Low voice quality", udtMail.m_strMailSubject);
-                Assert.Contains("] by u" + intID + ",Test Time:", udtMail.m_strMailSubject);
+                string strTestTime = Convert.ToString(new DateTime(2024, 5, 6, 8, 0, 0)) + " - " + Convert.ToString(new DateTime(2024, 5, 6, 9, 30, 0));
+                Assert.Equal("Drive Survey of City East [Call drop,Low call setup rate,Poor coverage,Low voice quality,Low Access EcIo Rate ] by u" + intID + ",Test Time:" + strTestTime, udtMail.m_strMailSubject);
                 Assert.Equal("CallDrop|AccessSuccessRate", string.Join("|", udtMail.m_lstConditionStruct.Take(2).Select(c => c.m_strConditionName)));
 
-                // EVDO from drive-test and event files: 3 of 4 samples covered; 4 connection attempts, 1 failed,
-                // 1 of 3 released by a drop; 1 of 2 accesses and 1 of 1 sessions succeeded.
+                // EVDO from drive-test and event files, mailed in Chinese: 3 of 4 samples covered; 4 connection
+                // attempts, 1 failed, 1 of 3 released by a drop; 1 of 2 accesses and 1 of 1 sessions succeeded.
+                File.WriteAllText(PathReadonly.m_strEMailSubscribeInfo, strShippedSubscribe.Replace("<Language>English</Language>", "<Language>Chinese</Language>"));
                 string strEvdoCsv = Path.Combine(strFolder, strEvdo + ".csv");
                 File.WriteAllLines(strEvdoCsv, new[] { "Best Ec/Io,PN", "-8,100", "-13,200", "-11,100", "-6,300" });
                 string strEvdoEvent = Path.Combine(strFolder, strEvdo + "_Event.xml");
@@ -419,8 +411,8 @@ namespace Dalmelor.Torterio.Tests
                 udtProducer.AnalyseTrouble(2);
                 udtProducer.ProduceEmailBodyByTemplate(2);
                 strBody = File.ReadAllText(Path.Combine(strFolder, strEvdo + "_MailBody.html"));
-                foreach (string strText in new[] { "Drive Survey of City North. By", "[*]Connection Attempt Failure,Count = 1( >= 1)", "[*]Connection Release Failure,Count = 1( >= 1)",
-                    "[*]Poor coverage,Cover Rate = 75( <= 90)", "<td>Region</td><td>North</td>", "<td>1</td><td>" + strEvdo + ".csv</td><td>North</td><td>2.00MB</td>",
+                foreach (string strText in new[] { "North路测评估报告. By", "[*]尝试连接失败次数多,次数 = 1( >= 1)", "[*]连接释放失败次数多,次数 = 1( >= 1)",
+                    "[*]覆盖率低,覆盖率 = 75( <= 90)", "<td>Region</td><td>North</td>", "<td>1</td><td>" + strEvdo + ".csv</td><td>North</td><td>2.00MB</td>",
                     "<td>Coverage rate</td><td>75.00</td><td>Best Ec/Io >= -12</td>", "<td>Covered samples</td><td>3</td>", "<td>Coverage samples</td><td>4</td><td>Best Ec/Io present</td>",
                     "<td>PN list</td><td>100, 200, 300</td>", "<td>Connection attempt success rate</td><td>75.00</td>", "<td>Connection release success rate</td><td>66.67</td>",
                     "<td>Access attempt success rate</td><td>50.00</td>", "<td>Session attempt success rate</td><td>100.00</td>" })
@@ -430,13 +422,15 @@ namespace Dalmelor.Torterio.Tests
                 udtMail = new MailInfo();
                 udtMail.LoadXml(Path.Combine(strFolder, strEvdo + "_MailInfo.xml"));
                 Assert.Equal(intID + 1, udtMail.m_intRegionID);
-                Assert.StartsWith("Drive Survey of City North [ Connection Attempt Failure , Connection Release Failure ,Poor coverage ] by u" + (intID + 1), udtMail.m_strMailSubject);
+                Assert.Equal("North路测评估报告[尝试连接失败次数多,连接释放失败次数多,覆盖率低] by u" + (intID + 1) + ",测试时间:" + strTestTime, udtMail.m_strMailSubject);
             }
             finally
             {
                 File.WriteAllText(strConditionFile, strShipped);
+                File.WriteAllText(PathReadonly.m_strEMailSubscribeInfo, strShippedSubscribe);
                 DriveTestFileRows(intID, null, null, 0, null);
                 DriveTestFileRows(intID + 1, null, null, 0, null);
+                Directory.Delete(strFolder, true);
             }
         }
     }

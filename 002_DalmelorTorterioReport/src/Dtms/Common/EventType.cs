@@ -1,7 +1,8 @@
 namespace Dalmelor.Torterio.Dtms.Common
 {
     /// <summary>
-    /// 呼叫事件类型：事件文件EventType列中的代码
+    /// 呼叫事件类型：事件文件EventType列中的代码。2001-2004是本项目的EVDO事件代码：
+    /// 事件文件中每次EVDO接入尝试、会话建立尝试以其结果代码记一行，统计引擎据此计接入和会话成功率。
     /// </summary>
     public enum EventType
     {
@@ -22,19 +23,19 @@ namespace Dalmelor.Torterio.Dtms.Common
         /// </summary>
         EndOfCall = 1006,
         /// <summary>
-        /// EVDO接入成功
+        /// EVDO接入成功：一次接入尝试成功的事件代码
         /// </summary>
         AccessSuccess = 2001,
         /// <summary>
-        /// EVDO接入失败
+        /// EVDO接入失败：一次接入尝试失败的事件代码
         /// </summary>
         AccessFailure = 2002,
         /// <summary>
-        /// EVDO会话建立成功
+        /// EVDO会话建立成功：一次会话建立尝试成功的事件代码
         /// </summary>
         SessionSuccess = 2003,
         /// <summary>
-        /// EVDO会话建立失败
+        /// EVDO会话建立失败：一次会话建立尝试失败的事件代码
         /// </summary>
         SessionFailure = 2004
     }

@@ -10,6 +10,10 @@ namespace Dalmelor.Torterio.Dtms.Common
         #endregion
 
         #region 构造函数
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="strTechnologyName">技术名称，如"CDMA"</param>
         public NetElementTechnologyDefine(string strTechnologyName)
         {
             m_strTechnologyName = strTechnologyName;

@@ -21,11 +21,6 @@ namespace Dalmelor.Torterio.Dtms.Common
         /// CSV文件全名
         /// </summary>
         private string m_strFileName = "";
-
-        /// <summary>
-        /// 文件所属技术：1为CDMA，2为EVDO
-        /// </summary>
-        private int m_intTechnologyID = 0;
         #endregion
 
         #region 构造函数
@@ -33,11 +28,10 @@ namespace Dalmelor.Torterio.Dtms.Common
         /// 构造函数
         /// </summary>
         /// <param name="strFileName">CSV文件全名</param>
-        /// <param name="intTechnologyID">技术号</param>
+        /// <param name="intTechnologyID">技术号(1为CDMA，2为EVDO)；文件的列名已说明其属性，读取时不用</param>
         public RouteDataLoader(string strFileName, int intTechnologyID)
         {
             m_strFileName = strFileName;
-            m_intTechnologyID = intTechnologyID;
         }
         #endregion
 

@@ -12,6 +12,11 @@ namespace Dalmelor.Torterio.Dtms.Common.Statistics
         #endregion
 
         #region 构造函数
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="strDisplayExpr">显示表达式</param>
+        /// <param name="strCalculateExpr">计算表达式(DataTable.Select过滤条件)</param>
         public Condition(string strDisplayExpr, string strCalculateExpr)
         {
             m_strDisplayExpr = strDisplayExpr;

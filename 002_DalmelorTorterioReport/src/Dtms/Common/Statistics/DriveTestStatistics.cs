@@ -14,7 +14,8 @@ namespace Dalmelor.Torterio.Dtms.Common.Statistics
 {
     /// <summary>
     /// 路测统计：CDMA(1)和EVDO(2)。
-    /// 采样点来自路测CSV(RouteDataLoader)或路测数据表，每个文件一个表；条件来自StatisticConfigure.XML。
+    /// 采样点来自路测CSV(RouteDataLoader)，每个文件一个表，或来自路测数据表；条件来自StatisticConfigure.XML。
+    /// 路测数据表不带各行所属的文件，整表作一个文件计里程，前一文件末点到后一文件首点的一段也计入。
     /// 事件表每行一次呼叫(连接)及其结果：FailedCall失败，DroppedCall掉话，EndOfCall正常结束，
     /// BeginCall尚无结果；EVDO的接入和会话各以成功/失败代码一行。
     /// 文件的区域、测试机、IMSI、测试时间、上传人、测试模式和业务按相对路径从数据库读取(与报表的CSV路径同一查询)。
