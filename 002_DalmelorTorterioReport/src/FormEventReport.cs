@@ -137,10 +137,6 @@ namespace Dalmelor.Torterio.Report
 
             // 5. Set the cursor.
             Cursor.Current = Cursors.Default;
-
-            // Closes the dialog on success; RunWorkerCompleted also closes it, which covers the
-            // case where an exception skips this line.
-            this.Close();
         }
 
 

@@ -157,7 +157,6 @@ namespace Dalmelor.Torterio.Report
             }
             //client interface function end
             Cursor.Current = Cursors.Default;
-            this.Close();
         }
 
         /// <summary>
