@@ -511,7 +511,7 @@ namespace Dalmelor.Torterio.Report
         /// <remarks></remarks>
         private void LoadCDMACondition()
         {
-            Dalmelor.Torterio.Dtms.Common.Statistics.Condition udtCondition = null;
+            Dalmelor.Torterio.Dtms.Common.Statistics.Condition objCondition = null;
 
             if (StatisticConfigure.TryGetCondition(StatisticsReadonly.VOICE_QUALITY, out objCondition))
             {
@@ -528,9 +528,9 @@ namespace Dalmelor.Torterio.Report
                 this.m_strCoverage2Condition = objCondition.DisplayExpr;
             }
 
-            if (StatisticConfigure.TryGetCondition(StatisticsReadonly.ConnectECIORate, out udtCondition))
+            if (StatisticConfigure.TryGetCondition(StatisticsReadonly.ConnectECIORate, out objCondition))
             {
-                this.m_strEcIoCondition = udtCondition.DisplayExpr;
+                this.m_strEcIoCondition = objCondition.DisplayExpr;
             }
 
             if (StatisticConfigure.TryGetCondition(StatisticsReadonly.CoverageSampleCount, out objCondition))
@@ -571,7 +571,7 @@ namespace Dalmelor.Torterio.Report
         /// <remarks></remarks>
         private void LoadEVDOCondition()
         {
-            Dalmelor.Torterio.Dtms.Common.Statistics.Condition udtCondition = null;
+            Dalmelor.Torterio.Dtms.Common.Statistics.Condition objCondition = null;
 
             if (StatisticConfigure.TryGetCondition(StatisticsReadonly.EVDOCoverMileage, out objCondition))
             {
@@ -613,7 +613,7 @@ namespace Dalmelor.Torterio.Report
         /// <remarks></remarks>
         private void LoadCDMAComputeCondition()
         {
-            Dalmelor.Torterio.Dtms.Common.Statistics.Condition udtCondition = null;
+            Dalmelor.Torterio.Dtms.Common.Statistics.Condition objCondition = null;
 
             if (StatisticConfigure.TryGetCondition(StatisticsReadonly.VOICE_QUALITY, out objCondition))
             {
@@ -704,11 +704,11 @@ namespace Dalmelor.Torterio.Report
                 this.m_strCoverage2Rate = this.m_strVoiceDeepCoverageRate.TrimEnd('%');
 
                 // The access Ec/Io rate is taken over the same coverage samples, as the XML path gets it.
-                Dalmelor.Torterio.Dtms.Common.Statistics.Condition udtCondition = null;
-                if (StatisticConfigure.TryGetCondition(StatisticsReadonly.ConnectECIORate, out udtCondition))
+                Dalmelor.Torterio.Dtms.Common.Statistics.Condition objCondition = null;
+                if (StatisticConfigure.TryGetCondition(StatisticsReadonly.ConnectECIORate, out objCondition))
                 {
-                    this.m_strEcIoCondition = udtCondition.DisplayExpr;
-                    this.m_dblECIOConnectRate = System.Convert.ToDouble((this.GetCountByThemeCondition("(" + this.m_strCoverageSampleCountComputeCondition + ") AND (" + udtCondition.CalculateExpr + ")") * 100.0 / System.Convert.ToDouble(this.m_strVoiceSampleCount)).ToString("F2"));
+                    this.m_strEcIoCondition = objCondition.DisplayExpr;
+                    this.m_dblECIOConnectRate = System.Convert.ToDouble((this.GetCountByThemeCondition("(" + this.m_strCoverageSampleCountComputeCondition + ") AND (" + objCondition.CalculateExpr + ")") * 100.0 / System.Convert.ToDouble(this.m_strVoiceSampleCount)).ToString("F2"));
                     this.m_strEcIoRate = this.m_dblECIOConnectRate.ToString("F2");
                 }
             }
