@@ -7,6 +7,8 @@ using Dalmelor.Torterio.Framework.Common;
 using Dalmelor.Torterio.Framework.Common.TestTemplate;
 using Xunit;
 
+using static Dalmelor.Torterio.Tests.TestSupport;
+
 namespace Dalmelor.Torterio.Tests
 {
     /// <summary>
@@ -14,13 +16,6 @@ namespace Dalmelor.Torterio.Tests
     /// </summary>
     public class CommonUtilityTests
     {
-        private static string NewFolder()
-        {
-            string strFolder = Path.Combine(Path.GetTempPath(), "torterio-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(strFolder);
-            return strFolder;
-        }
-
         [Fact]
         public void TestTemplateWritesReadsAndMapsMasterValues()
         {

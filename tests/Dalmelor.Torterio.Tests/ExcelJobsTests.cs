@@ -13,6 +13,8 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Xunit;
 
+using static Dalmelor.Torterio.Tests.TestSupport;
+
 namespace Dalmelor.Torterio.Tests
 {
     /// <summary>
@@ -20,13 +22,6 @@ namespace Dalmelor.Torterio.Tests
     /// </summary>
     public class ExcelJobsTests
     {
-        private static string NewFolder()
-        {
-            string strFolder = Path.Combine(Path.GetTempPath(), "torterio-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(strFolder);
-            return strFolder;
-        }
-
         /// <summary>
         /// Writes an .xls workbook: each sheet is its name followed by rows of cell texts.
         /// </summary>
@@ -73,17 +68,6 @@ namespace Dalmelor.Torterio.Tests
                 }
                 return strText;
             }
-        }
-
-        private static void WaitFor(Func<bool> udtCondition)
-        {
-            DateTime udtEnd = DateTime.Now.AddSeconds(30);
-            while (!udtCondition() && DateTime.Now < udtEnd)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(udtCondition());
         }
 
         private static GridEX NewGrid()
@@ -170,7 +154,7 @@ namespace Dalmelor.Torterio.Tests
                 frmExport.Show();
                 frmExport.Controls["m_txtFileFullName"].Text = strFile;
                 ((Button)frmExport.Controls["btnExport"]).PerformClick();
-                WaitFor(() => frmExport.IsDisposed || !frmExport.Visible);
+                WaitFor(30, () => frmExport.IsDisposed || !frmExport.Visible);
             }
             Assert.Equal("Sheet1|Site,Rssi|A,-75.5|B,-80", ReadSheet(strFile));
 
@@ -181,7 +165,7 @@ namespace Dalmelor.Torterio.Tests
                 frmExport.Initialize(NewTable(), NewGrid(), strTemplate, strFile);
                 frmExport.Show();
                 ((Button)frmExport.Controls["btnExport"]).PerformClick();
-                WaitFor(() => frmExport.IsDisposed || !frmExport.Visible);
+                WaitFor(30, () => frmExport.IsDisposed || !frmExport.Visible);
             }
             Assert.Equal("Sheet1|Site,Rssi|A,-75.5|B,-80", ReadSheet(strFile));
         }

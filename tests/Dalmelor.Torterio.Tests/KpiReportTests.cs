@@ -11,6 +11,8 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Xunit;
 
+using static Dalmelor.Torterio.Tests.TestSupport;
+
 namespace Dalmelor.Torterio.Tests
 {
     /// <summary>
@@ -20,13 +22,6 @@ namespace Dalmelor.Torterio.Tests
     {
         private const string Csv = "Time,RX Power,TX Power\n10:00:01,-100,-20\n10:00:02,-90,-10\n10:00:03,-88,\n10:00:04,-70,0\n10:00:05,,10\n";
         private const string RxCategories = "Category,(-INF,-95),[-95,-85),[-85,-75),[-75,-65),[-65,+INF),(-INF,+INF)";
-
-        private static string NewFolder()
-        {
-            string strFolder = Path.Combine(Path.GetTempPath(), "torterio-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(strFolder);
-            return strFolder;
-        }
 
         /// <summary>
         /// The drive-test values of the CSV above as a table, as a host holds them.
@@ -60,17 +55,6 @@ namespace Dalmelor.Torterio.Tests
                 }
                 return lstRows;
             }
-        }
-
-        private static void WaitFor(Func<bool> udtCondition)
-        {
-            DateTime udtEnd = DateTime.Now.AddSeconds(60);
-            while (!udtCondition() && DateTime.Now < udtEnd)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(udtCondition());
         }
 
         /// <summary>
@@ -126,7 +110,7 @@ namespace Dalmelor.Torterio.Tests
                 frmReport.SetReportHandler(new KpiReport(1, NewTable()), strFile, new object[] { lstKpis, lstTypes, new ExportKpiReportToExcel(), strFile, null });
                 frmReport.Show();
                 frmReport.DoWork();
-                WaitFor(() => frmReport.IsDisposed || !frmReport.Visible);
+                WaitFor(60, () => frmReport.IsDisposed || !frmReport.Visible);
             }
             List<string> lstRows = ReadSheet(strFile, "MultiKPIData");
             Assert.Equal(new[] { "KPI,RX Power", "Statistics,RX Power", RxCategories,
@@ -237,7 +221,7 @@ namespace Dalmelor.Torterio.Tests
             frmReport.SetDefaultSelection(strTechnology, strKpi);
             lstSeen.AddRange(cmbColumn.Items.Cast<object>().Select(Convert.ToString));
             ((Button)frmReport.Controls["btnExport"]).PerformClick();
-            WaitFor(() => frmReport.IsDisposed || !frmReport.Visible);
+            WaitFor(60, () => frmReport.IsDisposed || !frmReport.Visible);
         }
 
         [Fact]

@@ -17,6 +17,8 @@ using NPOI.SS.UserModel;
 using Xunit;
 using Worksheet = Microsoft.Office.Interop.Excel.Worksheet;
 
+using static Dalmelor.Torterio.Tests.TestSupport;
+
 namespace Dalmelor.Torterio.Tests
 {
     /// <summary>
@@ -25,13 +27,6 @@ namespace Dalmelor.Torterio.Tests
     /// </summary>
     public class SurveyReportTests
     {
-        private static string NewFolder()
-        {
-            string strFolder = Path.Combine(Path.GetTempPath(), "torterio-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(strFolder);
-            return strFolder;
-        }
-
         /// <summary>
         /// An event table read with Event_Schema.xml; each row is (EventType, CallType).
         /// </summary>
