@@ -1,6 +1,6 @@
-using System.Xml;
 using Dalmelor.Torterio.Framework.Common;
 using Dalmelor.Torterio.Framework.Db;
+using Dalmelor.Torterio.Utility;
 
 namespace Dalmelor.Torterio.Framework.Services.Reference.DbCommandServiceReference
 {
@@ -17,15 +17,18 @@ namespace Dalmelor.Torterio.Framework.Services.Reference.DbCommandServiceReferen
         /// <returns>The database command service</returns>
         public static IDbCommandService Create()
         {
-            XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc.Load(m_strDbConfigureFileName);
+            XmlHelper udtXmlHelper = new XmlHelper();
+            if (!udtXmlHelper.Load(m_strDbConfigureFileName))
+            {
+                throw new System.IO.FileLoadException(m_strDbConfigureFileName);
+            }
 
             string strConnectionText = string.Format(
-                GetValue(xmlDoc, DbReadOnly.Database_Default_ConnectionText),
-                GetValue(xmlDoc, DbReadOnly.Database_Default_UserName),
-                GetValue(xmlDoc, DbReadOnly.Database_Default_Password));
+                GetValue(udtXmlHelper, DbReadOnly.Database_Default_ConnectionText),
+                GetValue(udtXmlHelper, DbReadOnly.Database_Default_UserName),
+                GetValue(udtXmlHelper, DbReadOnly.Database_Default_Password));
 
-            AdoDbCommander.SetDbConnectionInfo(new DbConnectionInfo(GetValue(xmlDoc, DbReadOnly.Database_Default_Provider), strConnectionText));
+            AdoDbCommander.SetDbConnectionInfo(new DbConnectionInfo(GetValue(udtXmlHelper, DbReadOnly.Database_Default_Provider), strConnectionText));
 
             return new AdoDbCommandService(new AdoDbCommander());
         }
@@ -35,13 +38,11 @@ namespace Dalmelor.Torterio.Framework.Services.Reference.DbCommandServiceReferen
         #region Private
 
         /// <summary>
-        /// Text of the element named by the key under the root of the settings file
+        /// Text of the element named by the key under the Configure root of the settings file
         /// </summary>
-        private static string GetValue(XmlDocument xmlDoc, string strKey)
+        private static string GetValue(XmlHelper udtXmlHelper, string strKey)
         {
-            XmlNode xmlNode = xmlDoc.DocumentElement.SelectSingleNode(strKey);
-
-            return (null == xmlNode) ? string.Empty : xmlNode.InnerText;
+            return udtXmlHelper.GetInnerTextByPath("/Configure/" + strKey, string.Empty);
         }
 
         /// <summary>
