@@ -220,7 +220,11 @@ namespace Dalmelor.Torterio.Tests
             Microsoft.Office.Interop.Excel.Workbook wkbExcel;
             Assert.False(MyMethods.OpenExcelFile(strFile + ".missing", out appExcel, out wkbExcel));
             Assert.True(MyMethods.OpenExcelFile(strFile, false, out appExcel, out wkbExcel));
-            MyMethods.CloseExcelApp(appExcel, wkbExcel, null);
+            Microsoft.Office.Interop.Excel.Worksheet wktExcel = (Microsoft.Office.Interop.Excel.Worksheet)wkbExcel.Worksheets[1];
+            wktExcel.Cells[1, 1] = "Changed";
+            MyMethods.CloseExcelApp(appExcel, wkbExcel, wktExcel);
+            // Showing the application writes each workbook still open: the closed one keeps its file.
+            appExcel.Visible = true;
             Assert.Equal("Sheet1|Site", ReadSheet(strFile));
         }
     }

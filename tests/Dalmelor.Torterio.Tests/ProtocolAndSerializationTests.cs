@@ -75,6 +75,9 @@ namespace Dalmelor.Torterio.Tests
             byte[] bytWrapped = MyMethods.BinarySerialize(new SerializeObject<List<string>>(lstValue));
             SerializeObject<List<string>> udtBack = (SerializeObject<List<string>>)TorterioUtils.BinaryDeserialize(bytWrapped);
             Assert.Equal(lstValue, udtBack.Value);
+
+            byte[] bytNull = MyMethods.BinarySerialize(new SerializeObject<List<string>>(null));
+            Assert.Null(((SerializeObject<List<string>>)TorterioUtils.BinaryDeserialize(bytNull)).Value);
         }
 
         [Fact]

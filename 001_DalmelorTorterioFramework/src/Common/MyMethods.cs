@@ -674,7 +674,7 @@ namespace Dalmelor.Torterio.Framework.Common
                     GetWindowThreadProcessId(t, out intErrorProcessID);
                 }
 
-                if (null != wktExcel)
+                if (null != wktExcel && Marshal.IsComObject(wktExcel))
                 {
                     Marshal.ReleaseComObject(wktExcel);
                 }
@@ -689,12 +689,12 @@ namespace Dalmelor.Torterio.Framework.Common
                     appExcel.Quit();
                 }
 
-                if (null != wkbExcel)
+                if (null != wkbExcel && Marshal.IsComObject(wkbExcel))
                 {
                     Marshal.ReleaseComObject(wkbExcel);
                 }
 
-                if (null != appExcel)
+                if (null != appExcel && Marshal.IsComObject(appExcel))
                 {
                     Marshal.ReleaseComObject(appExcel);
                 }

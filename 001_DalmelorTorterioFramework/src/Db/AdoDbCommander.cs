@@ -8,7 +8,7 @@ using System.Collections.Generic;
 
 namespace Dalmelor.Torterio.Framework.Db
 {
-    public class AdoDbCommander : IDbCommander, IDisposable
+    public class AdoDbCommander : IDbCommander, IDbCommandService, IDisposable
     {
         public AdoDbCommander()
         {
@@ -214,6 +214,25 @@ namespace Dalmelor.Torterio.Framework.Db
                 LogConsole.WriteError(string.Format("Access Database Error:{0}", error.Message));
                 return null;
             }
+        }
+
+        #endregion
+
+        #region IDbCommandService Members
+
+        /// <summary>
+        /// Does nothing: the commander keeps no server session alive.
+        /// </summary>
+        public void DoNothing()
+        {
+        }
+
+        /// <summary>
+        /// Runs a non-query SQL with the parameters of the service's array form.
+        /// </summary>
+        public bool ExecuteNoQuerySQLWithParams(WrappedString udtNoQuerySql, DbParam[] udtDatabaseParams)
+        {
+            return ExecuteNoQuerySQLWithParams(udtNoQuerySql, (IList<DbParam>)udtDatabaseParams);
         }
 
         #endregion

@@ -23,7 +23,7 @@ namespace Dalmelor.Torterio.Framework.Serialize
             byte[] serializeBuffer = SerializeObject(tValue);
             //压缩序列化后的对象
             return m_udtCompressHelper.Compress(serializeBuffer,
-                serializeBuffer.Length);
+                null == serializeBuffer ? 0 : serializeBuffer.Length);
         }
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace Dalmelor.Torterio.Framework.Serialize
         {
             //反序列化前先解压该序列化结果
             return DeserializeObject(m_udtCompressHelper.Decompress(byteArrayValue,
-                byteArrayValue.Length));
+                null == byteArrayValue ? 0 : byteArrayValue.Length));
         }
 
         /// <summary>
