@@ -502,14 +502,14 @@ namespace Dalmelor.Torterio.Report
 
             // The workbook reference is released before Quit and the application release, so no
             // workbook reference is still held when Excel exits.
-            Marshal.ReleaseComObject(m_excelWorkBookExcel);
+            if (Marshal.IsComObject(m_excelWorkBookExcel)) Marshal.ReleaseComObject(m_excelWorkBookExcel);
             m_excelWorkBookExcel = null;
             Dalmelor.Torterio.Utility.LogConsole.WriteInfo("释放Workbook对象");
 
             ((Excel._Application)m_excelApplicationExcel).Quit();
             Dalmelor.Torterio.Utility.LogConsole.WriteInfo("退出Excel");
 
-            Marshal.ReleaseComObject(m_excelApplicationExcel);
+            if (Marshal.IsComObject(m_excelApplicationExcel)) Marshal.ReleaseComObject(m_excelApplicationExcel);
             m_excelApplicationExcel = null;
             Dalmelor.Torterio.Utility.LogConsole.WriteInfo("释放Excel对象");
 

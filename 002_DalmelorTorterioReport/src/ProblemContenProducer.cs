@@ -26,7 +26,7 @@ namespace Dalmelor.Torterio.Report
                     xmlHelper.CreateOrUpdateSingleNode("/", "Root", "");
                     xmlHelper.CreateOrUpdateSingleNode("/Root", "Data", "");
                     xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "FileName", strRelateFileName);
-                    xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "TotalCount", udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_strDataSampleCount);
+                    xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "TotalCount", udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_strTotalCount);
                     xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "VoiceSampleCount", udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_strVoiceSampleCount);
                     xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "DataSampleCount", udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_strDataSampleCount);
                     xmlHelper.CreateOrUpdateSingleNode("/Root/Data", "VoiceDeepCoverageCount", udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_strVoiceDeepCoverageCount);

@@ -500,6 +500,18 @@ namespace Dalmelor.Torterio.Report
             // parsed from the voice quality string loaded above.
             this.m_dblNewVoiceQuality = System.Convert.ToDouble(udtXmlNodeAdopter.GetAttribute(StatisticsResultNodeInfo.REPORT_INFO_PERFORMANCE_VoiceQulity_NAME, "0"));
 
+            // The voice coverage fields take the loaded values in the form the route data path
+            // gives them: rates with "%", left at their defaults when there is no coverage sample.
+            this.m_strVoiceSampleCount = this.m_strCoverageSampleCount;
+            if (this.m_strVoiceSampleCount != "" && this.m_strVoiceSampleCount != "0")
+            {
+                this.m_strVoiceBasicCoverageCount = this.m_strCoverage1Count;
+                this.m_dblVoiceBasicCoverageRate = this.m_dblCoverage1Rate;
+                this.m_strVoiceBasicCoverageRate = this.m_dblVoiceBasicCoverageRate + "%";
+                this.m_strVoiceDeepCoverageCount = this.m_strCoverage2Count;
+                this.m_strVoiceDeepCoverageRate = this.m_strCoverage2Rate + "%";
+            }
+
             // Display conditions are read from the statistics configuration after the values; a
             // condition not found there leaves its field unchanged.
             this.LoadCDMACondition();
@@ -604,6 +616,8 @@ namespace Dalmelor.Torterio.Report
                 this.m_strISVoiceTest = "1";
                 this.LoadVoiceCoverageRate(m_strCoverage1ComputeCondition, m_strCoverage2ComputeCondition);
                 this.LoadVoiceQuality(m_strVoiceQualityComputeCondition);
+                // The display conditions replace the compute expressions once the rates are computed.
+                this.LoadCDMACondition();
             }
         }
         
@@ -648,8 +662,8 @@ namespace Dalmelor.Torterio.Report
         /// <remarks></remarks>
         private void LoadVoiceQuality(string strVoiceQualityCondition)
         {
-            // The stored quality condition is overwritten with the compute expression, replacing
-            // any display expression loaded earlier.
+            // The stored quality condition holds the compute expression until the display
+            // conditions are loaded after the rates.
             this.m_strVoiceQualityCondition = strVoiceQualityCondition;
             int intCountBase = this.GetCountByThemeCondition(this.m_strVoiceQualitySampleCountComputeCondition);
             // A zero base means no sample met the voice-quality sample condition; the rate is then
@@ -707,7 +721,6 @@ namespace Dalmelor.Torterio.Report
                 Dalmelor.Torterio.Dtms.Common.Statistics.Condition objCondition = null;
                 if (StatisticConfigure.TryGetCondition(StatisticsReadonly.ConnectECIORate, out objCondition))
                 {
-                    this.m_strEcIoCondition = objCondition.DisplayExpr;
                     this.m_dblECIOConnectRate = System.Convert.ToDouble((this.GetCountByThemeCondition("(" + this.m_strCoverageSampleCountComputeCondition + ") AND (" + objCondition.CalculateExpr + ")") * 100.0 / System.Convert.ToDouble(this.m_strVoiceSampleCount)).ToString("F2"));
                     this.m_strEcIoRate = this.m_dblECIOConnectRate.ToString("F2");
                 }

@@ -140,6 +140,19 @@ namespace Dalmelor.Torterio.Tests
                 EventType.EndOfCall, "Outgoing", EventType.EndOfCall, "Outgoing", EventType.FailedCall, "Outgoing"), "south1.csv", "south2.csv");
         }
 
+        /// <summary>
+        /// One survey result produced as a host produces it from a drive-test CSV file of the given lines.
+        /// </summary>
+        private static MultiReportDataStruct FileSurvey(string strFolder, string strName, string[] aryLine)
+        {
+            List<string> lstFile = new List<string> { Path.Combine(strFolder, strName + ".csv") };
+            File.WriteAllLines(lstFile[0], aryLine);
+            MultiReportDataProducer udtProducer = new MultiReportDataProducer();
+            Assert.True(udtProducer.ProduceReportData(lstFile, new List<string> { strName + ".csv" }, new List<string>(), 1));
+            udtProducer.LoadKPIInformation(lstFile, new DataTable(), 1);
+            return udtProducer.GetMultiReportDataStruct();
+        }
+
         [Fact]
         public void EventReportWritesCallsDropsAndFailuresToTheTemplate()
         {
@@ -202,6 +215,12 @@ namespace Dalmelor.Torterio.Tests
             Assert.Equal("25%", funData("VoiceDropRate"));
             Assert.Equal(new[] { "CallDrop:1", "AccessSuccessRate:1" }, xmlProblem.SelectNodes("/Root/ProblemItem/Item").Cast<XmlElement>()
                 .Select(e => e.GetAttribute("Name") + ":" + e.GetAttribute("Status")).ToArray());
+
+            // From a drive-test file: the coverage fields come from the statistics the file gives.
+            ProblemContenProducer.WriteProblemConten(FileSurvey(strFolder, "west", m_aryRoute), strFile, "west.csv");
+            xmlProblem.Load(strFile);
+            Assert.Equal("4|4|2|3|50%|75.00%", string.Join("|", new[] { "TotalCount", "VoiceSampleCount", "VoiceBasicCoverageCount",
+                "VoiceDeepCoverageCount", "VoiceBasicCoverageRate", "VoiceDeepCoverageRate" }.Select(funData)));
             Directory.Delete(strFolder, true);
         }
 
@@ -229,7 +248,7 @@ namespace Dalmelor.Torterio.Tests
             string strFolder = NewFolder();
             string strReport = Path.Combine(strFolder, "compare.xls");
             udtCompare = new DTReportCompare();
-            udtCompare.InitializeExceInterface(strReport, true);
+            udtCompare.InitializeExceInterface(strReport, false);
             udtCompare.SetData(udtA, udtB);
 
             Dictionary<string, string> dicHeader = ReadSheet(strReport, "1");
@@ -240,6 +259,13 @@ namespace Dalmelor.Torterio.Tests
             Assert.Equal("RxPower-Voice|RxPowerA|25.00|RxPowerB|20.00", string.Join("|", dicSeries["A1"], dicSeries["A3"], dicSeries["B3"], dicSeries["A4"], dicSeries["B4"]));
             Dictionary<string, string> dicTable = ReadSheet(strReport, "4");
             Assert.Equal("FileInfoA|north1.csv", dicTable["A1"] + "|" + dicTable["C3"]);
+
+            // Two surveys produced from drive-test files compare their coverage and samples.
+            MultiReportDataStruct udtFileB = FileSurvey(strFolder, "east", new[] { m_aryRoute[0], "-70,0,-6,1,12", "-80,5,-8,1,12", "-94,19,-13,2,12", "-99,25,-16,4,36", "-88,3,-9,1,12" });
+            dtbCompare = new DTReportCompare().CreateCompareReportTable(1, FileSurvey(strFolder, "west", m_aryRoute), udtFileB, dicCount);
+            Assert.Equal("50%|60%|10.00%", funRow("覆盖率(城区标准)"));
+            Assert.Equal("75.00%|80.00%|5.00%", funRow("覆盖率(农村标准)"));
+            Assert.Equal("4|5|", funRow("采样点总数"));
             Directory.Delete(strFolder, true);
         }
 
@@ -381,7 +407,7 @@ namespace Dalmelor.Torterio.Tests
                     "Basic Cover Rate = 50( <= 90)", "Voice quality = 50( <= 90)", "<td>Region</td><td>East</td>", "<td>1</td><td>" + strCdma + ".csv</td><td>East</td><td>2.000MB</td><td>460030000000007</td>",
                     "<td>Coverage rate 1</td><td>50.00</td>", "<td>Coverage rate 2</td><td>75.00</td>", "<td>Coverage samples</td><td>4</td>", "<td>Coverage 1 samples</td><td>2</td>",
                     "[*]Low Access EcIo Rate,Rate= 50( <= 90)", "<td>Access Ec/Io rate</td><td>50.00</td><td>Strongest Ec/Io >= -12</td>",
-                    "<td>Voice quality</td><td>50%</td>", "<td>Call setup success rate</td><td>80%</td>", "<td>Call drop rate</td><td>50%</td>",
+                    "<td>Voice quality</td><td>50%</td><td>F-FCH FER <= 3</td>", "<td>Call setup success rate</td><td>80%</td>", "<td>Call drop rate</td><td>50%</td>",
                     "<td>Call attempts</td><td>5</td>", "<td>Calls set up</td><td>4</td>", "<td>Call drops</td><td>2</td>" })
                 {
                     Assert.Contains(strText, strBody);
