@@ -41,7 +41,7 @@ namespace Dalmelor.Torterio.Report
         {
             m_dicStatisticsTypeToStatistics.Add(StatisticsType.Minimum, new Statistics(StatisticsAlgorithm.Minimum));
             m_dicStatisticsTypeToStatistics.Add(StatisticsType.Maximum, new Statistics(StatisticsAlgorithm.Maximum));
-            m_dicStatisticsTypeToStatistics.Add(StatisticsType.Median, new Statistics(StatisticsAlgorithm.Average));
+            m_dicStatisticsTypeToStatistics.Add(StatisticsType.Median, new Statistics(StatisticsAlgorithm.Median));
             m_dicStatisticsTypeToStatistics.Add(StatisticsType.Average, new Statistics(StatisticsAlgorithm.Average));
             m_dicStatisticsTypeToStatistics.Add(StatisticsType.Count, new Statistics(StatisticsAlgorithm.Count));
             m_dicStatisticsTypeToStatistics.Add(StatisticsType.Sum, new Statistics(StatisticsAlgorithm.Sum));

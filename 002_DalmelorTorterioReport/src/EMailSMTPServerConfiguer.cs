@@ -22,10 +22,11 @@ namespace Dalmelor.Torterio.Report
         public void Load()
         {
             XmlDocument xdtXmlDocument = new XmlDocument();
-            // A missing file is only logged here. The Load call below then throws.
+            // A missing file is logged and the fields keep their defaults.
             if (!File.Exists(PathReadonly.m_strEMailSMTPServerConfiguer))
             {
                 LogConsole.WriteError("文件" + PathReadonly.m_strEMailSMTPServerConfiguer + "不存在");
+                return;
             }
             xdtXmlDocument.Load(PathReadonly.m_strEMailSMTPServerConfiguer);
             XmlNode xndXmlNode = xdtXmlDocument.DocumentElement;

@@ -198,6 +198,12 @@ namespace Dalmelor.Torterio.Report
             catch (Exception ex)
             {
                 Dalmelor.Torterio.Utility.LogConsole.WriteError("Export report error. " + ex);
+                // ReleaseObject leaves a visible instance to the user, so it is shown even when a
+                // step failed.
+                if (m_isExcelVisible && null != m_excelApplicationExcel)
+                {
+                    m_excelApplicationExcel.Visible = true;
+                }
             }
         }
 
@@ -502,7 +508,7 @@ namespace Dalmelor.Torterio.Report
 
             // The workbook reference is released before Quit and the application release, so no
             // workbook reference is still held when Excel exits.
-            if (Marshal.IsComObject(m_excelWorkBookExcel)) Marshal.ReleaseComObject(m_excelWorkBookExcel);
+            if (null != m_excelWorkBookExcel && Marshal.IsComObject(m_excelWorkBookExcel)) Marshal.ReleaseComObject(m_excelWorkBookExcel);
             m_excelWorkBookExcel = null;
             Dalmelor.Torterio.Utility.LogConsole.WriteInfo("释放Workbook对象");
 

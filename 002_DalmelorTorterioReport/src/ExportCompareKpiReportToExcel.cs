@@ -40,6 +40,8 @@ namespace Dalmelor.Torterio.Report
             try
             {
                 excelApplication = new ApplicationClass();
+                // Quit closes the workbook without asking, also after a failed step.
+                excelApplication.DisplayAlerts = false;
                 //open template file and rename to a temp file,so the template file is needless no longer
                 string strFileName = Path.ChangeExtension(Path.GetTempFileName(), ".XLS");
                 File.Copy(objFirstArgument.ToString(), strFileName, true);

@@ -44,6 +44,8 @@ namespace Dalmelor.Torterio.Report
             {
                 // Excel is started before the try body so the finally block can always quit it.
                 thaExcel = new Application();
+                // Quit closes the workbook without asking, also after a failed step.
+                thaExcel.DisplayAlerts = false;
  
                 // Copy the template to temporary file
                 string strTempFile = Path.ChangeExtension(Path.GetTempFileName(), ".XLS");

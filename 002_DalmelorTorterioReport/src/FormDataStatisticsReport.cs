@@ -32,8 +32,7 @@ namespace Dalmelor.Torterio.Report
         {
             InitializeComponent();
             InitializeCombox();
-            // The export worker touches controls from its background thread, so cross-thread
-            // checks are switched off for the whole process.
+            // Cross-thread checks are switched off for the whole process.
             Control.CheckForIllegalCrossThreadCalls = false;
             m_bgwExport = new BackgroundWorker();
             m_bgwExport.WorkerSupportsCancellation = true;
@@ -119,14 +118,18 @@ namespace Dalmelor.Torterio.Report
         }
         public void BgwExport_DoWork(object sender, DoWorkEventArgs e)
         {
-            // Grows the window from 64 to 105 pixels high so the status label and progress bar,
-            // placed at 65 and 80, become visible.
-            ClientSize = new System.Drawing.Size(380, 105);
+            // The controls belong to the dialog's thread, so this worker changes them through
+            // Invoke. Grows the window from 64 to 105 pixels high so the status label and progress
+            // bar, placed at 65 and 80, become visible.
+            Invoke((MethodInvoker)delegate
+            {
+                ClientSize = new System.Drawing.Size(380, 105);
 
-            prbReport.Maximum = 100;
+                prbReport.Maximum = 100;
 
-            Cursor.Current = Cursors.WaitCursor;
-            lblExportStatus.Visible = true;
+                Cursor.Current = Cursors.WaitCursor;
+                lblExportStatus.Visible = true;
+            });
 
             // Returning here still lets RunWorkerCompleted close the form, so an empty selection
             // shuts the dialog after the message.
@@ -155,19 +158,22 @@ namespace Dalmelor.Torterio.Report
             DataStatisticsExport udtDataStatisticsExport = new DataStatisticsExport();
             udtDataStatisticsExport.SetData(m_udtDataStatisticsStruct);
             udtDataStatisticsExport.InitializeExceInterface(PathReadonly.m_strDataStatisticsTpl, strFileName, true);
-            prbReport.Value = 40;
+            Invoke((MethodInvoker)delegate { prbReport.Value = 40; });
             udtDataStatisticsExport.FillKPIData();
-            prbReport.Value = 60;
+            Invoke((MethodInvoker)delegate { prbReport.Value = 60; });
 
             udtDataStatisticsExport.Export();
             udtDataStatisticsExport.Clear();
 
-            lblExportStatus.Visible = true;
-            Cursor.Current = Cursors.Default;
-            prbReport.Value = 100;
+            Invoke((MethodInvoker)delegate
+            {
+                lblExportStatus.Visible = true;
+                Cursor.Current = Cursors.Default;
+                prbReport.Value = 100;
 
-            // The form is closed here and again in RunWorkerCompleted.
-            Close();
+                // The form is closed here and again in RunWorkerCompleted.
+                Close();
+            });
         }
         /// <summary>
         /// Does nothing while an export is running, so a second call cannot start a parallel
@@ -183,6 +189,10 @@ namespace Dalmelor.Torterio.Report
 
         public void BgwExport_RunWorkerCompleted(Object sender, RunWorkerCompletedEventArgs e)
         {
+            if (null != e.Error)
+            {
+                MyMessageBox.ShowError("Export report error. " + e.Error.Message);
+            }
             this.Close();
         }
 

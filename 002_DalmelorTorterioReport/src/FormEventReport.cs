@@ -41,6 +41,17 @@ namespace Dalmelor.Torterio.Report
             m_bgwExport.WorkerSupportsCancellation = true;
             m_bgwExport.DoWork += BgwExport_DoWork;
             m_bgwExport.RunWorkerCompleted += BgwExport_RunWorkerCompleted;
+            // Progress reaches the bar on the dialog's thread.
+            m_bgwExport.WorkerReportsProgress = true;
+            m_bgwExport.ProgressChanged += BgwExport_ProgressChanged;
+        }
+
+        /// <summary>
+        /// Shows the progress the worker reports.
+        /// </summary>
+        private void BgwExport_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
+        {
+            prbReport.Value = e.ProgressPercentage;
         }
 
         /// <summary>
@@ -65,10 +76,15 @@ namespace Dalmelor.Torterio.Report
 
         /// <summary>
         /// Runs once DoWork ends, whether it returned normally or threw; BackgroundWorker passes
-        /// any exception in e.Error. This closes the modal dialog so Initialize can return.
+        /// any exception in e.Error, which is shown. This closes the modal dialog so Initialize can
+        /// return.
         /// </summary>
         public void BgwExport_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            if (null != e.Error)
+            {
+                MyMessageBox.ShowError("Export report error. " + e.Error.Message);
+            }
             this.Close();
         }
 
@@ -114,19 +130,19 @@ namespace Dalmelor.Torterio.Report
             {
                 re.SetData(udtCallEventStruct);
 
-                prbReport.Value = 20;
+                m_bgwExport.ReportProgress(20);
 
                 re.InitializeExceInterface(PathReadonly.m_strTORTERIOReportCh_CDMA, strTempFileName, true);
 
-                prbReport.Value = 40;
+                m_bgwExport.ReportProgress(40);
 
                 re.FillEventReportData();
 
-                prbReport.Value = 60;
+                m_bgwExport.ReportProgress(60);
 
                 re.ExportEventReport();
 
-                prbReport.Value = 100;
+                m_bgwExport.ReportProgress(100);
             }
             finally
             {

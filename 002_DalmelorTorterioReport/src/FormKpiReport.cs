@@ -45,6 +45,10 @@ namespace Dalmelor.Torterio.Report
 
         public void BgwExport_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (null != e.Error)
+            {
+                Dalmelor.Torterio.Utility.MyMessageBox.ShowError("Export report error. " + e.Error.Message);
+            }
             Close();
         }
 
@@ -113,11 +117,18 @@ namespace Dalmelor.Torterio.Report
             udtDataStatisticExport.InitializeExceInterface(PathReadonly.m_strDataStatisticsTpl, strTempFile, true);                        
             // Progress moves in fixed steps: 40 after the workbook is set up, 60 after filling and
             // 100 after export, not in proportion to the work done.
-            prbReport.Value = 40;
-            udtDataStatisticExport.FillKPIData();
-            prbReport.Value = 60;
-            udtDataStatisticExport.Export();
-            udtDataStatisticExport.Clear();
+            try
+            {
+                prbReport.Value = 40;
+                udtDataStatisticExport.FillKPIData();
+                prbReport.Value = 60;
+                udtDataStatisticExport.Export();
+            }
+            finally
+            {
+                // Runs even when a step throws, so Excel is always released.
+                udtDataStatisticExport.Clear();
+            }
             prbReport.Value = 100;
             Cursor.Current = Cursors.Default;
         }

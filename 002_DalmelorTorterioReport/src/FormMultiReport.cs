@@ -44,10 +44,14 @@ namespace Dalmelor.Torterio.Report
 
         /// <summary>
         /// Closes the dialog whatever the outcome, including when Export returned early after an
-        /// error message.
+        /// error message; an error thrown by Export is shown first.
         /// </summary>
         public void BgwExport_RunWorkerCompleted(Object sender, RunWorkerCompletedEventArgs e)
         {
+            if (null != e.Error)
+            {
+                MyMessageBox.ShowError("Export report error. " + e.Error.Message);
+            }
             this.Close();
         }
 

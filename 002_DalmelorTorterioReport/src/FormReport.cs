@@ -69,20 +69,24 @@ namespace Dalmelor.Torterio.Report
 		{
 			if (m_udtReportHandler != null)
 			{
-				m_udtReportHandler.Report(m_objArguments);
+				e.Result = m_udtReportHandler.Report(m_objArguments);
 			}
 		}
 
 		/// <summary>
-		/// Runs on the UI thread after Report returns, whether it succeeded or threw; the file is
-		/// opened only if it exists.
+		/// Runs on the UI thread after Report returns, whether it succeeded or threw; a failed report
+		/// is shown as an error, and the file is opened only if the report succeeded and it exists.
 		/// </summary>
 		private void BgwReport_RunWorkerCompleted(object sender,RunWorkerCompletedEventArgs e)
 		{
 			timer1.Stop();
 
+			if (null != e.Error || false.Equals(e.Result))
+			{
+				Dalmelor.Torterio.Utility.MyMessageBox.ShowError("Export report error. " + (null != e.Error ? e.Error.Message : ""));
+			}
 			// 打开导出的文件
-			if (System.IO.File.Exists(m_strFileFullName) &&
+			else if (System.IO.File.Exists(m_strFileFullName) &&
 				System.IO.Path.GetExtension(m_strFileFullName).ToUpper() == ".XLS")
 			{
 				Framework.Common.TorterioUtils.OpenExcelFile(m_strFileFullName, 1);

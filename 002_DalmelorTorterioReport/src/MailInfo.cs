@@ -38,8 +38,8 @@ namespace Dalmelor.Torterio.Report
         }
  
         /// <summary>
-        /// Writes Subject, Body, Attatchment, RegionID and Conditions under an EmailInfo root; any
-        /// failure is only written to the console and the file may be left unsaved.
+        /// Writes Subject, Body, Attatchment, RegionID and Conditions under an EmailInfo root; a
+        /// failure is written to the console and thrown on to the caller.
         /// </summary>
         public void WriteXml(string strMailInfoXmlFile)
         {
@@ -71,6 +71,7 @@ namespace Dalmelor.Torterio.Report
             catch (Exception e)
             {
                 System.Console.WriteLine("Save File Error：{0}", e);
+                throw;
             }
         }
 

@@ -102,6 +102,12 @@ namespace Dalmelor.Torterio.Report
                 {
                     Console.WriteLine("Failed.Exception:{0}", ex.Message);
                 }
+                finally
+                {
+                    // Releases the attachment file and the SMTP connection.
+                    msg.Dispose();
+                    client.Dispose();
+                }
             }
         }
 

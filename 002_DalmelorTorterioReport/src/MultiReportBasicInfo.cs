@@ -158,7 +158,7 @@ namespace Dalmelor.Torterio.Report
                             }
                             if (dttQueryResult.Rows.Count < 1)
                             {
-                                return;
+                                continue;
                             }
 
                             List<string> lstTemp = new List<string>();

@@ -190,17 +190,17 @@ namespace Dalmelor.Torterio.Report
         private void SetDisplayComment()
         {
             string strTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.DateTimeFormatInfo.InvariantInfo);
-            // Only the Minutes and Seconds parts are shown, and whole hours are dropped. For
-            // example, 1 h 2 min 5 s prints as "2 minute 5 second".
+            // Whole minutes and the Seconds part are shown. For example, 1 h 2 min 5 s prints as
+            // "62 minute 5 second".
             TimeSpan appTimer = System.DateTime.Now.Subtract(m_dttLastTime);
 
             if (GetTemplateLanguage() == "Chinese")
             {
-                this.m_udtExcelData.Add(new XLSHeader("ProcessTime", "本报告由ZXPOS NIC系统自动生成，完成时间为 " + strTime + " , 耗时 " + appTimer.Minutes + "分钟" + appTimer.Seconds + "秒"));
+                this.m_udtExcelData.Add(new XLSHeader("ProcessTime", "本报告由ZXPOS NIC系统自动生成，完成时间为 " + strTime + " , 耗时 " + (int)appTimer.TotalMinutes + "分钟" + appTimer.Seconds + "秒"));
             }
             else if (GetTemplateLanguage() == "English")
             {
-                this.m_udtExcelData.Add(new XLSHeader("ProcessTime", "The report is created by DALMELOR TORTERIO automatically, finished at " + strTime + " , cost time " + appTimer.Minutes + " minute " + appTimer.Seconds + " second."));
+                this.m_udtExcelData.Add(new XLSHeader("ProcessTime", "The report is created by DALMELOR TORTERIO automatically, finished at " + strTime + " , cost time " + (int)appTimer.TotalMinutes + " minute " + appTimer.Seconds + " second."));
             }
 
         }

@@ -199,8 +199,8 @@ namespace Dalmelor.Torterio.Report
             //加载DT测试文件
             if (dttDataTable.Rows.Count == 0)
             {
-                // An empty input table means the rows come from the CSV files instead.
-                // GetDataTable returns null as soon as any listed file is missing.
+                // An empty input table means the rows come from the CSV files instead; missing
+                // files are left out.
                 dttAllTestData = GetDataTable(lstDTCSVFileName, intTechnolgyID);
 
             }
@@ -268,12 +268,11 @@ namespace Dalmelor.Torterio.Report
             //将所给文件内的对应的列名的数据加载入DataTable中
             for (int i = 0; i < lstDtFileName.Count; i++)
             {
-                // The first missing file aborts the whole load, and the rows merged so far are
-                // dropped.
+                // A missing file is logged and left out; the other files are still merged.
                 if (!File.Exists(lstDtFileName[i]))
                 {
                     LogConsole.WriteError("文件" + lstDtFileName[i] + "不存在");
-                    return null;
+                    continue;
                 }
                 udtRouteDataLoader = new RouteDataLoader(lstDtFileName[i], intTechID);
                 // Merge appends each file's rows, matching columns by name.

@@ -366,11 +366,11 @@ namespace Dalmelor.Torterio.Report
             SubscribeInfoManager udtSubscribeInfoManager = new SubscribeInfoManager();
             udtSubscribeInfoManager.Load(PathReadonly.m_strEMailSubscribeInfo);
             List<Condition> lstEmailCondition = this.m_udtProblemAnalysisCondition.CondttionList;
-            // No configured conditions means no problem list can be judged, so null is returned.
+            // No configured conditions means no problem can be judged, so the list is empty.
             if (lstEmailCondition.Count == 0)
             {
                 LogConsole.WriteError("读取邮件发送条件配置文件出错");
-                return null;
+                return new List<string>();
             }
             //根据语言生成不同文字内容
             List<String> lstProblems = new List<string>();

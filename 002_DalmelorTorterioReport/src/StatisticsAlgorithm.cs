@@ -180,6 +180,48 @@ namespace Dalmelor.Torterio.Report
         }
 
         /// <summary>
+        /// 求中位数算法
+        /// </summary>
+        /// <param name="dtbSourceData">原始表</param>
+        /// <param name="strFilter">查询条件</param>
+        /// <param name="strColumnName">数据列名</param>
+        /// <returns></returns>
+        public static Object Median(DataTable dtbSourceData, String strFilter, String strColumnName)
+        {
+            try
+            {
+                //判断参数合法性
+                if (dtbSourceData == null || !dtbSourceData.Columns.Contains(strColumnName))
+                    return null;
+
+
+                DataRow[] dtrFilterResult = dtbSourceData.Select(strFilter);
+
+                //取非空值并排序
+                List<double> lstValue = new List<double>();
+                for (int i = 0; i < dtrFilterResult.Length; i++)
+                {
+                    if (!(dtrFilterResult[i][strColumnName] is DBNull))
+                    {
+                        lstValue.Add(Convert.ToDouble(dtrFilterResult[i][strColumnName]));
+                    }
+                }
+
+                if (lstValue.Count == 0)
+                    return null;
+
+                lstValue.Sort();
+                int intMiddle = lstValue.Count / 2;
+                double medianValue = (lstValue.Count % 2 == 1) ? lstValue[intMiddle] : (lstValue[intMiddle - 1] + lstValue[intMiddle]) / 2;
+                return Convert.ToDouble(medianValue.ToString("F2"));
+            }
+            catch
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
         /// 计数统计
         /// </summary>
         /// <param name="dtbSourceData">原始表</param>

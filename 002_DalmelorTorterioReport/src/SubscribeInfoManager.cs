@@ -112,8 +112,9 @@ namespace Dalmelor.Torterio.Report
             
             else
             {
+                // Clearing must happen before parsing, because the parsing methods only append.
+                ClearAll();
                 m_strFileName = strEmailSubscribeInfoFile;
-                // Any existing content of the shared document is replaced, but the lists are not.
                 m_xdtXmlDocument.Load(strEmailSubscribeInfoFile);
                 SetSubscribeRoot();
                 SetConditions();

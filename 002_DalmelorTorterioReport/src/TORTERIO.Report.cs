@@ -388,6 +388,8 @@ namespace Dalmelor.Torterio.Report
             }
 
             Dictionary<string, Condition> dct = udtProblemAnalysisCondition.ProblemConditionDictionary;
+            // A new judgement replaces the flags of an earlier one.
+            this.m_lstConditionStruct.Clear();
 
             foreach (string strConditionName in dct.Keys)
             {
@@ -407,8 +409,6 @@ namespace Dalmelor.Torterio.Report
                         if (m_dblCoverage1Rate <= objCondition.m_dblValue)
                         {
                             objConditionStruct.m_ISTrue = 1;
-                            // The list is never cleared here, so calling this method again appends
-                            // duplicate flags.
                             this.m_lstConditionStruct.Add(objConditionStruct);
                         }
                     }
@@ -1090,8 +1090,7 @@ namespace Dalmelor.Torterio.Report
         public bool Send()
         {
 
-            // Subscribers are loaded on each send and appended to the recipient list, so repeated
-            // sends on one instance add the same recipients again.
+            // Subscribers are loaded again on each send and replace the recipient list.
             LoadSubscription(MyPath.AdjustFileFullName(@"EMailSubscribeInfo.XML", SpecialFolderType.TemporaryFiles));
             return m_udtEmailSender.Send(m_udtEmailInfo, m_lstEmailUserInfo);
         }
@@ -1157,6 +1156,7 @@ namespace Dalmelor.Torterio.Report
             {
                 lstValidLoginNames.Add(m_strUploaderName);
             }
+            m_lstEmailUserInfo.Clear();
             m_lstEmailUserInfo.AddRange(GetEmailUserInfos(lstValidLoginNames));
         }
 

@@ -133,7 +133,7 @@ namespace Dalmelor.Torterio.Report
             {
                 return ;
             }
-            // Missing EVDO attributes default to "100", and that includes the two failure counts.
+            // Missing EVDO rate attributes default to "100", and missing failure counts to "0".
             m_strConnectionAttemptSuccessRate
                 = udtXmlNodeAdopter.GetAttribute(StatisticsResultNodeInfo.REPORT_INFO_EVENT_ConnectionAttemptSuccessNumSuccessRate, "100");
 
@@ -147,10 +147,10 @@ namespace Dalmelor.Torterio.Report
                 = udtXmlNodeAdopter.GetAttribute(StatisticsResultNodeInfo.REPORT_INFO_EVENT_SessionAttemptSuccessRate, "100");
 
             m_intConnectionAttemptFailureNum
-                = Convert.ToInt32(udtXmlNodeAdopter.GetAttribute(StatisticsResultNodeInfo.REPORT_INFO_EVENT_ConnectionAttemptFailureNum, "100"));
+                = Convert.ToInt32(udtXmlNodeAdopter.GetAttribute(StatisticsResultNodeInfo.REPORT_INFO_EVENT_ConnectionAttemptFailureNum, "0"));
 
             m_intConnectionReleaseFailureNum
-                = Convert.ToInt32(udtXmlNodeAdopter.GetAttribute(StatisticsResultNodeInfo.REPORT_INFO_EVENT_ConnectionReleaseFailureNum, "100"));
+                = Convert.ToInt32(udtXmlNodeAdopter.GetAttribute(StatisticsResultNodeInfo.REPORT_INFO_EVENT_ConnectionReleaseFailureNum, "0"));
         }
         /// <summary>
         /// 加载事件数据至VoiceQualityInfo
@@ -174,10 +174,11 @@ namespace Dalmelor.Torterio.Report
         }
         /// <summary>
         /// With a null condition set, a new one is read from its default source. Only met
-        /// conditions are added, and the list is never cleared, so repeated calls add duplicates.
+        /// conditions are added, and each call replaces the flags of an earlier one.
         /// </summary>
         public void ProduceProblemData(ProblemAnalysisCondition udtProblemAnalysisCondition, int intTechnolgyID)
         {
+            m_lstConditionStruct.Clear();
 
             if (null == udtProblemAnalysisCondition)
             {

@@ -94,6 +94,16 @@ namespace Microsoft.Office.Interop.Excel
         #region Methods
 
         /// <summary>
+        /// Makes this the workbook's active and selected sheet, the one shown when the workbook opens.
+        /// </summary>
+        public void Activate()
+        {
+            int intIndex = m_udtWorkbook.m_udtHssf.GetSheetIndex(m_udtSheet);
+            m_udtWorkbook.m_udtHssf.SetActiveSheet(intIndex);
+            m_udtWorkbook.m_udtHssf.SetSelectedTab(intIndex);
+        }
+
+        /// <summary>
         /// The block spanned by the cells Cell1 and Cell2 (each a Range, as the callers pass them).
         /// </summary>
         public Range get_Range(object Cell1, object Cell2 = null)

@@ -119,6 +119,9 @@ namespace Dalmelor.Torterio.Framework.Common
 		{
 			try
 			{
+				// A new export is not cancelled yet.
+				m_boolIsCanceled = false;
+
 				// Create Export task.
 				return m_udtExportDataHandler.BeginInvoke(udtExportSource, strTemplateFileFullName, strDestFileFullName, aynCallBack, objState);
 			}

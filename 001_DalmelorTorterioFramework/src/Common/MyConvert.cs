@@ -13,8 +13,9 @@ namespace Dalmelor.Torterio.Framework.Common
 		/// <returns></returns>
 		public static T ToDataTypeValue<T>(byte[] byArrayValue)
 		{
-			IntPtr intPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(T)));
-			Marshal.Copy(byArrayValue, 0, intPtr, byArrayValue.Length);
+			int intSize = Marshal.SizeOf(typeof(T));
+			IntPtr intPtr = Marshal.AllocHGlobal(intSize);
+			Marshal.Copy(byArrayValue, 0, intPtr, Math.Min(byArrayValue.Length, intSize));
 			T result = (T)Marshal.PtrToStructure(intPtr, typeof(T));
 			Marshal.FreeHGlobal(intPtr);
 			return result;
@@ -104,7 +105,7 @@ namespace Dalmelor.Torterio.Framework.Common
 		{
 			try
 			{
-				return (TerminalMessageType)Enum.Parse(typeof(TerminalMessageType), intTerminalType.ToString(), true);
+				return (TerminalMessageType)Enum.Parse(typeof(TerminalMessageType), Enum.GetName(typeof(TerminalMessageType), intTerminalType), true);
 			}
 			catch
 			{
@@ -116,7 +117,7 @@ namespace Dalmelor.Torterio.Framework.Common
 		{
 			try
 			{
-				return (TestTaskStatus)Enum.Parse(typeof(TestTaskStatus), intTestTaskStatus.ToString(), true);
+				return (TestTaskStatus)Enum.Parse(typeof(TestTaskStatus), Enum.GetName(typeof(TestTaskStatus), intTestTaskStatus), true);
 			}
 			catch
 			{
@@ -128,7 +129,7 @@ namespace Dalmelor.Torterio.Framework.Common
 		{
 			try
 			{
-				return (TphoneTestModeType)Enum.Parse(typeof(TphoneTestModeType), intTphoneTestModeType.ToString(), true);
+				return (TphoneTestModeType)Enum.Parse(typeof(TphoneTestModeType), Enum.GetName(typeof(TphoneTestModeType), intTphoneTestModeType), true);
 			}
 			catch
 			{
@@ -140,7 +141,7 @@ namespace Dalmelor.Torterio.Framework.Common
 		{
 			try
 			{
-				return (TestTaskType)Enum.Parse(typeof(TestTaskType), intTestTaskType.ToString(), true);
+				return (TestTaskType)Enum.Parse(typeof(TestTaskType), Enum.GetName(typeof(TestTaskType), intTestTaskType), true);
 			}
 			catch
 			{

@@ -622,30 +622,42 @@ namespace Dalmelor.Torterio.Framework.Common
 
                 Microsoft.Office.Interop.Excel.Application appExcel = new Microsoft.Office.Interop.Excel.Application();
                 appExcel.DisplayAlerts = false;
-                Microsoft.Office.Interop.Excel.Workbook wkbExcel = appExcel.Workbooks.Open(strTempExcelFile
-                    , Type.Missing
-                    , Type.Missing
-                    , Type.Missing
-                    , Type.Missing
-                    , Type.Missing
-                    , Type.Missing
-                    , Type.Missing
-                    , Type.Missing
-                    , Type.Missing
-                    , Type.Missing
-                    , Type.Missing
-                    , Type.Missing
-                    , Type.Missing
-                    , Type.Missing);
+                Microsoft.Office.Interop.Excel.Workbook wkbExcel = null;
+                try
+                {
+                    wkbExcel = appExcel.Workbooks.Open(strTempExcelFile
+                        , Type.Missing
+                        , Type.Missing
+                        , Type.Missing
+                        , Type.Missing
+                        , Type.Missing
+                        , Type.Missing
+                        , Type.Missing
+                        , Type.Missing
+                        , Type.Missing
+                        , Type.Missing
+                        , Type.Missing
+                        , Type.Missing
+                        , Type.Missing
+                        , Type.Missing);
+                }
+                catch
+                {
+                    // 打不开的文件：关闭不可见的Excel
+                    CloseExcelApp(appExcel, null, null);
+                    throw;
+                }
 
                 //开大对象的相应处理
                 if (0 == wkbExcel.Worksheets.Count)
                 {
+                    CloseExcelApp(appExcel, wkbExcel, null);
                     return;
                 }
 
                 if (0 < intSheetIndex && intSheetIndex <= wkbExcel.Worksheets.Count)
                 {
+                    ((Microsoft.Office.Interop.Excel.Worksheet)wkbExcel.Worksheets[intSheetIndex]).Activate();
                     appExcel.Visible = true;
                 }
                 else

@@ -256,6 +256,7 @@ namespace Dalmelor.Torterio.Framework.Common
 
             if (objWorkBook.Worksheets.Count == 0)
             {
+                MyMethods.CloseExcelApp(objExcelApp, objWorkBook, null);
                 return;
             }
 
@@ -263,6 +264,7 @@ namespace Dalmelor.Torterio.Framework.Common
 
             if (0 < intSheetIndex && intSheetIndex <= objWorkBook.Worksheets.Count)
             {
+                ((Worksheet)objWorkBook.Worksheets[intSheetIndex]).Activate();
                 objExcelApp.Visible = true;
             }
             else

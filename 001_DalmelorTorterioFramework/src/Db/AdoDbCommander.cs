@@ -72,9 +72,11 @@ namespace Dalmelor.Torterio.Framework.Db
 
             try
             {
-                DbCommand dbcomm = BeginCommand();
-                dbcomm.CommandText = udtNoQuerySQL.Value;
-                dbcomm.ExecuteNonQuery();
+                using (DbCommand dbcomm = BeginCommand())
+                {
+                    dbcomm.CommandText = udtNoQuerySQL.Value;
+                    dbcomm.ExecuteNonQuery();
+                }
 
                 return true;
             }
@@ -98,20 +100,22 @@ namespace Dalmelor.Torterio.Framework.Db
             
             try
             {
-                DbCommand dbcomm = BeginCommand();
-                dbcomm.CommandText = udtNoQuerySql.Value;
-
-                foreach (DbParam dbparmOne in lstDatabaseParam)
+                using (DbCommand dbcomm = BeginCommand())
                 {
-                    DbParameter dbparm = dbcomm.CreateParameter();
+                    dbcomm.CommandText = udtNoQuerySql.Value;
 
-                    dbparm.ParameterName = dbparmOne.ParameterName;
-                    dbparm.DbType = dbparmOne.DbType;
-                    dbparm.Value = dbparmOne.Value;
-                    dbcomm.Parameters.Add(dbparm);
+                    foreach (DbParam dbparmOne in lstDatabaseParam)
+                    {
+                        DbParameter dbparm = dbcomm.CreateParameter();
+
+                        dbparm.ParameterName = dbparmOne.ParameterName;
+                        dbparm.DbType = dbparmOne.DbType;
+                        dbparm.Value = dbparmOne.Value;
+                        dbcomm.Parameters.Add(dbparm);
+                    }
+
+                    dbcomm.ExecuteNonQuery();
                 }
-
-                dbcomm.ExecuteNonQuery();
 
                 return true;
             }
@@ -135,10 +139,12 @@ namespace Dalmelor.Torterio.Framework.Db
 
             try
             {
-                DbCommand dbcomm = BeginCommand();
-                dbcomm.CommandText = udtScalarSQL.Value;
+                using (DbCommand dbcomm = BeginCommand())
+                {
+                    dbcomm.CommandText = udtScalarSQL.Value;
 
-                return dbcomm.ExecuteScalar();
+                    return dbcomm.ExecuteScalar();
+                }
             }
             catch (Exception error)
             {

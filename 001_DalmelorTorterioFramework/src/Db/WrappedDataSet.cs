@@ -79,6 +79,7 @@ namespace Dalmelor.Torterio.Framework.Db
             }
             else
             {
+                m_boolIsCompressed = false;
                 aSerializationInfo.AddValue("IsCompressed", new SerializeHelper<bool>().Serialize(m_boolIsCompressed));
                 aSerializationInfo.AddValue("Value", rawDataArray);
             }

@@ -26,6 +26,12 @@ namespace Dalmelor.Torterio.Framework.Email
             get { return this.m_lstAttatchment; }
             set
             {
+                // 赋回同一个列表时内容不变
+                if (value == this.m_lstAttatchment)
+                {
+                    return;
+                }
+
                 if (null != this.m_lstAttatchment)
                 {
                     this.m_lstAttatchment.Clear();

@@ -89,6 +89,12 @@ namespace Dalmelor.Torterio.Framework.Email
 				udtSmtpClient.Send(udtMail);
 			}
 			catch { return false; }
+			finally
+			{
+				// 释放附件文件和SMTP连接
+				udtMail.Dispose();
+				udtSmtpClient.Dispose();
+			}
 
 			return true;
 		}

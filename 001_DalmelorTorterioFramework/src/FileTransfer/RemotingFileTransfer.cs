@@ -6,8 +6,13 @@ namespace Dalmelor.Torterio.Framework.FileTransfer
 {
 	internal class RemotingFileTransfer : IFileTransfer
 	{
-		public RemotingFileTransfer()
-		{ }
+		/// <summary>
+		/// Transfers files through the remote file endpoint handed in.
+		/// </summary>
+		public RemotingFileTransfer(IRemotingFileTransfer udtFileTransfer)
+		{
+			m_udtFileTransfer = udtFileTransfer;
+		}
 
 		public void Upload(string strUploadedFileFullName, string strSavedFileFullName)
 		{
@@ -16,21 +21,26 @@ namespace Dalmelor.Torterio.Framework.FileTransfer
 				return;
 			}
 
-			using (FileStream stream = System.IO.File.OpenRead(strUploadedFileFullName))
+			try
 			{
-				int intReadLength = 0;
-				byte[] bufferData = new byte[UtilityReadOnly.Data_Buffer_Length];
-				while((intReadLength = stream.Read(bufferData, 0, UtilityReadOnly.Data_Buffer_Length)) != 0)
+				using (FileStream stream = System.IO.File.OpenRead(strUploadedFileFullName))
 				{
-					byte[] coptyedData = m_udtFileTransfer.CompressHelper.Compress(bufferData, intReadLength);
-					m_udtFileTransfer.Write(ref coptyedData, coptyedData.Length);
+					int intReadLength = 0;
+					byte[] bufferData = new byte[UtilityReadOnly.Data_Buffer_Length];
+					while((intReadLength = stream.Read(bufferData, 0, UtilityReadOnly.Data_Buffer_Length)) != 0)
+					{
+						byte[] coptyedData = m_udtFileTransfer.CompressHelper.Compress(bufferData, intReadLength);
+						m_udtFileTransfer.Write(ref coptyedData, coptyedData.Length);
 
-				}
+					}
 
-				stream.Close();
-			}	
-
-			m_udtFileTransfer.CloseFile();
+					stream.Close();
+				}	
+			}
+			finally
+			{
+				m_udtFileTransfer.CloseFile();
+			}
 		}
 
 
@@ -46,20 +56,25 @@ namespace Dalmelor.Torterio.Framework.FileTransfer
 				return;
 			}
 
-			using (FileStream destFileStream = System.IO.File.OpenWrite(strSavedFileFullName))
+			try
 			{
-				int intReadLength = 0;
-				byte[] bufferData = new byte[UtilityReadOnly.Data_Buffer_Length];
-				while ((intReadLength = destFileStream.Read(bufferData, 0, UtilityReadOnly.Data_Buffer_Length)) != 0)
+				using (FileStream destFileStream = System.IO.File.Create(strSavedFileFullName))
 				{
-					byte[] coptyedData = m_udtFileTransfer.CompressHelper.Decompress(bufferData, intReadLength);
-					destFileStream.Write(coptyedData, 0, coptyedData.Length);
+					int intReadLength = 0;
+					byte[] bufferData = null;
+					while ((intReadLength = m_udtFileTransfer.Read(out bufferData)) != 0)
+					{
+						byte[] coptyedData = m_udtFileTransfer.CompressHelper.Decompress(bufferData, intReadLength);
+						destFileStream.Write(coptyedData, 0, coptyedData.Length);
+					}
+
+					destFileStream.Close();
 				}
-
-				destFileStream.Close();
 			}
-
-			m_udtFileTransfer.CloseFile();
+			finally
+			{
+				m_udtFileTransfer.CloseFile();
+			}
 		}
 
 

@@ -44,6 +44,8 @@ namespace Dalmelor.Torterio.Framework.Remoting
 			// 注册类型
 			if (!RegisterServiceType(udtRemotingInfo))
 			{
+				// 没有类型注册成功：释放已注册的通道
+				ChannelServices.UnregisterChannel(m_chlRemotingServer);
 				return;
 			}
 
@@ -104,8 +106,9 @@ namespace Dalmelor.Torterio.Framework.Remoting
 				ChannelServices.RegisterChannel(m_chlRemotingServer, false);
 				return true;
 			}
-			catch
+			catch (Exception e)
 			{
+				LogConsole.WriteError(string.Format("Register channel fail.{0}", e.Message));
 				return false;
 			}
 		}

@@ -26,7 +26,11 @@ namespace Dalmelor.Torterio.Framework.Remoting
 					return false;
 				}
 
-				RemotingConfiguration.ApplicationName = udtRemotingTypeInfo.Interface;
+				// 应用名只能设置一次：后注册的类型沿用已有的应用名
+				if (null == RemotingConfiguration.ApplicationName)
+				{
+					RemotingConfiguration.ApplicationName = udtRemotingTypeInfo.Interface;
+				}
 				RemotingConfiguration.RegisterActivatedServiceType(typeAgent);
 				LogConsole.WriteInfo(string.Format("Register service succeed, {0}", typeAgent));
 

@@ -26,7 +26,7 @@ namespace Dalmelor.Torterio.Framework.UI
         public bool TaskCancel
         {
             get { return m_isCancel; }
-            set { m_isCancel = true; }
+            set { m_isCancel = value; }
         }
 
         public void Export(string strTemplateFullName, string strExportedFileFullName)

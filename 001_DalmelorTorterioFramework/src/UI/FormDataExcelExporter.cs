@@ -62,6 +62,13 @@ namespace Dalmelor.Torterio.Framework.UI
 
         private void OnExportCompleted(IAsyncResult aynResult)
         {
+            // 导出在后台线程结束：窗体仍打开时回到窗体线程再处理
+            if (this.IsHandleCreated && this.InvokeRequired)
+            {
+                this.BeginInvoke(new AsyncCallback(OnExportCompleted), aynResult);
+                return;
+            }
+
             // 是否导出成功
             if (this.m_udtExportSourceMethod.EndExport(aynResult))
             {

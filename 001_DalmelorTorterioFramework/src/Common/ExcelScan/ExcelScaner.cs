@@ -40,9 +40,13 @@ namespace Dalmelor.Torterio.Framework.Common.ExcelScan
         {
             try
             {
+                // 先关闭上次打开的文件
+                MyMethods.CloseExcelApp(m_applExcel, m_wkbExcelBook, m_wktWorksheet);
+                m_wktWorksheet = null;
                 if (!MyMethods.OpenExcelFile(strExcelFileFullName, out m_applExcel, out m_wkbExcelBook))
                 {
                     MyMessageBox.ShowError(string.Format("Some errors occurred while reading file {0}.", strExcelFileFullName));
+                    return;
                 }
                 SetSheetNameComboBox();
             }

@@ -81,7 +81,9 @@ namespace Dalmelor.Torterio.Framework.Common.TestTemplate
             {
                 string strXmlFileFullName = string.Format("{0}{1}_{2}.xml", Path.GetTempPath(), DateTime.Now.Ticks, new Random().Next());
                 udtTestTemplate.WriteToXml(strXmlFileFullName);
-                return ReadFromXml(strXmlFileFullName);
+                string strXml = ReadFromXml(strXmlFileFullName);
+                File.Delete(strXmlFileFullName);
+                return strXml;
             }
             catch
             {
@@ -119,6 +121,7 @@ namespace Dalmelor.Torterio.Framework.Common.TestTemplate
                 WriteToXml(strXml, strXmlFileFullName);
                 TestTemplateInfo udtTestTemplate = new TestTemplateInfo();
                 udtTestTemplate.ReadFromXml(strXmlFileFullName);
+                File.Delete(strXmlFileFullName);
                 return udtTestTemplate;
             }
             catch 
