@@ -168,6 +168,14 @@ namespace Dalmelor.Torterio.Tests
                 WaitFor(30, () => frmExport.IsDisposed || !frmExport.Visible);
             }
             Assert.Equal("Sheet1|Site,Rssi|A,-75.5|B,-80", ReadSheet(strFile));
+
+            // A caller that clears the cancel flag before exporting gets every row.
+            ExcelExporter udtExporter = new ExcelExporter();
+            udtExporter.SetDataTable(NewTable(), null);
+            udtExporter.TaskCancel = false;
+            strFile = Path.Combine(strFolder, "reset.xls");
+            udtExporter.Export("", strFile);
+            Assert.Equal("Sheet1|Site,Rssi|A,-75.5|B,-80", ReadSheet(strFile));
         }
 
         [Fact]

@@ -128,6 +128,10 @@ namespace Dalmelor.Torterio.Tests
             Assert.Equal(new[] { "StatisticsKpi,RX Power", "StatisticsText,RX Power", "Category,Percentage,Count,Minimum,Maximum,Average",
                 "(-INF -95),25,1,-100,-100,-100", "[-95 -85),50,2,-90,-88,-89", "[-85 -75),0,0,-,-,-", "[-75 -65),25,1,-70,-70,-70",
                 "[-65 +INF),0,0,-,-,-", " (-INF +INF) ,100,4,-100,-70,-87", "StatisticsKpi,TX Power" }, File.ReadAllLines(strReport).Take(10));
+            // The median of -100, -90, -88 and -70 is -89, where their average is -87.
+            string strMedian = Path.Combine(strFolder, "Out", "Median.csv");
+            Assert.True(new KpiReport(1, lstFiles).Report(new object[] { lstKpis, new List<StatisticsType> { StatisticsType.Median }, new ExportKpiReportToCsv(), strMedian, null }));
+            Assert.Contains(" (-INF +INF) ,-89", File.ReadAllLines(strMedian));
             Directory.Delete(strFolder, true);
         }
 

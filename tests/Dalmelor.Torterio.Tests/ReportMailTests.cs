@@ -207,6 +207,8 @@ namespace Dalmelor.Torterio.Tests
             MailInfo udtMailRead = new MailInfo();
             udtMailRead.LoadXml(strSubscribeFile + ".mail");
             Assert.Equal(7, udtMailRead.m_intRegionID);
+            // A mail info that cannot be written is not taken as saved.
+            Assert.ThrowsAny<Exception>(() => udtMailInfo.WriteXml(Path.Combine(strSubscribeFile + ".missing", "mail.xml")));
 
             UserSubscriptionChecker udtChecker = new UserSubscriptionChecker(udtMailRead.m_lstConditionStruct);
             Assert.True(udtChecker.Check(udtReader.m_lstSubscribeItem.Find(i => i.m_strName == udtItem.m_strName)));

@@ -221,6 +221,25 @@ namespace Dalmelor.Torterio.Tests
             xmlProblem.Load(strFile);
             Assert.Equal("4|4|2|3|50%|75.00%", string.Join("|", new[] { "TotalCount", "VoiceSampleCount", "VoiceBasicCoverageCount",
                 "VoiceDeepCoverageCount", "VoiceBasicCoverageRate", "VoiceDeepCoverageRate" }.Select(funData)));
+
+            // A listed drive-test file that is not there is left out of the KPI distributions.
+            MultiReportDataProducer udtProducer = new MultiReportDataProducer();
+            udtProducer.LoadKPIInformation(new List<string> { Path.Combine(strFolder, "west.csv"), Path.Combine(strFolder, "gone.csv") }, new DataTable(), 1);
+            Assert.Equal("25.00", udtProducer.GetMultiReportDataStruct().m_udtMultiReportDataInfo.TitleToDataDistributedInformationDic["RX Power"].SecondPercentList[0]);
+
+            // An EVDO event node without failure counts flags no failure-count problem.
+            XmlDocument xmlEvent = new XmlDocument();
+            xmlEvent.LoadXml("<Event/>");
+            VoiceQualityInfo udtEvdo = new VoiceQualityInfo();
+            udtEvdo.LoadEventData(new XmlNodeAdopter(xmlEvent.DocumentElement), 2);
+            ProblemAnalysisCondition udtCondition = new ProblemAnalysisCondition();
+            udtCondition.CondttionList = new List<Report.Condition>
+            {
+                new Report.Condition { m_strName = ConditionConst.ConnectionAttemptFailureNum, m_dblValue = 1 },
+                new Report.Condition { m_strName = ConditionConst.ConnectionReleaseFailureNum, m_dblValue = 1 }
+            };
+            udtEvdo.ProduceProblemData(udtCondition, 2);
+            Assert.Empty(udtEvdo.m_lstConditionStruct);
             Directory.Delete(strFolder, true);
         }
 
