@@ -1,11 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text;
 using Dalmelor.Torterio.Framework.Commander;
 using Dalmelor.Torterio.Framework.Common;
 using Dalmelor.Torterio.Framework.Compress;
 using Dalmelor.Torterio.Framework.Db;
+using Dalmelor.Torterio.Framework.FileTransfer;
 using Dalmelor.Torterio.Framework.Serialize;
 using CommandType = Dalmelor.Torterio.Framework.Commander.CommandType;
 using Xunit;
@@ -59,6 +63,45 @@ namespace Dalmelor.Torterio.Tests
             Assert.Equal(bytData, TorterioUtils.Decompress(MyMethods.Compress(bytData)));
             bytPacked = TorterioUtils.Compress(bytData);
             Assert.Equal(bytData, udtPlain.Decompress(bytPacked, bytPacked.Length));
+        }
+
+        /// <summary>
+        /// A remote file endpoint in memory: each file is the list of chunks written to it, read back in order.
+        /// </summary>
+        private class MemoryRemoteFiles : IRemotingFileTransfer
+        {
+            internal Dictionary<string, List<byte[]>> m_dicFile = new Dictionary<string, List<byte[]>>();
+            private List<byte[]> m_lstOpen = null;
+            private int m_intRead = 0;
+
+            public ICompressHelper CompressHelper { get { return new GZipCompressHelper(); } }
+            public bool OpenRead(string strFileFullName) { m_intRead = 0; return m_dicFile.TryGetValue(strFileFullName, out m_lstOpen); }
+            public long GetReadFileLength() { return m_lstOpen.Sum(a => a.Length); }
+            public int Read(out byte[] arrayData) { arrayData = (m_intRead < m_lstOpen.Count) ? m_lstOpen[m_intRead++] : new byte[0]; return arrayData.Length; }
+            public bool OpenWrite(string strFileFullName) { m_dicFile[strFileFullName] = m_lstOpen = new List<byte[]>(); return true; }
+            public void Write(ref byte[] arrayData, int length) { m_lstOpen.Add(arrayData.Take(length).ToArray()); }
+            public void CloseFile() { m_lstOpen = null; }
+            public void Dispose() { }
+        }
+
+        [Fact]
+        public void FileTransferUploadsAndDownloadsThroughTheRemoteEndpoint()
+        {
+            string strFolder = TestSupport.NewFolder();
+            string strLocal = Path.Combine(strFolder, "drive.csv");
+            byte[] bytData = Encoding.UTF8.GetBytes(string.Concat(Enumerable.Range(0, 20000).Select(i => i + ",")));
+            File.WriteAllBytes(strLocal, bytData);
+            MemoryRemoteFiles udtRemote = new MemoryRemoteFiles();
+            Type typeTransfer = typeof(IRemotingFileTransfer).Assembly.GetType("Dalmelor.Torterio.Framework.FileTransfer.RemotingFileTransfer");
+            object objTransfer = Activator.CreateInstance(typeTransfer, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { udtRemote }, null);
+
+            typeTransfer.GetMethod("Upload").Invoke(objTransfer, new object[] { strLocal, "remote/drive.csv" });
+            Assert.True(1 < udtRemote.m_dicFile["remote/drive.csv"].Count);
+            string strSaved = Path.Combine(strFolder, "saved.csv");
+            File.WriteAllText(strSaved, new string('x', bytData.Length + 100));
+            typeTransfer.GetMethod("Download").Invoke(objTransfer, new object[] { "remote/drive.csv", strSaved });
+            Assert.Equal(bytData, File.ReadAllBytes(strSaved));
+            Directory.Delete(strFolder, true);
         }
 
         [Fact]
