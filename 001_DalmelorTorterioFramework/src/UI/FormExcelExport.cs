@@ -123,7 +123,11 @@ namespace Dalmelor.Torterio.Framework.UI
         {
             this.timerExport.Stop();
 
-            if (!this.m_udtExcelExporter.TaskCancel)
+            if (null != e.Error)
+            {
+                MyMessageBox.ShowError("Export error. " + e.Error.Message);
+            }
+            else if (!this.m_udtExcelExporter.TaskCancel)
             {
                 MyMethods.SelectFile(m_txtFileFullName.Text);
             }
