@@ -74,6 +74,9 @@ namespace Dalmelor.Torterio.Report
             // 向统计报表中添加基本信息
             AddBasicDataToTable(dttReportTable, udtMultiReportDataStructA, udtMultiReportDataStructB);
 
+            // 向统计报表中添加问题列表信息
+            AddProblemListDataToTable(dttReportTable, udtMultiReportDataStructA, udtMultiReportDataStructB);
+
             // 向统计报表中添加覆盖度数据信息
             if (1 == intTechnologyID)
             {

@@ -28,7 +28,7 @@ namespace Dalmelor.Torterio.Report
         /// <summary>
         /// The first argument is both the template path and the output path. The template is copied
         /// to a temp file and filled, then the original is deleted and replaced. Returns false on
-        /// empty info or any exception, and Excel is always quit.
+        /// empty info or any exception; Excel is always quit and the temp files deleted.
         /// </summary>
         public override bool Export(object objFirstArgument, object objSecondArgument)
         {
@@ -37,13 +37,16 @@ namespace Dalmelor.Torterio.Report
                 return false;
             }
             Application excelApplication = null;
+            string strEmptyTempFile = null;
+            string strFileName = null;
             try
             {
                 excelApplication = new ApplicationClass();
                 // Quit closes the workbook without asking, also after a failed step.
                 excelApplication.DisplayAlerts = false;
                 //open template file and rename to a temp file,so the template file is needless no longer
-                string strFileName = Path.ChangeExtension(Path.GetTempFileName(), ".XLS");
+                strEmptyTempFile = Path.GetTempFileName();
+                strFileName = Path.ChangeExtension(strEmptyTempFile, ".XLS");
                 File.Copy(objFirstArgument.ToString(), strFileName, true);
                 Workbook workbook = excelApplication.Workbooks.Open(strFileName,
                 Missing.Value, Missing.Value, Missing.Value, Missing.Value,
@@ -80,6 +83,12 @@ namespace Dalmelor.Torterio.Report
                 if (excelApplication != null)
                 {
                     excelApplication.Quit();
+                }
+                // The empty temp file and the filled copy are not needed once Excel has quit.
+                if (strEmptyTempFile != null)
+                {
+                    File.Delete(strEmptyTempFile);
+                    File.Delete(strFileName);
                 }
             }
         }

@@ -39,6 +39,8 @@ namespace Dalmelor.Torterio.Report
 
             // Create excel application
             Application thaExcel = null;
+            string strEmptyTempFile = null;
+            string strTempFile = null;
 
             try
             {
@@ -48,7 +50,8 @@ namespace Dalmelor.Torterio.Report
                 thaExcel.DisplayAlerts = false;
  
                 // Copy the template to temporary file
-                string strTempFile = Path.ChangeExtension(Path.GetTempFileName(), ".XLS");
+                strEmptyTempFile = Path.GetTempFileName();
+                strTempFile = Path.ChangeExtension(strEmptyTempFile, ".XLS");
                 // The template is copied to a temp file so it is not locked or changed while Excel
                 // fills it.
                 File.Copy(objFirstArgument.ToString(), strTempFile, true);
@@ -109,6 +112,12 @@ namespace Dalmelor.Torterio.Report
                 if (thaExcel != null)
                 {
                     thaExcel.Quit();
+                }
+                // The empty temp file and the filled copy are not needed once Excel has quit.
+                if (strEmptyTempFile != null)
+                {
+                    File.Delete(strEmptyTempFile);
+                    File.Delete(strTempFile);
                 }
             }
         }

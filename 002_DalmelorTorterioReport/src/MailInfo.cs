@@ -77,7 +77,7 @@ namespace Dalmelor.Torterio.Report
 
         /// <summary>
         /// Fields whose elements are missing keep their current values; a parse error stops loading
-        /// part way and is only written to the console.
+        /// part way, is written to the console and passed on to the caller.
         /// </summary>
         public void LoadXml(string strMailInfoXmlFile)
         {
@@ -119,6 +119,7 @@ namespace Dalmelor.Torterio.Report
             catch (Exception e)
             {
                 System.Console.WriteLine("Load File Error：{0}", e);
+                throw;
             }
         }
 

@@ -33,7 +33,7 @@ namespace Dalmelor.Torterio.Report
         /// <param name="strEmailInfoFileName"></param>
         public void Process(string strEmailInfoFileName, IList<string> lstReceiver)
         {
-            // A missing file is only logged; loading still runs and fails or reads nothing there.
+            // A missing file is only logged here; loading it then throws to the caller.
             if (!File.Exists(strEmailInfoFileName))
             {
                 LogConsole.WriteError("文件" + strEmailInfoFileName + "不存在");
@@ -92,7 +92,7 @@ namespace Dalmelor.Torterio.Report
                 client.Credentials = new System.Net.NetworkCredential(udtEMailServer.m_strUserName, udtEMailServer.m_strPassword); 
                 client.DeliveryMethod = SmtpDeliveryMethod.Network;
 
-                // Send failures go only to the console, so callers cannot detect them.
+                // Send failures are written to the console and passed on to the caller.
                 try
                 {
                     client.Send(msg);
@@ -101,6 +101,7 @@ namespace Dalmelor.Torterio.Report
                 catch (Exception ex)
                 {
                     Console.WriteLine("Failed.Exception:{0}", ex.Message);
+                    throw;
                 }
                 finally
                 {

@@ -85,6 +85,8 @@ namespace Dalmelor.Torterio.Report
         {
             lstbDestKPI.Items.AddRange(ListBoxItem2ListItem(lstbSourceKPI).ToArray());
             lstbSourceKPI.Items.Clear();
+            // The selection may stay the same while the list grows, so Up and Down are set again.
+            lstbDestKPI_SelectedIndexChanged(lstbDestKPI, EventArgs.Empty);
         }
 
         private void btnAdd_Click(object sender, EventArgs e)
@@ -102,6 +104,7 @@ namespace Dalmelor.Torterio.Report
                 lstbSourceKPI.Items.Remove(strTemp);
                 lstbDestKPI.Items.Add(strTemp);
             }
+            lstbDestKPI_SelectedIndexChanged(lstbDestKPI, EventArgs.Empty);
         }
 
         private void btnDel_Click(object sender, EventArgs e)

@@ -255,8 +255,9 @@ namespace Dalmelor.Torterio.Framework.Commander
                 // 设置命令
                 m_udtCommandType    = ( CommandType )Enum. Parse( typeof( CommandType ), strRawCommandType, true );
 
-                // 设置命令行参数
-                m_strCommandArgs    = strRawCommandArgs. Split( CommandReadOnly. Command_Argument_Separator_Char );
+                // 设置命令行参数（无参数时保持空数组）
+                if( strRawCommandArgs. Length > 0 )
+                    m_strCommandArgs    = strRawCommandArgs. Split( CommandReadOnly. Command_Argument_Separator_Char );
 
                 #endregion
 

@@ -147,8 +147,9 @@ namespace Dalmelor.Torterio.Framework.Common.ExcelScan
                 int intValidExcelColumnLength = AddGridExColumns(aryValues, 1, intColumnLength);
                 int intValidExcelRowLength = AddGridExRows(aryValues, 2, intRowEndIndex, intValidExcelColumnLength);
             }
-            catch
+            catch (Exception err)
             {
+                MyMessageBox.ShowError("Update error. Detail: " + err.Message);
             }
         }
         #endregion
