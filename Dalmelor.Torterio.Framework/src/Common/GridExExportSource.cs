@@ -22,7 +22,7 @@ namespace Dalmelor.Torterio.Framework.Common
         {
             get
             {
-                List<GridEXColumn> lstGridExColumn = GetVisbleColumns();
+                List<GridEXColumn> lstGridExColumn = GetVisibleColumns();
 
                 int i = 0;
                 object[] args = new object[lstGridExColumn.Count];
@@ -39,7 +39,7 @@ namespace Dalmelor.Torterio.Framework.Common
         {
             get
             {
-                List<GridEXColumn> lstGridExColumn = GetVisbleColumns();
+                List<GridEXColumn> lstGridExColumn = GetVisibleColumns();
 
                 int i = 0;
                 object[] args = new object[lstGridExColumn.Count];
@@ -63,7 +63,7 @@ namespace Dalmelor.Torterio.Framework.Common
         {
             get
             {
-                List<GridEXColumn> lstGridExColumn = GetVisbleColumns();
+                List<GridEXColumn> lstGridExColumn = GetVisibleColumns();
 
                 object[,] args = new object[m_gridExExport.RowCount, lstGridExColumn.Count];
 
@@ -80,7 +80,7 @@ namespace Dalmelor.Torterio.Framework.Common
             }
         }
 
-        private List<GridEXColumn> GetVisbleColumns()
+        private List<GridEXColumn> GetVisibleColumns()
         {
             List<GridEXColumn> lstVisibleColumn = new List<GridEXColumn>();
 

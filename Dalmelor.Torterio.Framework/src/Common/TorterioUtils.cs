@@ -24,14 +24,14 @@ namespace Dalmelor.Torterio.Framework.Common
 
         public static DataTable GetEventData(string strEventFileName)
         {
-            DataTable dtbRuslt = new DataTable();
+            DataTable dtbResult = new DataTable();
             if (System.IO.File.Exists(strEventFileName) == true)
             {
-                dtbRuslt.ReadXmlSchema(PathReadonly.m_strEvent_SchemaFileName);
-                dtbRuslt.ReadXml(strEventFileName);
+                dtbResult.ReadXmlSchema(PathReadonly.m_strEvent_SchemaFileName);
+                dtbResult.ReadXml(strEventFileName);
             }
 
-            return dtbRuslt;
+            return dtbResult;
         }
 
         public static DataTable GetEventData(List<string> lstEventFileName)
@@ -112,18 +112,18 @@ namespace Dalmelor.Torterio.Framework.Common
             byte[] result = null;
             if (objSourceTable != null)
             {
-                using (MemoryStream steamTable = new MemoryStream())
+                using (MemoryStream streamTable = new MemoryStream())
                 {
                     // Write in memory stream.
                     BinaryFormatter binaryFormatter = new BinaryFormatter();
-                    binaryFormatter.Serialize(steamTable, objSourceTable);
+                    binaryFormatter.Serialize(streamTable, objSourceTable);
 
                     // Save result.
-                    result = steamTable.ToArray();
+                    result = streamTable.ToArray();
 
                     // Close And Dispose TableStream.
-                    steamTable.Close();
-                    steamTable.Dispose();
+                    streamTable.Close();
+                    streamTable.Dispose();
                 }
             }
 
@@ -133,12 +133,12 @@ namespace Dalmelor.Torterio.Framework.Common
         /// <summary>
         /// Compress byte array.
         /// </summary>
-        /// <param name="byteCompressedArray"></param>
+        /// <param name="byteWaitingCompressedArray"></param>
         /// <returns></returns>
-        public static byte[] Compress(byte[] byteCompressedArray)
+        public static byte[] Compress(byte[] byteWaitingCompressedArray)
         {
             byte[] result = null;
-            if (byteCompressedArray != null)
+            if (byteWaitingCompressedArray != null)
             {
                 // Create memory stream.
                 using (MemoryStream compressedStream = new MemoryStream())
@@ -147,7 +147,7 @@ namespace Dalmelor.Torterio.Framework.Common
                     using (GZipStream gzipStream = new GZipStream(compressedStream, CompressionMode.Compress, true))
                     {
                         // Write data
-                        gzipStream.Write(byteCompressedArray, 0, byteCompressedArray.Length);
+                        gzipStream.Write(byteWaitingCompressedArray, 0, byteWaitingCompressedArray.Length);
 
                         // Close And Dispose GZipStream.
                         gzipStream.Close();
@@ -179,11 +179,11 @@ namespace Dalmelor.Torterio.Framework.Common
                 return null;
             }
 
-            using (MemoryStream steamTable = new MemoryStream(binaryArray, true))
+            using (MemoryStream streamTable = new MemoryStream(binaryArray, true))
             {
                 // Write in memory stream.
                 BinaryFormatter binaryFormatter = new BinaryFormatter();
-                return binaryFormatter.Deserialize(steamTable);
+                return binaryFormatter.Deserialize(streamTable);
             }
         }
 
@@ -194,12 +194,12 @@ namespace Dalmelor.Torterio.Framework.Common
         /// <returns></returns>
         public static byte[] Decompress(byte[] byteCompressedArray)
         {
-            byte[] resuslt = null;
+            byte[] result = null;
             byte[] buffer = new byte[ConstDefinition.Data_Buffer_Length];
 
             if (byteCompressedArray == null)
             {
-                return resuslt;
+                return result;
             }
 
             using (MemoryStream compressedStream = new MemoryStream(byteCompressedArray, 0, byteCompressedArray.Length))
@@ -224,8 +224,8 @@ namespace Dalmelor.Torterio.Framework.Common
                         compressedStream.Close();
                         compressedStream.Dispose();
                         
-                        // Save resuslt.
-                        resuslt = decompressedStream.ToArray();
+                        // Save result.
+                        result = decompressedStream.ToArray();
 
 
                         // Close and dispose DecompressedStream.
@@ -235,7 +235,7 @@ namespace Dalmelor.Torterio.Framework.Common
                 }
             }
 
-            return resuslt;
+            return result;
         }
 
         public static void OpenExcelFile(string strExcelFileFullName, int intSheetIndex)

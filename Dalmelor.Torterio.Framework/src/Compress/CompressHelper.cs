@@ -32,17 +32,17 @@ namespace Dalmelor.Torterio.Framework.Compress
             return byteCompressedArray;
         }
 
-        public byte[] Decompress(byte[] byteWaitingDccompressedArray, int intLength)
+        public byte[] Decompress(byte[] byteWaitingDecompressedArray, int intLength)
         {
             byte[] byteDecompressedArray = null;
             byte[] byteTemp = new byte[ConstDefinition.Data_Buffer_Length];
 
-            if (byteWaitingDccompressedArray == null)
+            if (byteWaitingDecompressedArray == null)
             {
                 return byteDecompressedArray;
             }
 
-            using (MemoryStream msBeforeDecompress = new MemoryStream(byteWaitingDccompressedArray, 0, intLength))
+            using (MemoryStream msBeforeDecompress = new MemoryStream(byteWaitingDecompressedArray, 0, intLength))
             {
                 using (GZipStream gzsDecompress = new GZipStream(msBeforeDecompress, CompressionMode.Decompress, true))
                 {

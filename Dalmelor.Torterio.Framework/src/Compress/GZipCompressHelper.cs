@@ -28,14 +28,14 @@ namespace Dalmelor.Torterio.Framework.Compress
             }
         }
 
-        public byte[] Decompress(byte[] byteWaitingDccompressedArray, int intLength)
+        public byte[] Decompress(byte[] byteWaitingDecompressedArray, int intLength)
         {
-            if (null == byteWaitingDccompressedArray)
+            if (null == byteWaitingDecompressedArray)
             {
                 return null;
             }
 
-            using (MemoryStream msSource = new MemoryStream(byteWaitingDccompressedArray, 0, intLength))
+            using (MemoryStream msSource = new MemoryStream(byteWaitingDecompressedArray, 0, intLength))
             {
                 using (GZipInputStream gzsSource = new GZipInputStream(msSource))
                 {

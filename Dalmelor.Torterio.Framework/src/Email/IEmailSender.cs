@@ -9,6 +9,6 @@ namespace Dalmelor.Torterio.Framework.Email
     {
         bool Send(
             IEmailInfo udtEmailInfo,
-            IList<EmailUserInfo> lstEmailReciverInfo);
+            IList<EmailUserInfo> lstEmailReceiverInfo);
     }
 }

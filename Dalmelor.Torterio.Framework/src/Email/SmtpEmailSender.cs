@@ -24,9 +24,9 @@ namespace Dalmelor.Torterio.Framework.Email
 		}
 
 
-		public bool Send(IEmailInfo udtEmailInfo, IList<EmailUserInfo> lstEmailReciverInfo)
+		public bool Send(IEmailInfo udtEmailInfo, IList<EmailUserInfo> lstEmailReceiverInfo)
 		{
-			if (udtEmailInfo == null || lstEmailReciverInfo == null)
+			if (udtEmailInfo == null || lstEmailReceiverInfo == null)
 			{
 				return false;
 			}
@@ -37,10 +37,10 @@ namespace Dalmelor.Torterio.Framework.Email
 			// Sender
 			udtMail.From = new MailAddress(m_udtSmtpEmailServerConfigure.SenderEmail, "DALMELOR_TORTERIO"); 
 
-			// Reciver
-			foreach (EmailUserInfo udtReciveInfo in lstEmailReciverInfo)
+			// Receiver
+			foreach (EmailUserInfo udtReceiverInfo in lstEmailReceiverInfo)
 			{
-				udtMail.To.Add(new MailAddress(udtReciveInfo.EmailAddress)); 
+				udtMail.To.Add(new MailAddress(udtReceiverInfo.EmailAddress)); 
 			}
 			
 			// Attachement

@@ -65,7 +65,7 @@ namespace Dalmelor.Torterio.Framework.Net
         /// <summary>
         /// 文件md5值
         /// </summary>
-        protected string n_strMd5Code = string.Empty;
+        protected string m_strMd5Code = string.Empty;
         /// <summary>
         /// 备注
         /// </summary>
@@ -258,12 +258,12 @@ namespace Dalmelor.Torterio.Framework.Net
         {
             get
             {
-                return n_strMd5Code;
+                return m_strMd5Code;
             }
 
             set
             {
-                n_strMd5Code = value;
+                m_strMd5Code = value;
             }
         }
         /// <summary>

@@ -34,8 +34,8 @@ namespace Dalmelor.Torterio.Framework.Net
 
         public long FileLength
         {
-            get { return m_longFileLength; }
-            set { m_longFileLength = value; }
+            get { return m_lngFileLength; }
+            set { m_lngFileLength = value; }
         }
 
         public long CurrentLength
@@ -53,7 +53,7 @@ namespace Dalmelor.Torterio.Framework.Net
         private string m_strSrcFileFullName = string.Empty;
         private string m_strDesFileFullName = string.Empty;
         private ZipFileArgs m_udtZipFileArgs = new ZipFileArgs();
-        private long m_longFileLength = 0;
+        private long m_lngFileLength = 0;
         private long m_lngCurrentLength = 0;
         private bool m_boolNeedCompressed = false;
     }

@@ -30,7 +30,7 @@ namespace Dalmelor.Torterio.Framework.Remoting
 
 		public void StartServer(RemotingServiceInfo udtRemotingInfo)
 		{
-			if (m_boolStarteCompleted)
+			if (m_boolStartCompleted)
 			{
 				return;
 			}
@@ -49,17 +49,17 @@ namespace Dalmelor.Torterio.Framework.Remoting
 				return;
 			}
 
-			m_boolStarteCompleted = true;
+			m_boolStartCompleted = true;
 		}
 
 		public void StopServer()
 		{
-			if (null != m_chlRemotingServer && m_boolStarteCompleted)
+			if (null != m_chlRemotingServer && m_boolStartCompleted)
 			{
 				// 取消通道通道服务器通道
 				ChannelServices.UnregisterChannel(m_chlRemotingServer);
 				
-				m_boolStarteCompleted = false;
+				m_boolStartCompleted = false;
 			}
 		}
 
@@ -68,7 +68,7 @@ namespace Dalmelor.Torterio.Framework.Remoting
 		#region 定义和构造函数
 		
 		private IChannel m_chlRemotingServer = null;
-		private bool m_boolStarteCompleted = false;
+		private bool m_boolStartCompleted = false;
 
 		~BaseRemotingService()
 		{
@@ -124,16 +124,16 @@ namespace Dalmelor.Torterio.Framework.Remoting
 				throw new ArgumentNullException(@"Register well known service type agruments node must be not null.");
 			}
 
-			bool boolRegistyResult = false;
+			bool boolRegisterResult = false;
 			foreach (RemotingTypeInfo udtRemotingTypeInfo in udtRemotingInfo.TypeInfos)
 			{
 				if (RegisterServiceType(udtRemotingTypeInfo))
 				{
-					boolRegistyResult = true;
+					boolRegisterResult = true;
 				}
 			}
 
-			return boolRegistyResult;
+			return boolRegisterResult;
 		}
 
 		#region 内部帮助方法

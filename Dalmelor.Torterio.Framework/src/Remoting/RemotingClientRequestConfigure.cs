@@ -9,12 +9,12 @@ namespace Dalmelor.Torterio.Framework.Remoting
 	public class RemotingClientRequestConfigure
 	{
 		// 从文件(xml 格式)读取请求
-        public RemotingClientRequestInfo GetRemotingClientInfo(string strConfigureFillFullName, string strXmlElementPath)
+        public RemotingClientRequestInfo GetRemotingClientInfo(string strConfigureFileFullName, string strXmlElementPath)
 		{
-			if (File.Exists(strConfigureFillFullName))
+			if (File.Exists(strConfigureFileFullName))
 			{
 				XmlHelper udtXmlHelper = new XmlHelper();
-				if (udtXmlHelper.Load(strConfigureFillFullName))
+				if (udtXmlHelper.Load(strConfigureFileFullName))
 				{
                     XmlNodeAdopter xmlElement = udtXmlHelper.GetSingleNode(strXmlElementPath);
 					if (null != xmlElement)

@@ -12,7 +12,7 @@ namespace Dalmelor.Torterio.Framework.Common.ExcelScan
     {
         private ComboBox m_cbxSheetName = null;
         private GridEX m_gridExSheet = null;
-        private Microsoft.Office.Interop.Excel.Application m_applExcel = null;
+        private Microsoft.Office.Interop.Excel.Application m_appExcel = null;
         private Workbook m_wkbExcelBook = null;
         private Worksheet m_wktWorksheet = null;
 
@@ -41,9 +41,9 @@ namespace Dalmelor.Torterio.Framework.Common.ExcelScan
             try
             {
                 // 先关闭上次打开的文件
-                MyMethods.CloseExcelApp(m_applExcel, m_wkbExcelBook, m_wktWorksheet);
+                MyMethods.CloseExcelApp(m_appExcel, m_wkbExcelBook, m_wktWorksheet);
                 m_wktWorksheet = null;
-                if (!MyMethods.OpenExcelFile(strExcelFileFullName, out m_applExcel, out m_wkbExcelBook))
+                if (!MyMethods.OpenExcelFile(strExcelFileFullName, out m_appExcel, out m_wkbExcelBook))
                 {
                     MyMessageBox.ShowError(string.Format("Some errors occurred while reading file {0}.", strExcelFileFullName));
                     return;
@@ -71,9 +71,9 @@ namespace Dalmelor.Torterio.Framework.Common.ExcelScan
             Dispose(false);
         }
 
-        protected void Dispose(bool isDosposing)
+        protected void Dispose(bool isDisposing)
         {
-            MyMethods.CloseExcelApp(m_applExcel, m_wkbExcelBook, m_wktWorksheet);
+            MyMethods.CloseExcelApp(m_appExcel, m_wkbExcelBook, m_wktWorksheet);
         }
 
         #endregion
@@ -141,8 +141,8 @@ namespace Dalmelor.Torterio.Framework.Common.ExcelScan
                 //Cell Row Upper Bound
                 int intRowEndIndex = aryValues.GetUpperBound(0);
 
-                //Cell Coulmn Upper Bound
-                int intColumnLength = aryValues.GetUpperBound(1); ;
+                //Cell Column Upper Bound
+                int intColumnLength = aryValues.GetUpperBound(1);
 
                 int intValidExcelColumnLength = AddGridExColumns(aryValues, 1, intColumnLength);
                 int intValidExcelRowLength = AddGridExRows(aryValues, 2, intRowEndIndex, intValidExcelColumnLength);
