@@ -15,15 +15,15 @@ namespace Dalmelor.Torterio.Framework.Commander
         /// <summary>
         /// 将指令对象转换为字符串。
         /// </summary>
-        /// <param name="udtCommandArgsStr"></param>
+        /// <param name="udtCommandArgsObj"></param>
         /// <returns></returns>
-        public static implicit operator string( CommandArgsObj udtCommandArgsStr )
+        public static implicit operator string( CommandArgsObj udtCommandArgsObj )
         {
             //强制类型转换
-            if( udtCommandArgsStr == null )
+            if( udtCommandArgsObj == null )
                 return null;
             else
-                return udtCommandArgsStr. ToRawCommandMessage();
+                return udtCommandArgsObj. ToRawCommandMessage();
         }
 
         /// <summary>

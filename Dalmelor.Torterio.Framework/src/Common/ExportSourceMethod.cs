@@ -274,28 +274,28 @@ namespace Dalmelor.Torterio.Framework.Common
 		}
 
 
-		protected void AddExportedColumnsToSheet(Worksheet wrksCellsite, object[] objExportedColumns, object[] objExportedColumnFormats)
+		protected void AddExportedColumnsToSheet(Worksheet wrksExport, object[] objExportedColumns, object[] objExportedColumnFormats)
 		{
 			int intColumnIndex = 0;
-			int intRowIndex = 0 + 1;
+			int intExcelColumnIndex = 1;
 
 			for (intColumnIndex = 0; intColumnIndex < objExportedColumns.Length && intColumnIndex < objExportedColumnFormats.Length; intColumnIndex++)
 			{
-				intRowIndex = intColumnIndex + 1;
-				wrksCellsite.get_Range(wrksCellsite.Cells[1, intRowIndex], wrksCellsite.Cells[1, intRowIndex]).Value2 = objExportedColumns[intColumnIndex];
-				wrksCellsite.Columns[string.Format("{0}:{0}", MyMethods.ConvertExcelColumnIndexToStr(intRowIndex)), Type.Missing].NumberFormatLocal = objExportedColumnFormats[intColumnIndex];
+				intExcelColumnIndex = intColumnIndex + 1;
+				wrksExport.get_Range(wrksExport.Cells[1, intExcelColumnIndex], wrksExport.Cells[1, intExcelColumnIndex]).Value2 = objExportedColumns[intColumnIndex];
+				wrksExport.Columns[string.Format("{0}:{0}", MyMethods.ConvertExcelColumnIndexToStr(intExcelColumnIndex)), Type.Missing].NumberFormatLocal = objExportedColumnFormats[intColumnIndex];
 			}
 
 			for (; intColumnIndex < objExportedColumns.Length; intColumnIndex++)
 			{
-				intRowIndex = intColumnIndex + 1;
-				wrksCellsite.get_Range(wrksCellsite.Cells[1, intRowIndex], wrksCellsite.Cells[1, intRowIndex]).Value2 = objExportedColumns[intColumnIndex];
+				intExcelColumnIndex = intColumnIndex + 1;
+				wrksExport.get_Range(wrksExport.Cells[1, intExcelColumnIndex], wrksExport.Cells[1, intExcelColumnIndex]).Value2 = objExportedColumns[intColumnIndex];
 			}
 		}
 
-		protected void AddExportedRowsToSheet(Worksheet wrksCellsite, object[,] objExporteRows)
+		protected void AddExportedRowsToSheet(Worksheet wrksExport, object[,] objExportedRows)
 		{
-			wrksCellsite.get_Range(wrksCellsite.Cells[2, 1], wrksCellsite.Cells[1 + objExporteRows.GetLength(0), objExporteRows.GetLength(1)]).Value2 = objExporteRows;
+			wrksExport.get_Range(wrksExport.Cells[2, 1], wrksExport.Cells[1 + objExportedRows.GetLength(0), objExportedRows.GetLength(1)]).Value2 = objExportedRows;
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace Dalmelor.Torterio.Framework.Common
 {
     public class KeepAliveFileWriter : System.IDisposable
     {
-        readonly log4net.ILog m_MyLog = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+        readonly log4net.ILog m_logLogger = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         string m_strFileName = "";
         StreamWriter m_swWriter = null;
 
@@ -26,7 +26,7 @@ namespace Dalmelor.Torterio.Framework.Common
             
             if (m_swWriter == null)
             {
-                m_MyLog.Error("Open file error~~~");
+                m_logLogger.Error("Open file error~~~");
             }
         }
 
@@ -34,7 +34,7 @@ namespace Dalmelor.Torterio.Framework.Common
         {
             if (m_swWriter == null)
             {
-                m_MyLog.Error("Write file error~~~");
+                m_logLogger.Error("Write file error~~~");
                 return;
             }
 
@@ -46,7 +46,7 @@ namespace Dalmelor.Torterio.Framework.Common
         {
             if (m_swWriter == null)
             {
-                m_MyLog.Error("Close file error~~~");
+                m_logLogger.Error("Close file error~~~");
                 return;
             }
             m_swWriter.Close();

@@ -437,28 +437,28 @@ namespace Dalmelor.Torterio.Framework.Common
         /// <summary>
         /// 将二进制数组压缩,并以二进制数组输出
         /// </summary>
-        /// <param name="byteCompressedArray"></param>
+        /// <param name="byteWaitingCompressedArray"></param>
         /// <returns></returns>
-        public static byte[] Compress(byte[] byteCompressedArray)
+        public static byte[] Compress(byte[] byteWaitingCompressedArray)
         {
-            byte[] byteCompressedButNotDecodedArray = null;
+            byte[] byteCompressedArray = null;
 
-            if (byteCompressedArray != null)
+            if (byteWaitingCompressedArray != null)
             {
                 using (MemoryStream memoryStream = new MemoryStream())
                 {
                     using (GZipStream newGZipStream = new GZipStream(memoryStream, CompressionMode.Compress, true))
                     {
-                        newGZipStream.Write(byteCompressedArray, 0, byteCompressedArray.Length);
+                        newGZipStream.Write(byteWaitingCompressedArray, 0, byteWaitingCompressedArray.Length);
                         newGZipStream.Close();
                         newGZipStream.Dispose();
 
-                        byteCompressedButNotDecodedArray = memoryStream.ToArray();
+                        byteCompressedArray = memoryStream.ToArray();
                         memoryStream.Close();
                     }
                 }
             }
-            return byteCompressedButNotDecodedArray;
+            return byteCompressedArray;
         }
         #endregion
 
@@ -491,7 +491,7 @@ namespace Dalmelor.Torterio.Framework.Common
         public static byte[] Decompress(byte[] byteCompressedArray)
         {
             byte[] byteDecompressedArray = null;
-            byte[] tmp = new byte[ConstDefinition.Data_Buffer_Length];
+            byte[] byteTemp = new byte[ConstDefinition.Data_Buffer_Length];
 
             if (byteCompressedArray == null)
             {
@@ -505,11 +505,11 @@ namespace Dalmelor.Torterio.Framework.Common
                     using (MemoryStream memoryStreamOut = new MemoryStream())
                     {
                         memoryStreamInput.Position = 0;
-                        int i = newGZipStream.Read(tmp, 0, tmp.Length);
-                        while (i > 0)
+                        int intReadLength = newGZipStream.Read(byteTemp, 0, byteTemp.Length);
+                        while (intReadLength > 0)
                         {
-                            memoryStreamOut.Write(tmp, 0, i);
-                            i = newGZipStream.Read(tmp, 0, tmp.Length);
+                            memoryStreamOut.Write(byteTemp, 0, intReadLength);
+                            intReadLength = newGZipStream.Read(byteTemp, 0, byteTemp.Length);
                         }
 
                         newGZipStream.Close();
@@ -682,8 +682,7 @@ namespace Dalmelor.Torterio.Framework.Common
                 int intErrorProcessID = 0;
                 if (null != appExcel)
                 {
-                    IntPtr t = new IntPtr(appExcel.Hwnd);
-                    GetWindowThreadProcessId(t, out intErrorProcessID);
+                    GetWindowThreadProcessId(new IntPtr(appExcel.Hwnd), out intErrorProcessID);
                 }
 
                 if (null != wktExcel && Marshal.IsComObject(wktExcel))
@@ -761,8 +760,8 @@ namespace Dalmelor.Torterio.Framework.Common
         /// A = 1; B = 2; ... Z = 26; AA = 27; AB = 28; ... AZ = 52; BA = 53...
         /// </summary>
         /// <param name="intColumnIndex"></param>
-        /// <param name="strColmnIndexString"></param>
-        private static void ConvertColumnIndexToString(int intColumnIndex, ref StringBuilder strColmnIndexString)
+        /// <param name="stbColumnIndexString"></param>
+        private static void ConvertColumnIndexToString(int intColumnIndex, ref StringBuilder stbColumnIndexString)
         {
             if (intColumnIndex <= 0)
             {
@@ -771,12 +770,12 @@ namespace Dalmelor.Torterio.Framework.Common
             
             if (0 < intColumnIndex && intColumnIndex < 27)
             {
-                strColmnIndexString.Append(GetColumnStrByIndex(intColumnIndex));
+                stbColumnIndexString.Append(GetColumnStrByIndex(intColumnIndex));
             }
             else
             {
-                ConvertColumnIndexToString((intColumnIndex - 1) / 26, ref strColmnIndexString);
-                strColmnIndexString.Append(GetColumnStrByIndex(intColumnIndex % 26));
+                ConvertColumnIndexToString((intColumnIndex - 1) / 26, ref stbColumnIndexString);
+                stbColumnIndexString.Append(GetColumnStrByIndex(intColumnIndex % 26));
             }
         }
 

@@ -40,12 +40,12 @@ namespace Dalmelor.Torterio.Framework.Common
             set { m_strPort = value.Trim(); }
         }
 
-        private string m_strDbServicePort = string.Empty;
+        private string m_strServicePort = string.Empty;
 
         public string ServicePort
         {
-            get { return m_strDbServicePort; }
-            set { m_strDbServicePort = value.Trim(); }
+            get { return m_strServicePort; }
+            set { m_strServicePort = value.Trim(); }
         }
 
         private string m_strInterfaceUrl = string.Empty;
@@ -58,12 +58,12 @@ namespace Dalmelor.Torterio.Framework.Common
 
         public string RequestUrl
         {
-            get { return string.Format(ConstDefinition.RequestUrl, m_strChannelType, m_strIpAddress, m_strDbServicePort, m_strInterfaceUrl); }
+            get { return string.Format(ConstDefinition.RequestUrl, m_strChannelType, m_strIpAddress, m_strServicePort, m_strInterfaceUrl); }
         }
 
         public string RequestUrlPrefix
         {
-            get { return string.Format(ConstDefinition.RequestUrl, m_strChannelType, m_strIpAddress, m_strDbServicePort, ""); }
+            get { return string.Format(ConstDefinition.RequestUrl, m_strChannelType, m_strIpAddress, m_strServicePort, ""); }
         }
 
         #region Methods

@@ -29,8 +29,8 @@ namespace Dalmelor.Torterio.Framework.FileTransfer
 					byte[] bufferData = new byte[UtilityReadOnly.Data_Buffer_Length];
 					while((intReadLength = stream.Read(bufferData, 0, UtilityReadOnly.Data_Buffer_Length)) != 0)
 					{
-						byte[] coptyedData = m_udtFileTransfer.CompressHelper.Compress(bufferData, intReadLength);
-						m_udtFileTransfer.Write(ref coptyedData, coptyedData.Length);
+						byte[] compressedData = m_udtFileTransfer.CompressHelper.Compress(bufferData, intReadLength);
+						m_udtFileTransfer.Write(ref compressedData, compressedData.Length);
 
 					}
 
@@ -64,8 +64,8 @@ namespace Dalmelor.Torterio.Framework.FileTransfer
 					byte[] bufferData = null;
 					while ((intReadLength = m_udtFileTransfer.Read(out bufferData)) != 0)
 					{
-						byte[] coptyedData = m_udtFileTransfer.CompressHelper.Decompress(bufferData, intReadLength);
-						destFileStream.Write(coptyedData, 0, coptyedData.Length);
+						byte[] decompressedData = m_udtFileTransfer.CompressHelper.Decompress(bufferData, intReadLength);
+						destFileStream.Write(decompressedData, 0, decompressedData.Length);
 					}
 
 					destFileStream.Close();

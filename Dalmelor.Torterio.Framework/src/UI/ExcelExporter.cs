@@ -25,8 +25,8 @@ namespace Dalmelor.Torterio.Framework.UI
 
         public bool TaskCancel
         {
-            get { return m_isCancel; }
-            set { m_isCancel = value; }
+            get { return m_boolIsCancel; }
+            set { m_boolIsCancel = value; }
         }
 
         public void Export(string strTemplateFullName, string strExportedFileFullName)
@@ -144,7 +144,7 @@ namespace Dalmelor.Torterio.Framework.UI
             }
             catch (Exception error)
             {
-                MessageBox.Show("访问Excel文件: " + strExportedFileFullName + " 出错.详细信息: " + error.Message.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("访问Excel文件: " + strExportedFileFullName + " 出错.详细信息: " + error.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
@@ -157,6 +157,6 @@ namespace Dalmelor.Torterio.Framework.UI
         private GridEX m_gridExExport = null;
         private DataTable m_dtbExport = null;
         private int m_intExportProgress = 0;
-        private bool m_isCancel = false;
+        private bool m_boolIsCancel = false;
     }
 }

@@ -10,7 +10,7 @@ namespace Dalmelor.Torterio.Framework.UI
         private string m_strFileNameSuffix = "";
         private string m_strTemplateName = "";
         private GetExportData m_udtGetExportData = null;
-        private GridEX m_gridDriveTestFileInfoQuery = null;
+        private GridEX m_gridExExport = null;
         private DataTable m_dtbData = null;
 
         public void InitExportInformation(ContextMenuStrip cntmsMenu, string strFileNameSuffix, string strTemplateName, GetExportData udtGetExportData)
@@ -21,10 +21,10 @@ namespace Dalmelor.Torterio.Framework.UI
             m_strTemplateName = strTemplateName;
         }
 
-        public void InitExportInformation(ContextMenuStrip cntmsMenu, string strFileNameSuffix, string strTemplateName, GridEX gridDriveTestFileInfoQuery, DataTable dtbData)
+        public void InitExportInformation(ContextMenuStrip cntmsMenu, string strFileNameSuffix, string strTemplateName, GridEX gridExExport, DataTable dtbData)
         {
             AddMenuStrip(cntmsMenu);
-            m_gridDriveTestFileInfoQuery = gridDriveTestFileInfoQuery;
+            m_gridExExport = gridExExport;
             m_dtbData = dtbData;
             m_strFileNameSuffix = strFileNameSuffix;
             m_strTemplateName = strTemplateName;
@@ -34,7 +34,7 @@ namespace Dalmelor.Torterio.Framework.UI
         {
             set
             {
-                m_gridDriveTestFileInfoQuery = value;
+                m_gridExExport = value;
             }
         }
 
@@ -51,9 +51,9 @@ namespace Dalmelor.Torterio.Framework.UI
             using (FormDataExcelExporter formDataExcelExporter = new FormDataExcelExporter())
             {
                 string strFileName = GetDefaultFileName();
-                if (null != m_gridDriveTestFileInfoQuery)
+                if (null != m_gridExExport)
                 {
-                    formDataExcelExporter.Export(m_gridDriveTestFileInfoQuery, m_strTemplateName, strFileName);
+                    formDataExcelExporter.Export(m_gridExExport, m_strTemplateName, strFileName);
                 }
                 else if (null != m_dtbData)
                 {
@@ -87,8 +87,7 @@ namespace Dalmelor.Torterio.Framework.UI
 
         private string GetDefaultFileName()
         {
-            string strFileName = DateTime.Now.ToString("yyyyMMddHHmmss") + m_strFileNameSuffix;
-            return strFileName;
+            return DateTime.Now.ToString("yyyyMMddHHmmss") + m_strFileNameSuffix;
         }
 
     }

@@ -6,7 +6,7 @@ namespace Dalmelor.Torterio.Framework.Common.ExcelScan
     public class ErrorMessage
     {
         private int m_intRowIndex = 0;
-        private StringBuilder m_strMessage = new StringBuilder();
+        private StringBuilder m_stbMessage = new StringBuilder();
 
 
 
@@ -23,12 +23,12 @@ namespace Dalmelor.Torterio.Framework.Common.ExcelScan
 
         public string Message
         {
-            get { return m_strMessage.ToString(); }
+            get { return m_stbMessage.ToString(); }
         }
 
         public void Append(string strMessage)
         {
-            m_strMessage.Append(strMessage).Append(Environment.NewLine);
+            m_stbMessage.Append(strMessage).Append(Environment.NewLine);
         }
     }
 }
