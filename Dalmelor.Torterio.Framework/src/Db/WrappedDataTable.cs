@@ -87,11 +87,8 @@ namespace Dalmelor.Torterio.Framework.Db
             {
                 // 压缩 DataTable
                 m_boolIsCompressed = true;
-                byte[] byteCompressFlag = (new SerializeHelper<bool>()).Serialize(m_boolIsCompressed);
-                byte[] byteCompressContents = (new GZipCompressHelper()).Compress(byteTableContents, byteTableContents.Length);
-
-                aSerializationInfo.AddValue("IsCompressed", byteCompressFlag);
-                aSerializationInfo.AddValue("Value", byteCompressContents);
+                aSerializationInfo.AddValue("IsCompressed", new SerializeHelper<bool>().Serialize(m_boolIsCompressed));
+                aSerializationInfo.AddValue("Value", new GZipCompressHelper().Compress(byteTableContents, byteTableContents.Length));
 
                 return;
             }
@@ -115,11 +112,8 @@ namespace Dalmelor.Torterio.Framework.Db
             byte[] byteContent = (byte[])aSerializationInfo.GetValue("Value", typeof(byte[]));
             if (null != byteContent && m_boolIsCompressed)
             {
-                // 解压 DataTable
-                byte[] byteCompressContents = (new GZipCompressHelper()).Decompress(byteContent, byteContent.Length);
-
-                // 反序列化 DataTable
-                m_dtbDataTable = AdoNetHelper.DeserializeDataTable(byteCompressContents);
+                // 解压并反序列化 DataTable
+                m_dtbDataTable = AdoNetHelper.DeserializeDataTable(new GZipCompressHelper().Decompress(byteContent, byteContent.Length));
                 return;
             }
 

@@ -103,7 +103,7 @@ namespace Dalmelor.Torterio.Framework.Email
         }
 
         private string m_strIpAddress = string.Empty;
-        private int m_intPort = 25;
+        private int m_intPort = EmailReadOnly.Email_Server_Defaule_Port;
         private int m_intLoginType = 0;
         private string m_strUserName = string.Empty;
         private string m_strPassword = string.Empty;
