@@ -65,13 +65,13 @@ namespace Dalmelor.Torterio.Framework.Common
 		/// <summary>
 		/// 将一个 FileType 的数值型字符串转化为 FileType 类型值
 		/// </summary>
-		/// <param name="strStrIntValue"></param>
+		/// <param name="strIntValue"></param>
 		/// <returns></returns>
-		public static FileType StrIntValueConvertToFileType(string strStrIntValue)
+		public static FileType StrIntValueConvertToFileType(string strIntValue)
 		{
 			try
 			{
-				return (FileType)Convert.ToInt32(strStrIntValue);
+				return (FileType)Convert.ToInt32(strIntValue);
 			}
 			catch
 			{

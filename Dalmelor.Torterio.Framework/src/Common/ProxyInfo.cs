@@ -5,7 +5,7 @@ namespace Dalmelor.Torterio.Framework.Common
     /// </summary>
     internal struct ProxyInfo
     {
-        #region private fileds
+        #region private fields
         /// <summary>
         /// 代理服务器的Address
         /// </summary>
