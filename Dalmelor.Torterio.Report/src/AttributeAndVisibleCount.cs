@@ -42,8 +42,8 @@ namespace Dalmelor.Torterio.Report
         /// </summary>
         public string AttibuteName
         {
-            get { return m_strAttibuteName; }
-            set { m_strAttibuteName = value; }
+            get { return m_strAttributeName; }
+            set { m_strAttributeName = value; }
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace Dalmelor.Torterio.Report
 
         #region Data Members
 
-        private string m_strAttibuteName = "";
+        private string m_strAttributeName = "";
         private int m_intFirstTotalCount = 0;
         private int m_intFirstVisibleCount = 0;
         private int m_intSecondTotalCount = 0;

@@ -20,11 +20,11 @@ namespace Dalmelor.Torterio.Report
         private Dictionary<String, Object> m_dicQueryNameToDtFile = new Dictionary<String, Object>();
         private Dictionary<String, ReportKpiInfo> m_dicQueryNameToKpiInfo = new Dictionary<String, ReportKpiInfo>();
 
-        private int m_intTechnoloygID = 0;
+        private int m_intTechnologyID = 0;
 
-        public CompareKpiReport(int intTechnoloygID)
+        public CompareKpiReport(int intTechnologyID)
         {
-            m_intTechnoloygID = intTechnoloygID;
+            m_intTechnologyID = intTechnologyID;
         }
 
         /// <summary>
@@ -76,7 +76,7 @@ namespace Dalmelor.Torterio.Report
                     return false;
                 }
 
-                AbstractReportFactory udtAbstractReportFactory = ReportFactories.CreateReportFactory(m_intTechnoloygID);
+                AbstractReportFactory udtAbstractReportFactory = ReportFactories.CreateReportFactory(m_intTechnologyID);
                 m_intProgress = 10;
                 int intCount = 0;
                 // The band from 10 to 70 is shared evenly by integer division. For example, 3
@@ -97,7 +97,7 @@ namespace Dalmelor.Torterio.Report
                     {
                         // The table built from the CSV files is disposed once its statistics are
                         // taken.
-                        using (DataTable dttAllTestData = Function.GetCsvDriveTestData(m_intTechnoloygID, (List<String>)m_dicQueryNameToDtFile[strDataSourceName], lstStatisticsAttribute))
+                        using (DataTable dttAllTestData = Function.GetCsvDriveTestData(m_intTechnologyID, (List<String>)m_dicQueryNameToDtFile[strDataSourceName], lstStatisticsAttribute))
                         {
                             udtReportKpiInfo.Statistics(dttAllTestData, lstStatisticsAttribute, lstStatisticsTypes, udtAbstractReportFactory);
                             m_intProgress += intStepProgress;

@@ -69,7 +69,7 @@ namespace Dalmelor.Torterio.Report
             DataTable dttReportTable = new DataTable();
 
             // 创建统计报表Table
-            InitializtionCompareReportTable(dttReportTable);
+            InitializeCompareReportTable(dttReportTable);
 
             // 向统计报表中添加基本信息
             AddBasicDataToTable(dttReportTable, udtMultiReportDataStructA, udtMultiReportDataStructB);
@@ -120,7 +120,7 @@ namespace Dalmelor.Torterio.Report
         /// 创建统计报表Table
         /// </summary>
         /// <param name="dttDataTable">统计报表Table</param>
-        private void InitializtionCompareReportTable(DataTable dttDataTable)
+        private void InitializeCompareReportTable(DataTable dttDataTable)
         {
             // All eight columns hold strings. Numeric values put into rows, such as file counts,
             // are stored as their string form. The layout per row is: group title, item name, A

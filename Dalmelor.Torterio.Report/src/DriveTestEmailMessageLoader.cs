@@ -51,17 +51,17 @@ namespace Dalmelor.Torterio.Report
 
             m_strMailSubject = objXmlHelper.GetInnerTextByPath("/EmailInfo/Subject", string.Empty);
             m_strEmailBodyMessage = GetEmailBodyMessage(objXmlHelper.GetInnerTextByPath("/EmailInfo/Body", string.Empty));
-            string strAttatchmentFileFullName = objXmlHelper.GetInnerTextByPath("/EmailInfo/Attatchment", string.Empty);
+            string strAttachmentFileFullName = objXmlHelper.GetInnerTextByPath("/EmailInfo/Attatchment", string.Empty);
             // The attachment is added only if it exists on disk and is not already listed. An
             // empty path fails File.Exists and is skipped.
-            if (File.Exists(strAttatchmentFileFullName) && (!m_lstAttatchments.Contains(strAttatchmentFileFullName)))
+            if (File.Exists(strAttachmentFileFullName) && (!m_lstAttatchments.Contains(strAttachmentFileFullName)))
             {
-                m_lstAttatchments.Add(strAttatchmentFileFullName);
+                m_lstAttatchments.Add(strAttachmentFileFullName);
             }
             ConditionStruct udtConditionStruct;
             foreach (XmlNodeAdopter objXmlNodeAdopter in objXmlHelper.GetNodeList("/EmailInfo/Conditions/Condition"))
             {
-                udtConditionStruct = CreatConditionStruct(objXmlNodeAdopter);
+                udtConditionStruct = CreateConditionStruct(objXmlNodeAdopter);
                 if (udtConditionStruct != null)
                 {
                     m_lstConditionStruct.Add(udtConditionStruct);
@@ -89,7 +89,7 @@ namespace Dalmelor.Torterio.Report
         /// Conditions without a name, or with a non-integer IS value, return null and are left out
         /// by the caller.
         /// </summary>
-        private ConditionStruct CreatConditionStruct(XmlNodeAdopter udtConditionNodeAdopter)
+        private ConditionStruct CreateConditionStruct(XmlNodeAdopter udtConditionNodeAdopter)
         {
             string strName = udtConditionNodeAdopter.GetAttribute("Name", string.Empty);
             string strIS = udtConditionNodeAdopter.GetAttribute("IS", string.Empty);

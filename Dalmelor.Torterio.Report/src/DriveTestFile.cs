@@ -45,7 +45,7 @@ namespace Dalmelor.Torterio.Report
                         }
 
                         // Only the first row is read, even if the query returns more than one.
-                        m_strOrginalFileName = Convert.ToString(dtDriveTest.Rows[0]["OriginalFileName"]);
+                        m_strOriginalFileName = Convert.ToString(dtDriveTest.Rows[0]["OriginalFileName"]);
                         m_strAssignedFileName = Convert.ToString(dtDriveTest.Rows[0]["ParseFileName"]);
                         m_intTechnologyID = Convert.ToInt32(dtDriveTest.Rows[0]["TestTechnologyID"]);
                         m_strTechnologyName = Convert.ToString(dtDriveTest.Rows[0]["TechnologyName"]);
@@ -80,11 +80,11 @@ namespace Dalmelor.Torterio.Report
         /// <summary>
         /// 原始文件名。
         /// </summary>
-        public string OrginalFileName
+        public string OriginalFileName
         {
             // These properties have no setters, so LoadFromServer is the only way to change the
             // values.
-            get { return m_strOrginalFileName; }
+            get { return m_strOriginalFileName; }
         }
 
         /// <summary>
@@ -186,7 +186,7 @@ namespace Dalmelor.Torterio.Report
 
         #region Data Members
 
-        private string m_strOrginalFileName = "";
+        private string m_strOriginalFileName = "";
         private string m_strAssignedFileName = "";
         private string m_strTechnologyName = "";
         private int m_intTechnologyID = 0;

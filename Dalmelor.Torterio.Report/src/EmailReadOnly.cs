@@ -19,7 +19,7 @@ namespace Dalmelor.Torterio.Report
         public static readonly String Email_Default_LoginType = "LoginType";
         public static readonly String Email_Default_LoginType_Value = "0";
         public static readonly String Email_Default_UserName = "UserName";
-        public static readonly String Email_Default_UserNamel_Value = string.Empty;
+        public static readonly String Email_Default_UserName_Value = string.Empty;
         public static readonly String Email_Default_Password = "Password";
         public static readonly String Email_Default_Password_Value = string.Empty;
         public static readonly String Email_Default_SenderEmail = "SenderEmail";

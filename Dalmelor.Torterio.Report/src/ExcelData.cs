@@ -30,7 +30,7 @@ namespace Dalmelor.Torterio.Report
         {
             // All five lists begin empty, so filling before any Add writes nothing but does not
             // fail.
-            m_lstXLSHeadr = new List<XLSHeader>();
+            m_lstXLSHeader = new List<XLSHeader>();
             m_lstXLSSeries = new List<XLSSeries>();
             m_lstXLSMultiSeries = new List<XLSMultiSeries>();
             m_lstXLSTable = new List<XLSTable>();
@@ -45,7 +45,7 @@ namespace Dalmelor.Torterio.Report
         /// </summary>
         public void Add(XLSHeader udtXLSHeader)
         {
-            m_lstXLSHeadr.Add(udtXLSHeader);
+            m_lstXLSHeader.Add(udtXLSHeader);
         }
 
         public void Add(XLSMultiSeries udtXLSMultiSeries)
@@ -171,8 +171,8 @@ namespace Dalmelor.Torterio.Report
         /// <summary>
         /// 运行宏，显示或保存报表。
         /// </summary>
-        /// <param name="strMarcoName">Macro name.</param>
-        public void ExportReport(string strMarcoName)
+        /// <param name="strMacroName">Macro name.</param>
+        public void ExportReport(string strMacroName)
         {
             try
             {
@@ -180,7 +180,7 @@ namespace Dalmelor.Torterio.Report
 
                 Dalmelor.Torterio.Utility.LogConsole.WriteInfo("Begin Run Macro...");
                 // An empty parameter array means Excel's Run gets only the macro name.
-                this.RunExcelMacro(strMarcoName, new object[0], out objReturn, true);
+                this.RunExcelMacro(strMacroName, new object[0], out objReturn, true);
 
                 // A visible workbook is left open for the user to inspect and save; a hidden one
                 // is saved to the copied report path.
@@ -239,10 +239,10 @@ namespace Dalmelor.Torterio.Report
 
             // Writes name in column A and value in column B, one header per row. For example,
             // three headers fill rows 1 to 3.
-            for (int intRow = 1, i = 0; i < m_lstXLSHeadr.Count; i++, intRow++)
+            for (int intRow = 1, i = 0; i < m_lstXLSHeader.Count; i++, intRow++)
             {
-                tempWorksheet.Cells[intRow, 1] = m_lstXLSHeadr[i].m_strName;
-                tempWorksheet.Cells[intRow, 2] = m_lstXLSHeadr[i].m_strValue;
+                tempWorksheet.Cells[intRow, 1] = m_lstXLSHeader[i].m_strName;
+                tempWorksheet.Cells[intRow, 2] = m_lstXLSHeader[i].m_strValue;
             }
         }
 
@@ -527,7 +527,7 @@ namespace Dalmelor.Torterio.Report
 
         #region Data Members
 
-        private List<XLSHeader> m_lstXLSHeadr = null;
+        private List<XLSHeader> m_lstXLSHeader = null;
         private List<XLSSeries> m_lstXLSSeries = null;
         private List<XLSMultiSeries> m_lstXLSMultiSeries = null;
         private List<XLSTable> m_lstXLSTable = null;

@@ -31,7 +31,7 @@ namespace Dalmelor.Torterio.Report
         public FormDataStatisticsReport()
         {
             InitializeComponent();
-            InitializeCombox();
+            InitializeComboBox();
             // Cross-thread checks are switched off for the whole process.
             Control.CheckForIllegalCrossThreadCalls = false;
             m_bgwExport = new BackgroundWorker();
@@ -47,7 +47,7 @@ namespace Dalmelor.Torterio.Report
             m_enumAnalysisType = enumAnalysisType;
             // Binding the data source fires cmbTable_SelectedIndexChanged, which fills the KPI
             // list for the first technology.
-            InititTechnologyTable(m_lstTechnologyID);
+            InitTechnologyTable(m_lstTechnologyID);
             
             Control.CheckForIllegalCrossThreadCalls = false;
             m_bgwExport = new BackgroundWorker();
@@ -63,7 +63,7 @@ namespace Dalmelor.Torterio.Report
             m_lstTechnologyID = new List<int>();
             m_lstTechnologyID.Add(intTechnologyID);
             m_enumAnalysisType = enumAnalysisType;
-            InititTechnologyTable(m_lstTechnologyID);
+            InitTechnologyTable(m_lstTechnologyID);
 
             Control.CheckForIllegalCrossThreadCalls = false;
             m_bgwExport = new BackgroundWorker();
@@ -196,7 +196,7 @@ namespace Dalmelor.Torterio.Report
             this.Close();
         }
 
-        private void InitializeCombox()
+        private void InitializeComboBox()
         {
             //technology
             cmbTable.Items.Add("CDMA");
@@ -213,7 +213,7 @@ namespace Dalmelor.Torterio.Report
             cmbTable.SelectedIndex = 0;
         }
 
-        private void InititTechnologyTable(List<int> lstTechnologyID)
+        private void InitTechnologyTable(List<int> lstTechnologyID)
         {
             if (null == lstTechnologyID) return;
 

@@ -95,10 +95,10 @@ namespace Dalmelor.Torterio.Report
         /// <summary>
         /// Returns an empty list when the technology has no attribute list.
         /// </summary>
-        private List<string> GetStatisticsKPI(int intTechnologyyID)
+        private List<string> GetStatisticsKPI(int intTechnologyID)
         {
             List<string> lstKPIName = new List<string>();
-            List<RouteDataAttribute> lstRouteAttribute = DriveTestDataTypeManager.GetRouteDataAttributeListByTechnologyID(intTechnologyyID);
+            List<RouteDataAttribute> lstRouteAttribute = DriveTestDataTypeManager.GetRouteDataAttributeListByTechnologyID(intTechnologyID);
             if (null == lstRouteAttribute)
             {
                 return lstKPIName;

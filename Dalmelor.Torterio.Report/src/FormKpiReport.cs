@@ -25,7 +25,7 @@ namespace Dalmelor.Torterio.Report
         /// One list per table column, filled by ConvertData and read by Export; DBNull cells are
         /// left out, so the lists can differ in length.
         /// </summary>
-        private List<List<object>> m_lstStaticsData = new List<List<object>>(); 
+        private List<List<object>> m_lstStatisticsData = new List<List<object>>(); 
         private BackgroundWorker m_bgwExport = new BackgroundWorker();
 
         public FormKpiReport()
@@ -76,7 +76,7 @@ namespace Dalmelor.Torterio.Report
                 return ;
             }
 
-            m_lstStaticsData.Clear();
+            m_lstStatisticsData.Clear();
             // Transposes rows into columns, creating each column's list when the first row reaches
             // it. Example: rows (1, 2) and (3, null) give [[1, 3], [2]]. A table with no rows
             // leaves the list empty.
@@ -84,17 +84,17 @@ namespace Dalmelor.Torterio.Report
             {
                 for(int index = 0 ; index < m_dtbData.Columns.Count ; ++index)
                 {
-                    if (index >= m_lstStaticsData.Count)
+                    if (index >= m_lstStatisticsData.Count)
                     {
                         List<object> lstItemData = new List<object>();
-                        m_lstStaticsData.Add(lstItemData);
+                        m_lstStatisticsData.Add(lstItemData);
                     }
 
                     if(dr[index] is DBNull)
                     {
                         continue;
                     }
-                    m_lstStaticsData[index].Add(dr[index]);
+                    m_lstStatisticsData[index].Add(dr[index]);
                 }
             }
         }
@@ -107,27 +107,27 @@ namespace Dalmelor.Torterio.Report
             lblExportStatus.Visible = true;
 
             DataStatisticsStruct udtDataStatistics = new DataStatisticsStruct();
-            udtDataStatistics.Statistics(m_lstStaticsData, m_strAttributeName, m_intTechnologyID);
+            udtDataStatistics.Statistics(m_lstStatisticsData, m_strAttributeName, m_intTechnologyID);
 
             // The file name is the base of a fresh temp file name plus .xls, placed in the temp
             // folder.
             string strTempFile = Path.GetTempPath() + System.IO.Path.GetFileNameWithoutExtension(Path.GetTempFileName()) + ".xls";
-            DataStatisticsExport udtDataStatisticExport = new DataStatisticsExport();
-            udtDataStatisticExport.SetData(udtDataStatistics);
-            udtDataStatisticExport.InitializeExceInterface(PathReadonly.m_strDataStatisticsTpl, strTempFile, true);                        
+            DataStatisticsExport udtDataStatisticsExport = new DataStatisticsExport();
+            udtDataStatisticsExport.SetData(udtDataStatistics);
+            udtDataStatisticsExport.InitializeExceInterface(PathReadonly.m_strDataStatisticsTpl, strTempFile, true);                        
             // Progress moves in fixed steps: 40 after the workbook is set up, 60 after filling and
             // 100 after export, not in proportion to the work done.
             try
             {
                 prbReport.Value = 40;
-                udtDataStatisticExport.FillKPIData();
+                udtDataStatisticsExport.FillKPIData();
                 prbReport.Value = 60;
-                udtDataStatisticExport.Export();
+                udtDataStatisticsExport.Export();
             }
             finally
             {
                 // Runs even when a step throws, so Excel is always released.
-                udtDataStatisticExport.Clear();
+                udtDataStatisticsExport.Clear();
             }
             prbReport.Value = 100;
             Cursor.Current = Cursors.Default;

@@ -17,7 +17,7 @@ namespace Dalmelor.Torterio.Report
         public delegate void FillCallEventDataHandler(List<string> lstEventFileName, DataTable dtblEventData, object objCallEventWorksheet);
         public event FillCallEventDataHandler FillCallEventDataEvent;
         private BackgroundWorker m_bgwExport = new BackgroundWorker();
-        private DataTable m_dtbStaticsData = null;
+        private DataTable m_dtbStatisticsData = null;
         private DataTable m_dtbEventData = null;
         private int m_intTechnologyID = -1;
 
@@ -82,11 +82,11 @@ namespace Dalmelor.Torterio.Report
         /// Passing a non-null statistics table makes Export produce data from the tables instead of
         /// reading the CSV files.
         /// </summary>
-        public void Initialize(DataTable dtbTabel, List<string> lstDTCSVFile, List<string> lstRelativePath, DataTable dtblEvent, int intTechnologyID)
+        public void Initialize(DataTable dtbTable, List<string> lstDTCSVFile, List<string> lstRelativePath, DataTable dtblEvent, int intTechnologyID)
         {
             m_lstDTCSVFileName = lstDTCSVFile;
             m_lstRelativePath = lstRelativePath;
-            m_dtbStaticsData = dtbTabel;
+            m_dtbStatisticsData = dtbTable;
             m_dtbEventData = dtblEvent;
             m_intTechnologyID = intTechnologyID;
             if (!m_bgwExport.IsBusy)
@@ -112,9 +112,9 @@ namespace Dalmelor.Torterio.Report
             DateTime dtStart = DateTime.Now;
             // The statistics table decides the data path. The event table is only carried along
             // with it.
-            if (null != m_dtbStaticsData)
+            if (null != m_dtbStatisticsData)
             {
-                if (!tempMultiReportDataProducer.ProduceReportData(m_dtbStaticsData, m_dtbEventData, m_lstRelativePath, m_intTechnologyID))
+                if (!tempMultiReportDataProducer.ProduceReportData(m_dtbStatisticsData, m_dtbEventData, m_lstRelativePath, m_intTechnologyID))
                 {
                     MyMessageBox.ShowError("Sorry, produce report data error.");
                     return;
@@ -175,11 +175,11 @@ namespace Dalmelor.Torterio.Report
             {
                 string strTmp = "";
                 //取第一个CSV（Road）的名字
-                List<List<string>> lstTabelData = tempMultiReportDataProducer.GetMultiReportDataStruct().m_udtMultiReportBasicInfo.m_lstTableData;
-                strTmp = System.IO.Path.GetFileNameWithoutExtension(lstTabelData[0][1]);
-                if (lstTabelData.Count > 1)
+                List<List<string>> lstTableData = tempMultiReportDataProducer.GetMultiReportDataStruct().m_udtMultiReportBasicInfo.m_lstTableData;
+                strTmp = System.IO.Path.GetFileNameWithoutExtension(lstTableData[0][1]);
+                if (lstTableData.Count > 1)
                 {
-                    strTmp = strTmp + string.Format("_Other{0}Files", lstTabelData.Count - 1);
+                    strTmp = strTmp + string.Format("_Other{0}Files", lstTableData.Count - 1);
                 }
                 //加上时间
                 return strTmp + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".xls";
@@ -195,7 +195,7 @@ namespace Dalmelor.Torterio.Report
             // Nothing is written to the sheet when no handler is subscribed.
             if (FillMultiKPIDataEvent != null)
             {
-                FillMultiKPIDataEvent(m_lstDTCSVFileName, objMultiKPIWorksheet, m_intTechnologyID, m_dtbStaticsData);
+                FillMultiKPIDataEvent(m_lstDTCSVFileName, objMultiKPIWorksheet, m_intTechnologyID, m_dtbStatisticsData);
             }
         }
 

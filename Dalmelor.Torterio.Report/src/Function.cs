@@ -50,7 +50,7 @@ namespace Dalmelor.Torterio.Report
         /// Files that do not exist are skipped. Any exception returns null rather than a partial
         /// table.
         /// </summary>
-        public static DataTable GetCsvDriveTestData(int intTechnology, List<string> lstCsvFileFullName, List<string> lstSatisticsAttributes)
+        public static DataTable GetCsvDriveTestData(int intTechnology, List<string> lstCsvFileFullName, List<string> lstStatisticsAttributes)
         {
             try
             {
@@ -61,7 +61,7 @@ namespace Dalmelor.Torterio.Report
                     if (File.Exists(csvFileName))
                     {
                         udtRouteDataLoader = new RouteDataLoader(csvFileName, intTechnology);
-                        dtbDriveTestsData.Merge(udtRouteDataLoader.GetStaticsDataByAttributeName(lstSatisticsAttributes));
+                        dtbDriveTestsData.Merge(udtRouteDataLoader.GetStaticsDataByAttributeName(lstStatisticsAttributes));
                     }
                 }
                 return dtbDriveTestsData;

@@ -12,13 +12,13 @@ namespace Dalmelor.Torterio.Report
         /// <summary>
         /// 技术ID
         /// </summary>
-        private int m_intTechnoloygID = 0;
+        private int m_intTechnologyID = 0;
         private object m_objSourceData = null;
         private ReportKpiInfo m_udtReportKpiInfo = new ReportKpiInfo();
 
-        public KpiReport(int intTechnoloygID, object objSourceData)
+        public KpiReport(int intTechnologyID, object objSourceData)
         {
-            m_intTechnoloygID = intTechnoloygID;
+            m_intTechnologyID = intTechnologyID;
             m_objSourceData = objSourceData;
         }
 
@@ -49,7 +49,7 @@ namespace Dalmelor.Torterio.Report
                 }
                 // The factory is chosen by technology ID, so the same attributes can be computed
                 // differently per technology.
-                AbstractReportFactory udtReportFactory = ReportFactories.CreateReportFactory(m_intTechnoloygID);
+                AbstractReportFactory udtReportFactory = ReportFactories.CreateReportFactory(m_intTechnologyID);
                 m_intProgress = 10;
                 // The source is either a table already in memory or a list of CSV paths. Any other
                 // type ends the call with nothing exported.
@@ -64,7 +64,7 @@ namespace Dalmelor.Torterio.Report
                     // Only the requested attributes are read from the CSV files. The table is
                     // disposed as soon as statistics are computed, so it is never kept past this
                     // call.
-                    using (DataTable dtbCalcData = Function.GetCsvDriveTestData(m_intTechnoloygID, m_objSourceData as List<string>, lstStatisticsAttribute))
+                    using (DataTable dtbCalcData = Function.GetCsvDriveTestData(m_intTechnologyID, m_objSourceData as List<string>, lstStatisticsAttribute))
                     {
                         m_udtReportKpiInfo.Statistics(dtbCalcData, lstStatisticsAttribute, lstStatisticsTypes, udtReportFactory);
                         m_intProgress = 60;
@@ -110,14 +110,14 @@ namespace Dalmelor.Torterio.Report
                 {
                     return;
                 }
-                AbstractReportFactory udtReportFactory = ReportFactories.CreateReportFactory(m_intTechnoloygID);
+                AbstractReportFactory udtReportFactory = ReportFactories.CreateReportFactory(m_intTechnologyID);
                 if (m_objSourceData is DataTable)
                 {
                     m_udtReportKpiInfo.Statistics(m_objSourceData as DataTable, lstStatisticsAttribute, lstStatisticsTypes, udtReportFactory);
                 }
                 else if (m_objSourceData is List<string>)
                 {
-                    using (DataTable dtbCalcData = Function.GetCsvDriveTestData(m_intTechnoloygID, m_objSourceData as List<string>, lstStatisticsAttribute))
+                    using (DataTable dtbCalcData = Function.GetCsvDriveTestData(m_intTechnologyID, m_objSourceData as List<string>, lstStatisticsAttribute))
                     {
                         m_udtReportKpiInfo.Statistics(dtbCalcData, lstStatisticsAttribute, lstStatisticsTypes, udtReportFactory);
                     }

@@ -65,7 +65,7 @@ namespace Dalmelor.Torterio.Report
                 fileElement = tempXmlDocument.CreateElement("RegionID");
                 fileElement.InnerText = Convert.ToString(m_intRegionID);
                 rootElement.AppendChild(fileElement);
-                rootElement.AppendChild(CreatConditionsElement(m_lstConditionStruct, tempXmlDocument));
+                rootElement.AppendChild(CreateConditionsElement(m_lstConditionStruct, tempXmlDocument));
                 tempXmlDocument.Save(strMailInfoXmlFile);
             }
             catch (Exception e)
@@ -145,7 +145,7 @@ namespace Dalmelor.Torterio.Report
         /// Produces one Condition element per entry with Name and IS attributes, the form
         /// GetConditionStructList reads.
         /// </summary>
-        private System.Xml.XmlElement CreatConditionsElement(List<ConditionStruct> lstConditionStruct, System.Xml.XmlDocument tempXmlDocument)
+        private System.Xml.XmlElement CreateConditionsElement(List<ConditionStruct> lstConditionStruct, System.Xml.XmlDocument tempXmlDocument)
         {
             System.Xml.XmlElement xmlElementLstConditionStruct = tempXmlDocument.CreateElement("Conditions");
             System.Xml.XmlElement xmlElementConditionStruct;

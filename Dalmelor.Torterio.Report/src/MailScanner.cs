@@ -74,8 +74,8 @@ namespace Dalmelor.Torterio.Report
 
                 // Attachment opens the file here, so a missing attachment path throws before any
                 // send attempt and outside the try below.
-                Attachment udtMailAttatchment = new Attachment(m_udtMailInfo.m_strAttatchment);
-                msg.Attachments.Add(udtMailAttatchment);
+                Attachment udtMailAttachment = new Attachment(m_udtMailInfo.m_strAttatchment);
+                msg.Attachments.Add(udtMailAttachment);
 
                 msg.Subject = m_udtMailInfo.m_strMailSubject;
                 msg.SubjectEncoding = System.Text.Encoding.UTF8;

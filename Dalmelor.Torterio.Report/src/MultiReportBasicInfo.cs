@@ -128,7 +128,7 @@ namespace Dalmelor.Torterio.Report
                 m_lstTableData.Add(lstTemp);
                 m_lstRowHeader.Add(Convert.ToString(i));
             }
-            GenmColHeader();
+            GenerateColHeader();
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace Dalmelor.Torterio.Report
                 List<string> lstIMSI = new List<string>();
                 DateTime dtmBeginTestTime = DateTime.Parse("1900-1-1 00:00:00");
                 DateTime dtmEndTestTime = DateTime.Parse("1900-1-1 00:00:00");
-                GenmColHeader();
+                GenerateColHeader();
 
                 for (int i = 0; i < lstDeviceID.Count; i++)
                 {
@@ -270,7 +270,7 @@ namespace Dalmelor.Torterio.Report
         }
         #region 私有方法
 
-        private void GenmColHeader()
+        private void GenerateColHeader()
         {
             m_lstColHeader.Add("Sn");
             m_lstColHeader.Add("FileName");

@@ -254,7 +254,7 @@ namespace Dalmelor.Torterio.Report
         /// This needs a leading character and "OR" at index 3 or later. Otherwise Substring throws.
         /// For example, "(a&gt;1) OR b" gives "a&gt;1", which has length 6-3=3, starting at 1.
         /// </summary>
-        private string GetCovergeConditionString(string strCondition)
+        private string GetCoverageConditionString(string strCondition)
         {
             string strResult = "";
             if (strCondition.Length > 0)

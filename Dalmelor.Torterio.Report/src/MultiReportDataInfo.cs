@@ -184,8 +184,8 @@ namespace Dalmelor.Torterio.Report
         /// <param name="dttDataTable"></param>
         /// <param name="lstDTCSVFileName">DT数据文件</param>
         /// <param name="intIsVoiceTest">如果为1：为语音指标异常。如果为0：为数据指标异常</param>
-        /// <param name="intTechnolgyID">技术ID</param>
-        public void LoadDriveTestData(DataTable dttDataTable, List<String> lstDTCSVFileName, int intTechnolgyID, int intIsVoiceTest)
+        /// <param name="intTechnologyID">技术ID</param>
+        public void LoadDriveTestData(DataTable dttDataTable, List<String> lstDTCSVFileName, int intTechnologyID, int intIsVoiceTest)
         {
             // A missing theme file is only logged. The loader below is still built from the same
             // path.
@@ -201,7 +201,7 @@ namespace Dalmelor.Torterio.Report
             {
                 // An empty input table means the rows come from the CSV files instead; missing
                 // files are left out.
-                dttAllTestData = GetDataTable(lstDTCSVFileName, intTechnolgyID);
+                dttAllTestData = GetDataTable(lstDTCSVFileName, intTechnologyID);
 
             }
             else
@@ -210,17 +210,17 @@ namespace Dalmelor.Torterio.Report
             }
 
             //1表示语音测试，2表示数据测试
-            if (intTechnolgyID == 1)
+            if (intTechnologyID == 1)
             {
                 // Only technology ID 1 fills the four fixed voice lists. Each theme name must
                 // match both a column name and a theme name for its bands to appear.
-                this.ProcessTheme(dttAllTestData, intTechnolgyID, "RX Power", this.m_lstVoiceRxPowerCategory, m_lstVoiceRxPowerColor, this.m_lstVoiceRxPowerNowPercent,
+                this.ProcessTheme(dttAllTestData, intTechnologyID, "RX Power", this.m_lstVoiceRxPowerCategory, m_lstVoiceRxPowerColor, this.m_lstVoiceRxPowerNowPercent,
                         this.m_lstVoiceRxPowerLastPercent, this.RxPowerNowCountList, this.RxPowerLastCountList);
-                this.ProcessTheme(dttAllTestData, intTechnolgyID, "TX Power", this.m_lstVoiceTxPowerCategory, m_lstVoiceTxPowerColor, this.m_lstVoiceTxPowerNowPercent,
+                this.ProcessTheme(dttAllTestData, intTechnologyID, "TX Power", this.m_lstVoiceTxPowerCategory, m_lstVoiceTxPowerColor, this.m_lstVoiceTxPowerNowPercent,
                         this.m_lstVoiceTxPowerLastPercent, this.TxPowerNowCountList, this.TxPowerLastCountList);
-                this.ProcessTheme(dttAllTestData, intTechnolgyID, "Strongest Ec/Io", this.m_lstVoiceStrongestEcIoCategory, m_lstVoiceStrongestEcIoColor, this.m_lstVoiceStrongestEcIoNowPercent,
+                this.ProcessTheme(dttAllTestData, intTechnologyID, "Strongest Ec/Io", this.m_lstVoiceStrongestEcIoCategory, m_lstVoiceStrongestEcIoColor, this.m_lstVoiceStrongestEcIoNowPercent,
                         this.m_lstVoiceStrongestEcIoLastPercent, this.EcIoNowCountList, this.EcIoLastCountList);
-                this.ProcessTheme(dttAllTestData, intTechnolgyID, "F-FCH FER", this.m_lstVoiceFEERCategory, m_lstVoiceFEERColor, this.m_lstVoiceFEERNowPercent,
+                this.ProcessTheme(dttAllTestData, intTechnologyID, "F-FCH FER", this.m_lstVoiceFEERCategory, m_lstVoiceFEERColor, this.m_lstVoiceFEERNowPercent,
                         this.m_lstVoiceFEERLastPercent, this.FEERNowCountList, this.FEERLastCountList);
 
                 // Every column also gets its own distribution, so for technology ID 1 the four
@@ -229,18 +229,18 @@ namespace Dalmelor.Torterio.Report
                 {
                     DataDistributedInformation udtDataDistributedInformation = new DataDistributedInformation(dtcColumn.ColumnName);
 
-                    this.ProcessTheme(dttAllTestData, intTechnolgyID, udtDataDistributedInformation);
+                    this.ProcessTheme(dttAllTestData, intTechnologyID, udtDataDistributedInformation);
                     TitleToDataDistributedInformationDic.Add(udtDataDistributedInformation.Title, udtDataDistributedInformation);
                 }
             }
-            else if (intTechnolgyID == 2)
+            else if (intTechnologyID == 2)
             {
                 foreach (DataColumn dtcColumn in dttAllTestData.Columns)
                 {
 
                     DataDistributedInformation udtDataDistributedInformation = new DataDistributedInformation(dtcColumn.ColumnName);
 
-                    this.ProcessTheme(dttAllTestData, intTechnolgyID, udtDataDistributedInformation);
+                    this.ProcessTheme(dttAllTestData, intTechnologyID, udtDataDistributedInformation);
                     TitleToDataDistributedInformationDic.Add(udtDataDistributedInformation.Title, udtDataDistributedInformation);
                 }
             }
@@ -399,14 +399,14 @@ namespace Dalmelor.Torterio.Report
         /// <summary>
         /// 对于获取的DT文件语音数据（集合）根绝相应主题进行归类统计，返回分级项、颜色（等）等集合
         /// </summary>
-        /// <param name="lstDTDate">数据集</param>
+        /// <param name="lstDTData">数据集</param>
         /// <param name="strThemeName">主题名称</param>
-        private List<CategoryStruct> GetCategoryStructInfo(List<Object> lstDTDate, String strThemeName)
+        private List<CategoryStruct> GetCategoryStructInfo(List<Object> lstDTData, String strThemeName)
         {
             // m_lstData is filled before the theme lookup, so its Count always reflects this
             // column even when the theme is unknown.
             m_lstData.Clear();
-            m_lstData.AddRange(lstDTDate);
+            m_lstData.AddRange(lstDTData);
             //CategoryStruct实体集合
             List<List<CategoryStruct>> lstCategoryStructList = new List<List<CategoryStruct>>();
             IUserThemeData m_udtIUserThemeData = m_udtIThemeDataLoader.GetThemeDataByThemeName(strThemeName);
@@ -416,7 +416,7 @@ namespace Dalmelor.Torterio.Report
             {
                 return new List<CategoryStruct>();
             }
-            List<CategoryStruct> lstCategoryStruct = m_udtIUserThemeData.GetCategorysByDtValue(lstDTDate);
+            List<CategoryStruct> lstCategoryStruct = m_udtIUserThemeData.GetCategorysByDtValue(lstDTData);
             lstCategoryStructList.Add(lstCategoryStruct);
 
             //将几个文件的数据合并的主题中去，计算各个主题的总数

@@ -231,7 +231,7 @@ namespace Dalmelor.Torterio.Report
         }
 
         #region 解析问题
-        public void AnalyseTrouble(int intTchonologyID) 
+        public void AnalyseTrouble(int intTechnologyID) 
         {
             LogConsole.WriteInfo("Read  Problem Analysis Condition...");
             // A separate, freshly read condition set is used for judging problems. It is not the
@@ -240,7 +240,7 @@ namespace Dalmelor.Torterio.Report
             udtProblemAnalysisCondition.Read();
 
             LogConsole.WriteInfo("Produce Problem Data...");
-            ProduceProblemData(udtProblemAnalysisCondition, intTchonologyID);
+            ProduceProblemData(udtProblemAnalysisCondition, intTechnologyID);
             LogConsole.WriteInfo("Produce Problem Data Completed...");
         }       
         #endregion
@@ -283,7 +283,7 @@ namespace Dalmelor.Torterio.Report
             // given, takes precedence in LoadData.
             for (int i = 0; i < lstDTFullFileName.Count; i++)
             {
-                lstEventFile.Add(GetCallEventFielName(lstDTFullFileName[i], lstRelativePath[i]));
+                lstEventFile.Add(GetCallEventFileName(lstDTFullFileName[i], lstRelativePath[i]));
             }
             // 1 flags the data as a voice test.
             LoadData(lstDeviceID, 1, lstEventFile, dtbTable, dtblEventData);
@@ -458,7 +458,7 @@ namespace Dalmelor.Torterio.Report
             List<string> lstEventFile = new List<string>();
             for (int i = 0; i < lstDTFullFileName.Count; i++)
             {
-                lstEventFile.Add(GetCallEventFielName(lstDTFullFileName[i], lstRelativePath[i]));
+                lstEventFile.Add(GetCallEventFileName(lstDTFullFileName[i], lstRelativePath[i]));
             }
             // The event file list has the same order and length as the test file list.
             return TorterioUtils.GetEventData(lstEventFile);
@@ -732,7 +732,7 @@ namespace Dalmelor.Torterio.Report
         /// </summary>
         /// <param name="strDTFullFileName"></param>
         /// <returns></returns>
-        private string GetCallEventFielName(string strDTFullFileName, string strRelativePath)
+        private string GetCallEventFileName(string strDTFullFileName, string strRelativePath)
         {
             // The extension is stripped twice so a double-extension name loses both, e.g.
             // "route1.dt.csv" -> "route1". The event, mail body and mail info file names are built
@@ -747,7 +747,7 @@ namespace Dalmelor.Torterio.Report
             List<int> lstDeviceID = new List<int>();
             for (int i = 0; i < lstDTFullFileName.Count; i++)
             {
-                // Two extensions are stripped, as in GetCallEventFielName, so the base name
+                // Two extensions are stripped, as in GetCallEventFileName, so the base name
                 // matches the CSV stored in the database.
                 string strFileName = Path.GetFileNameWithoutExtension(Path.GetFileNameWithoutExtension(lstDTFullFileName[i]));
                 //CSV和DT文件目录已分离，根据相对路径得到CSV文件名
@@ -786,8 +786,8 @@ namespace Dalmelor.Torterio.Report
             string strDirName = Path.GetDirectoryName(m_lstDtCSVFileName[0]) + "\\";
             MailInfo udtMailInfo = new MailInfo();
             string strBodyFullFileName = strDirName + strFileName + ReadOnlyData.m_strMailBodyFielName;
-            string mailInfofulName = strDirName + strFileName + ReadOnlyData.m_strMailInfoFielName;
-            string strAttatchment = strDirName + strFileName + ReadOnlyData.m_strMultiReportFielName;
+            string strMailInfoFileFullName = strDirName + strFileName + ReadOnlyData.m_strMailInfoFielName;
+            string strAttachment = strDirName + strFileName + ReadOnlyData.m_strMultiReportFielName;
             //写正文
             StreamWriter sw = File.CreateText(strBodyFullFileName);
             sw.Write(strEmailBody);
@@ -795,14 +795,14 @@ namespace Dalmelor.Torterio.Report
             //组装mailInfo的信息
             udtMailInfo.m_strMailSubject = m_strMailSubject;
             udtMailInfo.m_strBodyFileName = strBodyFullFileName;
-            udtMailInfo.m_strAttatchment = strAttatchment;
+            udtMailInfo.m_strAttatchment = strAttachment;
             udtMailInfo.m_intRegionID = GetRegionID();
             // Voice conditions come before coverage ones, the same order used to build the problem
             // lists.
             udtMailInfo.m_lstConditionStruct.AddRange(m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct);
             // The coverage conditions follow the voice ones, so the mail info keeps that order.
             udtMailInfo.m_lstConditionStruct.AddRange(m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct);
-            udtMailInfo.WriteXml(mailInfofulName);
+            udtMailInfo.WriteXml(strMailInfoFileFullName);
 
 
 
@@ -820,7 +820,7 @@ namespace Dalmelor.Torterio.Report
                 {
                     // The same relative-path CSV name as GetDeviceID is used for the lookup. A
                     // null scalar converts to 0, while DBNull or any other error falls back to -1.
-                    return Convert.ToInt32(dbCommand.ExecuteScalarSQL(string.Format(MySql.SELECT_RegioniD_FROM_T_DriveTest_DeviceInfo, strCSVName.Replace("'", "''"))));
+                    return Convert.ToInt32(dbCommand.ExecuteScalarSQL(string.Format(MySql.SELECT_RegionID_FROM_T_DriveTest_DeviceInfo, strCSVName.Replace("'", "''"))));
                 }
             }
             catch
@@ -845,8 +845,8 @@ namespace Dalmelor.Torterio.Report
             for (int i = 0; i < m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct.Count; i++)
             {
                 //获得该问题指标的界限值
-                Condition udtConditon = m_udtProblemAnalysisCondition.GetProbleCondition(m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_strConditionName);
-                if (udtConditon == null)
+                Condition udtCondition = m_udtProblemAnalysisCondition.GetProbleCondition(m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_strConditionName);
+                if (udtCondition == null)
                     continue;
                 if (m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_strConditionName == ConditionConst.CALL_DROP)
                 {
@@ -855,7 +855,7 @@ namespace Dalmelor.Torterio.Report
                     {
                         // {0} is the measured value and {1} the configured limit from the analysis
                         // condition file.
-                        string strProblem = String.Format(ProblemString.CallDropMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_intDRopCount, udtConditon.m_dblValue);
+                        string strProblem = String.Format(ProblemString.CallDropMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_intDRopCount, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.CallDropInChinese);
                         lstProblems.Add(strProblem);
                     }
@@ -864,7 +864,7 @@ namespace Dalmelor.Torterio.Report
                 {
                     if (m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_ISTrue == 1)
                     {
-                        string strProblem = String.Format(ProblemString.LowCallSetupRateMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_dblAccessRate, udtConditon.m_dblValue);
+                        string strProblem = String.Format(ProblemString.LowCallSetupRateMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_dblAccessRate, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.LowCallSetupRateInChinese);
                         lstProblems.Add(strProblem);
                     }
@@ -874,7 +874,7 @@ namespace Dalmelor.Torterio.Report
                 {
                     if (m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_ISTrue == 1)
                     {
-                        strProblemInfo = String.Format(ProblemString.ConnectionAttemptFailureNumMoreMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_intConnectionAttemptFailureNum, udtConditon.m_dblValue);
+                        strProblemInfo = String.Format(ProblemString.ConnectionAttemptFailureNumMoreMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_intConnectionAttemptFailureNum, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.ConnectionAttemptFailureNumMoreInChinese);
                         lstProblems.Add(strProblemInfo);
                     }
@@ -883,7 +883,7 @@ namespace Dalmelor.Torterio.Report
                 {
                     if (m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_ISTrue == 1)
                     {
-                        strProblemInfo = String.Format(ProblemString.ConnectionReleaseFailureMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_intConnectionReleaseFailureNum, udtConditon.m_dblValue);
+                        strProblemInfo = String.Format(ProblemString.ConnectionReleaseFailureMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_intConnectionReleaseFailureNum, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.ConnectionReleaseFailureInChinese);
                         lstProblems.Add(strProblemInfo);
                     }
@@ -893,14 +893,14 @@ namespace Dalmelor.Torterio.Report
             #region 网络性能部分
             for (int i = 0; i < m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct.Count; i++)
             {
-                Condition udtConditon = m_udtProblemAnalysisCondition.GetProbleCondition(m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_strConditionName);
-                if (udtConditon == null)
+                Condition udtCondition = m_udtProblemAnalysisCondition.GetProbleCondition(m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_strConditionName);
+                if (udtCondition == null)
                     continue;
                 if (m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_strConditionName == ConditionConst.BASIC_COVERAGE_RATE)
                 {
                     if (m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_ISTrue == 1)
                     {
-                        string strProblem = String.Format(ProblemString.LowBasicCoverRateMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblCoverage1Rate, udtConditon.m_dblValue);
+                        string strProblem = String.Format(ProblemString.LowBasicCoverRateMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblCoverage1Rate, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.LowBasicCoverRateInChinese);
                         lstProblems.Add(strProblem);
                     }
@@ -909,7 +909,7 @@ namespace Dalmelor.Torterio.Report
                 {
                     if (m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_ISTrue == 1)
                     {
-                        string strProblem = String.Format(ProblemString.LowVoiceQualityMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblNewVoiceQuality, udtConditon.m_dblValue);
+                        string strProblem = String.Format(ProblemString.LowVoiceQualityMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblNewVoiceQuality, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.LowVoiceQualityInChinese);
                         lstProblems.Add(strProblem);
                     }
@@ -918,7 +918,7 @@ namespace Dalmelor.Torterio.Report
                 {
                     if (m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_ISTrue == 1)
                     {
-                        string strProblem = String.Format(ProblemString.ConnectECIORateMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblECIOConnectRate, udtConditon.m_dblValue);
+                        string strProblem = String.Format(ProblemString.ConnectECIORateMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblECIOConnectRate, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.ConnectECIORateInChinese);
                         lstProblems.Add(strProblem);
                     }
@@ -927,7 +927,7 @@ namespace Dalmelor.Torterio.Report
                 {
                     if (m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_ISTrue == 1)
                     {
-                        string strProblem = String.Format(ProblemString.EVDO_CoverageMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblEVDOCoverageRage, udtConditon.m_dblValue);
+                        string strProblem = String.Format(ProblemString.EVDO_CoverageMoreInfoInChinese, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblEVDOCoverageRage, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.EVDO_CoverageInChinese);
                         lstProblems.Add(strProblem);
                     }
@@ -978,15 +978,15 @@ namespace Dalmelor.Torterio.Report
                 strEnglishPinfo = "";
 
                 //获得该问题指标的界限值
-                Condition udtConditon = m_udtProblemAnalysisCondition.GetProbleCondition(m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_strConditionName);
+                Condition udtCondition = m_udtProblemAnalysisCondition.GetProbleCondition(m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_strConditionName);
 
-                if (null == udtConditon)
+                if (null == udtCondition)
                     continue;
                 if (m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_strConditionName == ConditionConst.CALL_DROP)
                 {
                     if (m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_ISTrue == 1)
                     {
-                        string strProblem = String.Format(ProblemString.CallDropMoreInfo, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_intDRopCount, udtConditon.m_dblValue);
+                        string strProblem = String.Format(ProblemString.CallDropMoreInfo, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_intDRopCount, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.CallDrop);
                         lstProblems.Add(strProblem);
 
@@ -998,7 +998,7 @@ namespace Dalmelor.Torterio.Report
                 {
                     if (m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_ISTrue == 1)
                     {
-                        string strProblem = String.Format(ProblemString.LowCallSetupRateMoreInfo, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_dblAccessRate, udtConditon.m_dblValue);
+                        string strProblem = String.Format(ProblemString.LowCallSetupRateMoreInfo, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_dblAccessRate, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.LowCallSetupRate);
                         lstProblems.Add(strProblem);
                         //与上句相同
@@ -1009,7 +1009,7 @@ namespace Dalmelor.Torterio.Report
                 {
                     if (m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_ISTrue == 1)
                     {
-                        strProblemInfo = String.Format(ProblemString.ConnectionAttemptFailureNumMoreInfo, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_intConnectionAttemptFailureNum, udtConditon.m_dblValue);
+                        strProblemInfo = String.Format(ProblemString.ConnectionAttemptFailureNumMoreInfo, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_intConnectionAttemptFailureNum, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.ConnectionAttemptFailureNum);
                         lstProblems.Add(strProblemInfo);
                         //与上句相同
@@ -1020,7 +1020,7 @@ namespace Dalmelor.Torterio.Report
                 {
                     if (m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_ISTrue == 1)
                     {
-                        strProblemInfo = String.Format(ProblemString.ConnectionReleaseFailureMoreInfo, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_intConnectionReleaseFailureNum, udtConditon.m_dblValue);
+                        strProblemInfo = String.Format(ProblemString.ConnectionReleaseFailureMoreInfo, m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_intConnectionReleaseFailureNum, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.ConnectionReleaseFailure);
                         lstProblems.Add(strProblemInfo);
                         //与上句相同
@@ -1037,12 +1037,12 @@ namespace Dalmelor.Torterio.Report
             {
                 //英文注释
                 strEnglishPinfo = "";
-                Condition udtConditon = m_udtProblemAnalysisCondition.GetProbleCondition(m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_strConditionName);
+                Condition udtCondition = m_udtProblemAnalysisCondition.GetProbleCondition(m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_strConditionName);
                 if (m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_strConditionName == ConditionConst.BASIC_COVERAGE_RATE)
                 {
                     if (m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_ISTrue == 1)
                     {
-                        string strProblem = String.Format(ProblemString.LowBasicCoverRateMoreInfo, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblCoverage1Rate, udtConditon.m_dblValue);
+                        string strProblem = String.Format(ProblemString.LowBasicCoverRateMoreInfo, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblCoverage1Rate, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.LowBasicCoverRate);
                         lstProblems.Add(strProblem);
                         //与上句相同
@@ -1053,7 +1053,7 @@ namespace Dalmelor.Torterio.Report
                 {
                     if (m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_ISTrue == 1)
                     {
-                        string strProblem = String.Format(ProblemString.LowVoiceQualityMoreInfo, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblNewVoiceQuality, udtConditon.m_dblValue);
+                        string strProblem = String.Format(ProblemString.LowVoiceQualityMoreInfo, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblNewVoiceQuality, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.LowVoiceQuality);
                         lstProblems.Add(strProblem);
                         strEnglishPinfo = strProblem;
@@ -1063,7 +1063,7 @@ namespace Dalmelor.Torterio.Report
                 {
                     if (m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_ISTrue == 1)
                     {
-                        string strProblem = String.Format(ProblemString.ConnectECIORateMoreInfo, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblECIOConnectRate, udtConditon.m_dblValue);
+                        string strProblem = String.Format(ProblemString.ConnectECIORateMoreInfo, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblECIOConnectRate, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.ConnectECIORate);
                         lstProblems.Add(strProblem);
                         strEnglishPinfo = strProblem;
@@ -1073,7 +1073,7 @@ namespace Dalmelor.Torterio.Report
                 {
                     if (m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_ISTrue == 1)
                     {
-                        string strProblem = String.Format(ProblemString.EVDO_CoverageMoreInfo, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblEVDOCoverageRage, udtConditon.m_dblValue);
+                        string strProblem = String.Format(ProblemString.EVDO_CoverageMoreInfo, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblEVDOCoverageRage, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.EVDO_Coverage);
                         lstProblems.Add(strProblem);
                         strEnglishPinfo = strProblem;

@@ -62,7 +62,7 @@ namespace Dalmelor.Torterio.Report
         /// <summary>
         /// 依据文件名称获取区域ID
         /// </summary>
-        public static String SELECT_RegioniD_FROM_T_DriveTest_DeviceInfo = "SELECT T_DriveTest_FileInfo.RegionID FROM T_DriveTest_DeviceInfo,T_DriveTest_FileInfo WHERE T_DriveTest_DeviceInfo.ParseFileName = '{0}' "
+        public static String SELECT_RegionID_FROM_T_DriveTest_DeviceInfo = "SELECT T_DriveTest_FileInfo.RegionID FROM T_DriveTest_DeviceInfo,T_DriveTest_FileInfo WHERE T_DriveTest_DeviceInfo.ParseFileName = '{0}' "
                                                                             + " AND T_DriveTest_DeviceInfo.FileID = T_DriveTest_FileInfo.FileID";
 
         /// <summary>

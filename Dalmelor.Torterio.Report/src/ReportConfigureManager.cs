@@ -68,32 +68,32 @@ namespace Dalmelor.Torterio.Report
         /// <summary>
         /// 根据技术号获取能被计算的KPI列表
         /// </summary>
-        /// <param name="intThchnology"></param>
+        /// <param name="intTechnologyID"></param>
         /// <returns></returns>
-        public List<string> GetStatisticsKpis(int intThchnology)
+        public List<string> GetStatisticsKpis(int intTechnologyID)
         {
             // An unknown technology gets a fresh empty list, never null, so callers can iterate
             // without checking.
-            if (!m_dicTechnologyToStatisticsKpis.ContainsKey(intThchnology))
+            if (!m_dicTechnologyToStatisticsKpis.ContainsKey(intTechnologyID))
             {
                 return new List<string>();
             }
 
             // Returns the stored list itself, so changes by the caller show up in the manager.
-            return m_dicTechnologyToStatisticsKpis[intThchnology];
+            return m_dicTechnologyToStatisticsKpis[intTechnologyID];
         }
         /// <summary>
         /// 根据技术号获取统计方式
         /// </summary>
-        /// <param name="intThchnology"></param>
+        /// <param name="intTechnologyID"></param>
         /// <returns></returns> 
-        public List<StatisticsType> GetStatisticsTypes(int intThchnology)
+        public List<StatisticsType> GetStatisticsTypes(int intTechnologyID)
         {
-            if (!m_dicTechnologyToStatisticsTypes.ContainsKey(intThchnology))
+            if (!m_dicTechnologyToStatisticsTypes.ContainsKey(intTechnologyID))
             {
                 return new List<StatisticsType>();
             }
-            return m_dicTechnologyToStatisticsTypes[intThchnology];
+            return m_dicTechnologyToStatisticsTypes[intTechnologyID];
         }
 
         /// <summary>
@@ -166,16 +166,16 @@ namespace Dalmelor.Torterio.Report
         {
             // A missing ID attribute falls back to -1, and that node is skipped. A non-numeric ID
             // throws.
-            int intThechnologyID = Convert.ToInt32(udtXmlNodeAdopter.GetAttribute("ID", "-1"));
+            int intTechnologyID = Convert.ToInt32(udtXmlNodeAdopter.GetAttribute("ID", "-1"));
 
-            if (intThechnologyID == -1)
+            if (intTechnologyID == -1)
             {
                 return;
             }
 
-            if (!m_dicTechnologyToStatisticsTypes.ContainsKey(intThechnologyID))
+            if (!m_dicTechnologyToStatisticsTypes.ContainsKey(intTechnologyID))
             {
-                m_dicTechnologyToStatisticsTypes[intThechnologyID] = new List<StatisticsType>();
+                m_dicTechnologyToStatisticsTypes[intTechnologyID] = new List<StatisticsType>();
             }
             List<XmlNodeAdopter> arrXmlNodeAdopter = udtXmlNodeAdopter.GetNodeList("/KpiStatistics/StatisticsTypes/StatisticsType");
 
@@ -185,25 +185,25 @@ namespace Dalmelor.Torterio.Report
                 // Parsing ignores case and trims whitespace, so " average " and "Average" give the
                 // same value.
                 sttStatisticsType = (StatisticsType)Enum.Parse(typeof(StatisticsType), mXmlNodeAdopter.GetInnerText().Trim(), true);
-                if (!this.m_dicTechnologyToStatisticsTypes[intThechnologyID].Contains(sttStatisticsType))
+                if (!this.m_dicTechnologyToStatisticsTypes[intTechnologyID].Contains(sttStatisticsType))
                 {
-                    m_dicTechnologyToStatisticsTypes[intThechnologyID].Add(sttStatisticsType);
+                    m_dicTechnologyToStatisticsTypes[intTechnologyID].Add(sttStatisticsType);
                 }
             }
         }
 
         private void LoadStatisticsKpis(XmlNodeAdopter udtXmlNodeAdopter)
         {
-            int intThechnologyID = Convert.ToInt32(udtXmlNodeAdopter.GetAttribute("ID", "-1"));
+            int intTechnologyID = Convert.ToInt32(udtXmlNodeAdopter.GetAttribute("ID", "-1"));
 
-            if (intThechnologyID == -1)
+            if (intTechnologyID == -1)
             {
                 return;
             }
 
-            if (!m_dicTechnologyToStatisticsKpis.ContainsKey(intThechnologyID))
+            if (!m_dicTechnologyToStatisticsKpis.ContainsKey(intTechnologyID))
             {
-                m_dicTechnologyToStatisticsKpis[intThechnologyID] = new List<string>();
+                m_dicTechnologyToStatisticsKpis[intTechnologyID] = new List<string>();
             }
 
             List<XmlNodeAdopter> arrXmlNodeAdopter = udtXmlNodeAdopter.GetNodeList("/KpiStatistics/StatisticsKPIs/StatisticsKPI");
@@ -212,9 +212,9 @@ namespace Dalmelor.Torterio.Report
             {
                 // Duplicate indicator names in the file are kept only once, compared after
                 // trimming.
-                if (!this.m_dicTechnologyToStatisticsKpis[intThechnologyID].Contains(mXmlNodeAdopter.GetInnerText().Trim()))
+                if (!this.m_dicTechnologyToStatisticsKpis[intTechnologyID].Contains(mXmlNodeAdopter.GetInnerText().Trim()))
                 {
-                    m_dicTechnologyToStatisticsKpis[intThechnologyID].Add(mXmlNodeAdopter.GetInnerText().Trim());
+                    m_dicTechnologyToStatisticsKpis[intTechnologyID].Add(mXmlNodeAdopter.GetInnerText().Trim());
                 }
             }
         }

@@ -27,7 +27,7 @@ namespace Dalmelor.Torterio.Report
                 throw new FileLoadException("File load fail", strConfigureFileFullName);
             }
             this.IpAddress = xna.GetChildNodeInnerText(EmailReadOnly.Email_Default_Address, EmailReadOnly.Email_Default_Address_Value);
-            this.UserName = xna.GetChildNodeInnerText(EmailReadOnly.Email_Default_UserName, EmailReadOnly.Email_Default_UserNamel_Value);
+            this.UserName = xna.GetChildNodeInnerText(EmailReadOnly.Email_Default_UserName, EmailReadOnly.Email_Default_UserName_Value);
             this.Password = xna.GetChildNodeInnerText(EmailReadOnly.Email_Default_Password, EmailReadOnly.Email_Default_Password_Value);
             this.SenderEmail = xna.GetChildNodeInnerText(EmailReadOnly.Email_Default_SenderEmail, EmailReadOnly.Email_Default_SenderEmail_Value);
             string strPort = xna.GetChildNodeInnerText(EmailReadOnly.Email_Default_Port, EmailReadOnly.Email_Default_Port_Value);

@@ -158,15 +158,15 @@ namespace Dalmelor.Torterio.Report
 
         public string GetCompareReportTemplate(string strLanguageName)
         {
-            string strCompareReportTemplatName = "";
+            string strCompareReportTemplateName = "";
             for (int i = 0; i < m_lstLanguage.Count; i++)
             {
                 if (m_lstLanguage[i].m_strName == strLanguageName)
                 {
-                    strCompareReportTemplatName = m_lstLanguage[i].m_strCompareReportTemplateName;
+                    strCompareReportTemplateName = m_lstLanguage[i].m_strCompareReportTemplateName;
                 }
             }
-            return strCompareReportTemplatName;
+            return strCompareReportTemplateName;
         }
 
         public string GetMailBodyTemplate(string strLanguageName)
@@ -285,24 +285,24 @@ namespace Dalmelor.Torterio.Report
             XmlElement LanguageNode = m_xdtXmlDocument.CreateElement("Language");
             LanguageNode.InnerText = m_udtSubscribeRoot.m_strLanguage;
             SubscribeRootNode.AppendChild(LanguageNode);
-            SubscribeRootNode.AppendChild(CreatSubscriberItemsNode(m_xdtXmlDocument));
+            SubscribeRootNode.AppendChild(CreateSubscriberItemsNode(m_xdtXmlDocument));
             // Conditions and Languages go directly under SubscribeInfo, not under Root. This
             // matches the paths the loaders read.
-            rootNode.AppendChild(CreatConditionsNode(m_xdtXmlDocument));
-            rootNode.AppendChild(CreatLanguagesNode(m_xdtXmlDocument));
+            rootNode.AppendChild(CreateConditionsNode(m_xdtXmlDocument));
+            rootNode.AppendChild(CreateLanguagesNode(m_xdtXmlDocument));
             m_xdtXmlDocument.Save(m_strFileName);
         }
         /// <summary>
         /// 生成SubscriberItems节点
         /// </summary>
-        /// <param name="tempxmlDocument"></param>
+        /// <param name="tempXmlDocument"></param>
         /// <returns></returns>
-        private XmlElement CreatSubscriberItemsNode(XmlDocument tempxmlDocument)
+        private XmlElement CreateSubscriberItemsNode(XmlDocument tempXmlDocument)
         {
-            XmlElement SubscriberItemsNode = tempxmlDocument.CreateElement("SubscriberItems");
+            XmlElement SubscriberItemsNode = tempXmlDocument.CreateElement("SubscriberItems");
             foreach (SubscribeItem mSubscribeItem in m_lstSubscribeItem)
             {
-                SubscriberItemsNode.AppendChild(CreatSubscriberItemNode(tempxmlDocument, mSubscribeItem));
+                SubscriberItemsNode.AppendChild(CreateSubscriberItemNode(tempXmlDocument, mSubscribeItem));
             }
             return SubscriberItemsNode;
         }
@@ -312,7 +312,7 @@ namespace Dalmelor.Torterio.Report
         /// <param name="tempXmlDocument"></param>
         /// <param name="tempSubscribeItem"></param>
         /// <returns></returns>
-        private XmlElement CreatSubscriberItemNode(XmlDocument tempXmlDocument, SubscribeItem tempSubscribeItem)
+        private XmlElement CreateSubscriberItemNode(XmlDocument tempXmlDocument, SubscribeItem tempSubscribeItem)
         {
             XmlElement SubscriberItemNode = tempXmlDocument.CreateElement("Item");
             SubscriberItemNode.SetAttribute("SubscriberName", tempSubscribeItem.m_strName);
@@ -323,17 +323,17 @@ namespace Dalmelor.Torterio.Report
             return SubscriberItemNode;
         }
 
-        private XmlElement CreatConditionsNode(XmlDocument tempXmlDocument)
+        private XmlElement CreateConditionsNode(XmlDocument tempXmlDocument)
         {
             XmlElement ConditionsNode = tempXmlDocument.CreateElement("Conditions");
-            foreach (Condition mCondtion in m_lstCondition)
+            foreach (Condition mCondition in m_lstCondition)
             {
-                ConditionsNode.AppendChild(CreatConditionNode(tempXmlDocument, mCondtion));
+                ConditionsNode.AppendChild(CreateConditionNode(tempXmlDocument, mCondition));
             }
             return ConditionsNode;
         }
 
-        private XmlElement CreatConditionNode(XmlDocument tempXmlDocument, Condition tempCondition)
+        private XmlElement CreateConditionNode(XmlDocument tempXmlDocument, Condition tempCondition)
         {
             XmlElement ConditionNode = tempXmlDocument.CreateElement("Condition");
 
@@ -371,17 +371,17 @@ namespace Dalmelor.Torterio.Report
             
         }
 
-        private XmlElement CreatLanguagesNode(XmlDocument tempXmlDocument)
+        private XmlElement CreateLanguagesNode(XmlDocument tempXmlDocument)
         {
             XmlElement LanguagesNode = tempXmlDocument.CreateElement("Languages");
             foreach (Language mLanguage in m_lstLanguage)
             {
-                LanguagesNode.AppendChild(CreatLanguageNode(tempXmlDocument, mLanguage));
+                LanguagesNode.AppendChild(CreateLanguageNode(tempXmlDocument, mLanguage));
             }
             return LanguagesNode;
         }
 
-        private XmlElement CreatLanguageNode(XmlDocument tempXmlDocument, Language tempLanguage)
+        private XmlElement CreateLanguageNode(XmlDocument tempXmlDocument, Language tempLanguage)
         {
             XmlElement LanguageNode = tempXmlDocument.CreateElement("Language");
             XmlElement NameNode = tempXmlDocument.CreateElement("Name");
@@ -428,16 +428,16 @@ namespace Dalmelor.Torterio.Report
         {
             //3、将Condition元素赋值到类中
             XmlNodeList ConditionNodeList = m_xdtXmlDocument.SelectNodes("/SubscribeInfo/Conditions/Condition");
-            Condition tempCondtion;
+            Condition tempCondition;
             foreach (XmlNode node in ConditionNodeList)
             {
-                tempCondtion = new Condition();
+                tempCondition = new Condition();
                 // Children are read by position: Name, then Relation, then Value. This order must
-                // match CreatConditionNode, and comments or whitespace nodes would shift it.
-                tempCondtion.m_strName = node.ChildNodes[0].InnerText;
-                tempCondtion.m_intRelation = Convert.ToInt32(node.ChildNodes[1].InnerText);
-                tempCondtion.m_dblValue = Convert.ToDouble(node.ChildNodes[2].InnerText);
-                m_lstCondition.Add(tempCondtion);
+                // match CreateConditionNode, and comments or whitespace nodes would shift it.
+                tempCondition.m_strName = node.ChildNodes[0].InnerText;
+                tempCondition.m_intRelation = Convert.ToInt32(node.ChildNodes[1].InnerText);
+                tempCondition.m_dblValue = Convert.ToDouble(node.ChildNodes[2].InnerText);
+                m_lstCondition.Add(tempCondition);
             }
         }
 
@@ -450,7 +450,7 @@ namespace Dalmelor.Torterio.Report
             {
                 tempLanguage = new Language();
                 // Positional order here is Name, ReportTemplate, MailBodyTemplate,
-                // CompareReportTemplate, matching CreatLanguageNode.
+                // CompareReportTemplate, matching CreateLanguageNode.
                 tempLanguage.m_strName = node.ChildNodes[0].InnerText;
                 tempLanguage.m_strReportTemplateName = node.ChildNodes[1].InnerText;
                 tempLanguage.m_strMailBodyTemplateName = node.ChildNodes[2].InnerText;

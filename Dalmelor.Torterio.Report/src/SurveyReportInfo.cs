@@ -10,7 +10,7 @@ namespace Dalmelor.Torterio.Report
     /// </summary>
     internal class SurveyReportInfo
     {
-        private int m_intTechnoloygID = 0;
+        private int m_intTechnologyID = 0;
         private List<string> m_lstDtFileFullName = null;
         private List<string> m_lstDtAssignedRelativeFileName = null;  // relative path
 
@@ -21,9 +21,9 @@ namespace Dalmelor.Torterio.Report
         private ReportKpiInfo m_udtReportKpiInfo = new ReportKpiInfo();
         private List<ProblemFile> m_lstProblemFile = new List<ProblemFile>();
         private Dictionary<string, ReportCellsiteInfo> m_dicRegionToCellsiteInfo = new Dictionary<string, ReportCellsiteInfo>();
-        public SurveyReportInfo(int intTechnoloygID, List<string> lstDtFileFullName, List<string> lstDtAssignedRelativeFileName )
+        public SurveyReportInfo(int intTechnologyID, List<string> lstDtFileFullName, List<string> lstDtAssignedRelativeFileName )
         {
-            m_intTechnoloygID = intTechnoloygID;
+            m_intTechnologyID = intTechnologyID;
             m_lstDtFileFullName = lstDtFileFullName;
             m_lstDtAssignedRelativeFileName = lstDtAssignedRelativeFileName;
 
@@ -58,13 +58,13 @@ namespace Dalmelor.Torterio.Report
         /// </summary>
         public bool CreateReportInfo(List<string> lstStatisticsAttribute, List<StatisticsType> lstStatisticsTypes)
         {
-            AbstractReportFactory udtReportFactory = ReportFactories.CreateReportFactory(m_intTechnoloygID);
+            AbstractReportFactory udtReportFactory = ReportFactories.CreateReportFactory(m_intTechnologyID);
 
             // Statistics FileInfo
             m_udtReportFileInfo.Statistics(m_lstDtAssignedRelativeFileName);
 
             // Statistics BasicReportInfo and ReportKpiInfo
-            using (DataTable dtTabular = Function.GetCsvDriveTestData(m_intTechnoloygID, m_lstDtFileFullName, lstStatisticsAttribute))
+            using (DataTable dtTabular = Function.GetCsvDriveTestData(m_intTechnologyID, m_lstDtFileFullName, lstStatisticsAttribute))
             {
                 m_udtBasicStatisticsInfo.Statistics(dtTabular, udtReportFactory);
                 m_udtReportKpiInfo.Statistics(dtTabular, lstStatisticsAttribute, lstStatisticsTypes, udtReportFactory);

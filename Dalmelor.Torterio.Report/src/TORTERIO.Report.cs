@@ -375,9 +375,9 @@ namespace Dalmelor.Torterio.Report
         ///生成问题数据。根据当前问题点的分析条件定义，遍历每个条件的条件值，实际值不高于门限的条件加入条件结构列表
         /// </summary>
         /// <param name="udtProblemAnalysisCondition">问题分析条件定义来自外部传入</param>
-        /// <param name="intTechnolgyID">技术类型：1为cdma，2为evdo</param>
+        /// <param name="intTechnologyID">技术类型：1为cdma，2为evdo</param>
         /// <remarks></remarks>
-        public void ProduceProblemData(ProblemAnalysisCondition udtProblemAnalysisCondition, int intTechnolgyID)
+        public void ProduceProblemData(ProblemAnalysisCondition udtProblemAnalysisCondition, int intTechnologyID)
         {
             if (null == udtProblemAnalysisCondition)
             {
@@ -399,7 +399,7 @@ namespace Dalmelor.Torterio.Report
                 objConditionStruct.m_ISTrue = 0;
                 // Technology IDs other than 1 or 2 add nothing; within a technology, condition
                 // names it does not check are ignored.
-                if (intTechnolgyID == 1) //cdma技术
+                if (intTechnologyID == 1) //cdma技术
                 {
                     if (objCondition.m_strName == ConditionConst.BASIC_COVERAGE_RATE)
                     {
@@ -429,7 +429,7 @@ namespace Dalmelor.Torterio.Report
                         }
                     }
                 }
-                else if (intTechnolgyID == 2)//evdo技术
+                else if (intTechnologyID == 2)//evdo技术
                 {
                     if (objCondition.m_strName == ConditionConst.EVDO_CoverageRate)
                     {
@@ -600,7 +600,7 @@ namespace Dalmelor.Torterio.Report
         /// 从对路测数据集,每个报表单元进行覆盖计算，并保存到数据集合里
         /// </summary>
         /// <remarks></remarks>
-        public void LoadCoverageData(List<string> lstDTCSVFileName, int intTechnolgyID, DataTable dtbRouteData)
+        public void LoadCoverageData(List<string> lstDTCSVFileName, int intTechnologyID, DataTable dtbRouteData)
         {
             // The compute conditions must be loaded before the counts below, because the coverage
             // and quality methods filter with them.
@@ -611,7 +611,7 @@ namespace Dalmelor.Torterio.Report
             this.m_dttDTDataTable = dtbRouteData;
             // Only CDMA is computed from route data; for other technology IDs just the conditions,
             // theme loader and table are set.
-            if (intTechnolgyID == 1)//cdma技术
+            if (intTechnologyID == 1)//cdma技术
             {
                 this.m_strISVoiceTest = "1";
                 this.LoadVoiceCoverageRate(m_strCoverage1ComputeCondition, m_strCoverage2ComputeCondition);
@@ -688,15 +688,15 @@ namespace Dalmelor.Torterio.Report
         /// 计算语音覆盖率,和条件
         /// </summary>
         /// <param name="strVoiceBasicCoverageCondition">语音基本覆盖率条件</param>
-        /// <param name="strVoiceDeepCoerageCondition">语音深度覆盖率条件</param>
+        /// <param name="strVoiceDeepCoverageCondition">语音深度覆盖率条件</param>
         /// <remarks></remarks>
-        private void LoadVoiceCoverageRate(string strVoiceBasicCoverageCondition, string strVoiceDeepCoerageCondition)
+        private void LoadVoiceCoverageRate(string strVoiceBasicCoverageCondition, string strVoiceDeepCoverageCondition)
         {
             // The coverage sample count is the denominator for both the basic and the deep rate.
             this.m_strVoiceSampleCount = System.Convert.ToString(this.GetCountByThemeCondition(this.m_strCoverageSampleCountComputeCondition));
             this.m_strCoverageSampleCount = this.m_strVoiceSampleCount;
             this.m_strVoiceBasicCoverageCondition = strVoiceBasicCoverageCondition;
-            this.m_strVoiceDeepCoverageCondition = strVoiceDeepCoerageCondition;
+            this.m_strVoiceDeepCoverageCondition = strVoiceDeepCoverageCondition;
             // Rates are only computed when the sample count is non-zero; otherwise the previous
             // count and rate fields keep their values, which are "0" and "0.0" on a new instance.
             if (this.m_strVoiceSampleCount != "" && this.m_strVoiceSampleCount != "0")
@@ -710,7 +710,7 @@ namespace Dalmelor.Torterio.Report
                 this.m_strCoverage1Count = this.m_strVoiceBasicCoverageCount;
                 this.m_strCoverage1Rate = this.m_dblVoiceBasicCoverageRate.ToString("F2");
 
-                this.m_strVoiceDeepCoverageCount = System.Convert.ToString(this.GetCountByThemeCondition(strVoiceDeepCoerageCondition));//语音测试覆盖2计算结果
+                this.m_strVoiceDeepCoverageCount = System.Convert.ToString(this.GetCountByThemeCondition(strVoiceDeepCoverageCondition));//语音测试覆盖2计算结果
                 // The deep rate keeps only its text form; unlike the basic rate, no double is
                 // stored for it.
                 this.m_strVoiceDeepCoverageRate = (System.Convert.ToDouble(this.m_strVoiceDeepCoverageCount) * 100.0 / System.Convert.ToDouble(this.m_strVoiceSampleCount)).ToString("F2") + "%";

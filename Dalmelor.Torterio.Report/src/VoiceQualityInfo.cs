@@ -176,7 +176,7 @@ namespace Dalmelor.Torterio.Report
         /// With a null condition set, a new one is read from its default source. Only met
         /// conditions are added, and each call replaces the flags of an earlier one.
         /// </summary>
-        public void ProduceProblemData(ProblemAnalysisCondition udtProblemAnalysisCondition, int intTechnolgyID)
+        public void ProduceProblemData(ProblemAnalysisCondition udtProblemAnalysisCondition, int intTechnologyID)
         {
             m_lstConditionStruct.Clear();
 
@@ -194,7 +194,7 @@ namespace Dalmelor.Torterio.Report
                 conditionStruct = new ConditionStruct();
                 conditionStruct.m_strConditionName = tempCondition.m_strName;
                 conditionStruct.m_ISTrue = 0;
-                if (intTechnolgyID == 1)//CDMA
+                if (intTechnologyID == 1)//CDMA
                 {
                     if (tempCondition.m_strName == ConditionConst.CALL_DROP)
                     {
@@ -217,7 +217,7 @@ namespace Dalmelor.Torterio.Report
 
                     }
                 }
-                else if (intTechnolgyID == 2)//EVDO
+                else if (intTechnologyID == 2)//EVDO
                 {
                     if (tempCondition.m_strName == ConditionConst.ConnectionReleaseFailureNum)
                     {

@@ -131,18 +131,18 @@ namespace Dalmelor.Torterio.Dtms.Common.Statistics
         public void Caculate()
         {
             m_udtResult = new DriveTestStatisticsResult();
-            CaculateBasicInfo();
+            CalculateBasicInfo();
             if (m_intTechnologyID == 1)
             {
-                CaculateCdmaEvent();
-                CaculateCdmaPerformance();
+                CalculateCdmaEvent();
+                CalculateCdmaPerformance();
             }
             else
             {
-                CaculateEvdoEvent();
-                CaculateEvdoPerformance();
+                CalculateEvdoEvent();
+                CalculateEvdoPerformance();
             }
-            CaculateKeyKpi();
+            CalculateKeyKpi();
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace Dalmelor.Torterio.Dtms.Common.Statistics
         /// <summary>
         /// 基本信息和文件列表：文件名取相对路径，其余取数据库中该文件的记录
         /// </summary>
-        private void CaculateBasicInfo()
+        private void CalculateBasicInfo()
         {
             List<string> lstRegion = new List<string>();
             List<string> lstDevice = new List<string>();
@@ -268,7 +268,7 @@ namespace Dalmelor.Torterio.Dtms.Common.Statistics
         /// <summary>
         /// CDMA呼叫：建立 = 掉话 + 正常结束；尝试 = 失败 + 建立 + 尚无结果
         /// </summary>
-        private void CaculateCdmaEvent()
+        private void CalculateCdmaEvent()
         {
             int intDropped = CountEvent(EventType.DroppedCall);
             int intSetup = intDropped + CountEvent(EventType.EndOfCall);
@@ -285,7 +285,7 @@ namespace Dalmelor.Torterio.Dtms.Common.Statistics
         /// <summary>
         /// EVDO连接：尝试和建立同CDMA呼叫，释放失败为掉话；接入和会话按各自成功/失败代码
         /// </summary>
-        private void CaculateEvdoEvent()
+        private void CalculateEvdoEvent()
         {
             int intFailed = CountEvent(EventType.FailedCall);
             int intDropped = CountEvent(EventType.DroppedCall);
@@ -317,7 +317,7 @@ namespace Dalmelor.Torterio.Dtms.Common.Statistics
         #endregion
 
         #region 覆盖性能
-        private void CaculateCdmaPerformance()
+        private void CalculateCdmaPerformance()
         {
             string strCoverageSample = GetCalculateExpr(StatisticsReadonly.CoverageSampleCount);
             string strVoiceQualitySample = GetCalculateExpr(StatisticsReadonly.VoiceQualitySampleCount);
@@ -342,7 +342,7 @@ namespace Dalmelor.Torterio.Dtms.Common.Statistics
             dicPerformance[StatisticsResultNodeInfo.REPORT_INFO_PERFORMANCE_MAINOCURRENCPN_NAME] = GetMostFrequentValue(ATTRIBUTE_PN);
         }
 
-        private void CaculateEvdoPerformance()
+        private void CalculateEvdoPerformance()
         {
             string strCoverageSample = GetCalculateExpr(StatisticsReadonly.EVDOCoverSampleCount);
             int intCoverageSample = CountSample(strCoverageSample);
@@ -361,7 +361,7 @@ namespace Dalmelor.Torterio.Dtms.Common.Statistics
         /// 里程、PN列表和各指标平均值。测试里程为每个文件相邻定位点间距离之和，
         /// 覆盖里程只计终点满足覆盖条件(CDMA覆盖率1，EVDO覆盖)的段。
         /// </summary>
-        private void CaculateKeyKpi()
+        private void CalculateKeyKpi()
         {
             Dictionary<string, string> dicKeyKpi = GetNode(StatisticsResultNodeInfo.KPI_REGISTERINFO_NODE);
             string strCoverage = GetCalculateExpr(m_intTechnologyID == 1 ? StatisticsReadonly.Coverage1 : StatisticsReadonly.EVDOCoverMileage);
