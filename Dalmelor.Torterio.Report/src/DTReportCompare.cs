@@ -742,9 +742,9 @@ namespace Dalmelor.Torterio.Report
             {
                 // The template name depends on the language saved in the e-mail subscription
                 // settings, so each language can use its own compare template.
-                SubscribeInfoManager subScribeManager = new SubscribeInfoManager();
-                subScribeManager.Load(PathReadonly.m_strEMailSubscribeInfo);
-                string tplName = subScribeManager.GetCompareReportTemplate(subScribeManager.m_udtSubscribeRoot.m_strLanguage);
+                SubscribeInfoManager udtSubscribeInfoManager = new SubscribeInfoManager();
+                udtSubscribeInfoManager.Load(PathReadonly.m_strEMailSubscribeInfo);
+                string tplName = udtSubscribeInfoManager.GetCompareReportTemplate(udtSubscribeInfoManager.m_udtSubscribeRoot.m_strLanguage);
 
                 // The path is joined with a literal backslash, so m_strTemplatePath is expected to
                 // have no trailing separator.
@@ -990,67 +990,67 @@ namespace Dalmelor.Torterio.Report
         private void AddKPIData(MultiReportDataStruct udtMultiReportDataStructA, MultiReportDataStruct udtMultiReportDataStructB)
         {
             // A、B路测RxPow
-            XLSMultiSeries xlsSeriesRxPowerA = new XLSMultiSeries();
+            XLSMultiSeries xlsSeriesRxPower = new XLSMultiSeries();
             // The series name must match the chart or region name in the template.
-            xlsSeriesRxPowerA.m_strName = "RxPower-Voice";
+            xlsSeriesRxPower.m_strName = "RxPower-Voice";
             // The length and categories come from A only. Both sides' value lists are plotted
             // against A's categories, so B is expected to use the same binning.
-            xlsSeriesRxPowerA.m_intLength = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceRxPowerCategory.Count;
-            xlsSeriesRxPowerA.m_strCategoryDescription = "Category";
+            xlsSeriesRxPower.m_intLength = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceRxPowerCategory.Count;
+            xlsSeriesRxPower.m_strCategoryDescription = "Category";
             // The list is assigned by reference, not copied, so later changes to A's list would
             // show up in the series.
-            xlsSeriesRxPowerA.m_lstCategory = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceRxPowerCategory;
-            xlsSeriesRxPowerA.m_lstColor = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceRxPowerColor;
+            xlsSeriesRxPower.m_lstCategory = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceRxPowerCategory;
+            xlsSeriesRxPower.m_lstColor = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceRxPowerColor;
             // There are two series in this set: A's percentages, then B's, in the order added to
             // m_lstValue and m_lstValueDescription.
-            xlsSeriesRxPowerA.m_intSeriesCount = 2;
-            xlsSeriesRxPowerA.m_lstValueDescription.Add("RxPowerA");
-            xlsSeriesRxPowerA.m_lstValue.Add(udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceRxPowerNowPercent);
-            xlsSeriesRxPowerA.m_lstValueDescription.Add("RxPowerB");
-            xlsSeriesRxPowerA.m_lstValue.Add(udtMultiReportDataStructB.m_udtMultiReportDataInfo.m_lstVoiceRxPowerNowPercent);
-            m_udtExcelData.Add(xlsSeriesRxPowerA);
+            xlsSeriesRxPower.m_intSeriesCount = 2;
+            xlsSeriesRxPower.m_lstValueDescription.Add("RxPowerA");
+            xlsSeriesRxPower.m_lstValue.Add(udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceRxPowerNowPercent);
+            xlsSeriesRxPower.m_lstValueDescription.Add("RxPowerB");
+            xlsSeriesRxPower.m_lstValue.Add(udtMultiReportDataStructB.m_udtMultiReportDataInfo.m_lstVoiceRxPowerNowPercent);
+            m_udtExcelData.Add(xlsSeriesRxPower);
 
             // A、B路测TxPow
-            XLSMultiSeries xlsSeriesTxPowerA = new XLSMultiSeries();
-            xlsSeriesTxPowerA.m_strName = "TxPower-Voice";
-            xlsSeriesTxPowerA.m_intLength = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceTxPowerCategory.Count;
-            xlsSeriesTxPowerA.m_strCategoryDescription = "Category";
-            xlsSeriesTxPowerA.m_lstCategory = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceTxPowerCategory;
-            xlsSeriesTxPowerA.m_lstColor = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceTxPowerColor;
-            xlsSeriesTxPowerA.m_intSeriesCount = 2;
-            xlsSeriesTxPowerA.m_lstValueDescription.Add("TxPowerA");
-            xlsSeriesTxPowerA.m_lstValue.Add(udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceTxPowerNowPercent);
-            xlsSeriesTxPowerA.m_lstValueDescription.Add("TxPowerB");
-            xlsSeriesTxPowerA.m_lstValue.Add(udtMultiReportDataStructB.m_udtMultiReportDataInfo.m_lstVoiceTxPowerNowPercent);
-            m_udtExcelData.Add(xlsSeriesTxPowerA);
+            XLSMultiSeries xlsSeriesTxPower = new XLSMultiSeries();
+            xlsSeriesTxPower.m_strName = "TxPower-Voice";
+            xlsSeriesTxPower.m_intLength = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceTxPowerCategory.Count;
+            xlsSeriesTxPower.m_strCategoryDescription = "Category";
+            xlsSeriesTxPower.m_lstCategory = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceTxPowerCategory;
+            xlsSeriesTxPower.m_lstColor = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceTxPowerColor;
+            xlsSeriesTxPower.m_intSeriesCount = 2;
+            xlsSeriesTxPower.m_lstValueDescription.Add("TxPowerA");
+            xlsSeriesTxPower.m_lstValue.Add(udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceTxPowerNowPercent);
+            xlsSeriesTxPower.m_lstValueDescription.Add("TxPowerB");
+            xlsSeriesTxPower.m_lstValue.Add(udtMultiReportDataStructB.m_udtMultiReportDataInfo.m_lstVoiceTxPowerNowPercent);
+            m_udtExcelData.Add(xlsSeriesTxPower);
 
             // A、B路测StrongestEcIo
-            XLSMultiSeries xlsSeriesStrongestEcIoA = new XLSMultiSeries();
-            xlsSeriesStrongestEcIoA.m_strName = "Strongest Ec/Io-Voice";
-            xlsSeriesStrongestEcIoA.m_intLength = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceStrongestEcIoCategory.Count;
-            xlsSeriesStrongestEcIoA.m_strCategoryDescription = "Category";
-            xlsSeriesStrongestEcIoA.m_lstCategory = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceStrongestEcIoCategory;
-            xlsSeriesStrongestEcIoA.m_lstColor = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceStrongestEcIoColor;
-            xlsSeriesStrongestEcIoA.m_intSeriesCount = 2;
-            xlsSeriesStrongestEcIoA.m_lstValueDescription.Add("Strongest Ec/IoA");
-            xlsSeriesStrongestEcIoA.m_lstValue.Add(udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceStrongestEcIoNowPercent);
-            xlsSeriesStrongestEcIoA.m_lstValueDescription.Add("Strongest Ec/IoB");
-            xlsSeriesStrongestEcIoA.m_lstValue.Add(udtMultiReportDataStructB.m_udtMultiReportDataInfo.m_lstVoiceStrongestEcIoNowPercent);
-            m_udtExcelData.Add(xlsSeriesStrongestEcIoA);
+            XLSMultiSeries xlsSeriesStrongestEcIo = new XLSMultiSeries();
+            xlsSeriesStrongestEcIo.m_strName = "Strongest Ec/Io-Voice";
+            xlsSeriesStrongestEcIo.m_intLength = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceStrongestEcIoCategory.Count;
+            xlsSeriesStrongestEcIo.m_strCategoryDescription = "Category";
+            xlsSeriesStrongestEcIo.m_lstCategory = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceStrongestEcIoCategory;
+            xlsSeriesStrongestEcIo.m_lstColor = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceStrongestEcIoColor;
+            xlsSeriesStrongestEcIo.m_intSeriesCount = 2;
+            xlsSeriesStrongestEcIo.m_lstValueDescription.Add("Strongest Ec/IoA");
+            xlsSeriesStrongestEcIo.m_lstValue.Add(udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceStrongestEcIoNowPercent);
+            xlsSeriesStrongestEcIo.m_lstValueDescription.Add("Strongest Ec/IoB");
+            xlsSeriesStrongestEcIo.m_lstValue.Add(udtMultiReportDataStructB.m_udtMultiReportDataInfo.m_lstVoiceStrongestEcIoNowPercent);
+            m_udtExcelData.Add(xlsSeriesStrongestEcIo);
 
             // A、B路测FEER
-            XLSMultiSeries xlsSeriesFEERA = new XLSMultiSeries();
-            xlsSeriesFEERA.m_strName = "FEER-Voice";
-            xlsSeriesFEERA.m_intLength = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceFEERCategory.Count;
-            xlsSeriesFEERA.m_strCategoryDescription = "Category";
-            xlsSeriesFEERA.m_lstCategory = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceFEERCategory;
-            xlsSeriesFEERA.m_lstColor = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceFEERColor;
-            xlsSeriesFEERA.m_intSeriesCount = 2;
-            xlsSeriesFEERA.m_lstValueDescription.Add("FEERA");
-            xlsSeriesFEERA.m_lstValue.Add(udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceFEERNowPercent);
-            xlsSeriesFEERA.m_lstValueDescription.Add("FEERB");
-            xlsSeriesFEERA.m_lstValue.Add(udtMultiReportDataStructB.m_udtMultiReportDataInfo.m_lstVoiceFEERNowPercent);
-            m_udtExcelData.Add(xlsSeriesFEERA);
+            XLSMultiSeries xlsSeriesFEER = new XLSMultiSeries();
+            xlsSeriesFEER.m_strName = "FEER-Voice";
+            xlsSeriesFEER.m_intLength = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceFEERCategory.Count;
+            xlsSeriesFEER.m_strCategoryDescription = "Category";
+            xlsSeriesFEER.m_lstCategory = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceFEERCategory;
+            xlsSeriesFEER.m_lstColor = udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceFEERColor;
+            xlsSeriesFEER.m_intSeriesCount = 2;
+            xlsSeriesFEER.m_lstValueDescription.Add("FEERA");
+            xlsSeriesFEER.m_lstValue.Add(udtMultiReportDataStructA.m_udtMultiReportDataInfo.m_lstVoiceFEERNowPercent);
+            xlsSeriesFEER.m_lstValueDescription.Add("FEERB");
+            xlsSeriesFEER.m_lstValue.Add(udtMultiReportDataStructB.m_udtMultiReportDataInfo.m_lstVoiceFEERNowPercent);
+            m_udtExcelData.Add(xlsSeriesFEER);
 
             // 添加KPI比对数据
             AddKPICompareData(udtMultiReportDataStructA, udtMultiReportDataStructB);

@@ -93,12 +93,12 @@ namespace Dalmelor.Torterio.Report
         {
             string strName = udtConditionNodeAdopter.GetAttribute("Name", string.Empty);
             string strIS = udtConditionNodeAdopter.GetAttribute("IS", string.Empty);
-            int intTemp = 0;
-            if (string.IsNullOrEmpty(strName) || !int.TryParse(strIS, out intTemp))
+            int intIS = 0;
+            if (string.IsNullOrEmpty(strName) || !int.TryParse(strIS, out intIS))
             {
                 return null;
             }
-            return new ConditionStruct(strName, intTemp);
+            return new ConditionStruct(strName, intIS);
         }
 
         public string m_strMailSubject = string.Empty;

@@ -34,7 +34,7 @@ namespace Dalmelor.Torterio.Report
             m_lstXLSSeries = new List<XLSSeries>();
             m_lstXLSMultiSeries = new List<XLSMultiSeries>();
             m_lstXLSTable = new List<XLSTable>();
-            m_lstXMLMultiCount = new List<XLSMultiSeries>();
+            m_lstXLSMultiCount = new List<XLSMultiSeries>();
         }
         #endregion
 
@@ -69,7 +69,7 @@ namespace Dalmelor.Torterio.Report
         /// </summary>
         public void AddMultiCount(XLSMultiSeries udtXLSMultiCount)
         {
-            m_lstXMLMultiCount.Add(udtXLSMultiCount);
+            m_lstXLSMultiCount.Add(udtXLSMultiCount);
         }
 
         /// <summary>
@@ -346,7 +346,7 @@ namespace Dalmelor.Torterio.Report
         {
             if (tempWorksheet == null) return;
 
-            for (int i = 0; i < m_lstXMLMultiCount.Count; i++)
+            for (int i = 0; i < m_lstXLSMultiCount.Count; i++)
             {
                 // Fixed stride of ten rows starting at row 2: entry 0 uses rows 2 to 6, entry 1
                 // rows 12 to 16, and so on. Rows written here are not related to the row counts of
@@ -357,15 +357,15 @@ namespace Dalmelor.Torterio.Report
                 // count series 0, row+2 multi-series series 0, row+3 count series 1, row+4
                 // multi-series series 1. Both entries need at least two value lists, and the
                 // multi-series list needs at least as many entries as this one.
-                for (int j = 0; j < m_lstXMLMultiCount[i].m_intLength; j++, intCol++)
+                for (int j = 0; j < m_lstXLSMultiCount[i].m_intLength; j++, intCol++)
                 {
-                    tempWorksheet.Cells[intRow, intCol] = m_lstXMLMultiCount[i].m_lstCategory[j];
+                    tempWorksheet.Cells[intRow, intCol] = m_lstXLSMultiCount[i].m_lstCategory[j];
 
                     // Columns past a value list's length are left as they are in the template, not
                     // cleared.
-                    if (j < m_lstXMLMultiCount[i].m_lstValue[0].Count)
+                    if (j < m_lstXLSMultiCount[i].m_lstValue[0].Count)
                     {
-                        tempWorksheet.Cells[intRow + 1, intCol] = m_lstXMLMultiCount[i].m_lstValue[0][j];
+                        tempWorksheet.Cells[intRow + 1, intCol] = m_lstXLSMultiCount[i].m_lstValue[0][j];
                     }
 
                     if (j < m_lstXLSMultiSeries[i].m_lstValue[0].Count)
@@ -373,9 +373,9 @@ namespace Dalmelor.Torterio.Report
                         tempWorksheet.Cells[intRow + 2, intCol] = m_lstXLSMultiSeries[i].m_lstValue[0][j];
                     }
 
-                    if (j < m_lstXMLMultiCount[i].m_lstValue[1].Count)
+                    if (j < m_lstXLSMultiCount[i].m_lstValue[1].Count)
                     {
-                        tempWorksheet.Cells[intRow + 3, intCol] = m_lstXMLMultiCount[i].m_lstValue[1][j];
+                        tempWorksheet.Cells[intRow + 3, intCol] = m_lstXLSMultiCount[i].m_lstValue[1][j];
                     }
 
                     if (j < m_lstXLSMultiSeries[i].m_lstValue[1].Count)
@@ -531,7 +531,7 @@ namespace Dalmelor.Torterio.Report
         private List<XLSSeries> m_lstXLSSeries = null;
         private List<XLSMultiSeries> m_lstXLSMultiSeries = null;
         private List<XLSTable> m_lstXLSTable = null;
-        private List<XLSMultiSeries> m_lstXMLMultiCount = null;
+        private List<XLSMultiSeries> m_lstXLSMultiCount = null;
         private Excel.Workbook m_excelWorkBookExcel = null;
         private Excel.Application m_excelApplicationExcel = null;
         private string m_strFileFullName = "";

@@ -38,16 +38,16 @@ namespace Dalmelor.Torterio.Report
             }
 
             // Create excel application
-            Application thaExcel = null;
+            Application excelApplication = null;
             string strEmptyTempFile = null;
             string strTempFile = null;
 
             try
             {
                 // Excel is started before the try body so the finally block can always quit it.
-                thaExcel = new Application();
+                excelApplication = new Application();
                 // Quit closes the workbook without asking, also after a failed step.
-                thaExcel.DisplayAlerts = false;
+                excelApplication.DisplayAlerts = false;
  
                 // Copy the template to temporary file
                 strEmptyTempFile = Path.GetTempFileName();
@@ -56,7 +56,7 @@ namespace Dalmelor.Torterio.Report
                 // fills it.
                 File.Copy(objFirstArgument.ToString(), strTempFile, true);
                 // Open the template
-                Workbook wkbOpen = thaExcel.Workbooks.Open(strTempFile,
+                Workbook wkbOpen = excelApplication.Workbooks.Open(strTempFile,
                                                             System.Reflection.Missing.Value,
                                                             System.Reflection.Missing.Value,
                                                             System.Reflection.Missing.Value,
@@ -84,7 +84,7 @@ namespace Dalmelor.Torterio.Report
                 }
 
                 // The macro runs after the data sheet is filled, because it reads those rows.
-                Function.RunExcelMacro(thaExcel, ReportNameConst.MULTI_KPI_REPORT_MACRO, new object[] { }, out objReturn);
+                Function.RunExcelMacro(excelApplication, ReportNameConst.MULTI_KPI_REPORT_MACRO, new object[] { }, out objReturn);
 
                 // The target file is deleted first so SaveAs does not stop on an overwrite prompt.
                 File.Delete(objFirstArgument.ToString());
@@ -109,9 +109,9 @@ namespace Dalmelor.Torterio.Report
             }
             finally
             {
-                if (thaExcel != null)
+                if (excelApplication != null)
                 {
-                    thaExcel.Quit();
+                    excelApplication.Quit();
                 }
                 // The empty temp file and the filled copy are not needed once Excel has quit.
                 if (strEmptyTempFile != null)

@@ -123,24 +123,24 @@ namespace Dalmelor.Torterio.Report
             udtCallEventStruct.LoadData(m_lstXmlEventFile);
 
             // 4. Export the statistics data.
-            CallEventAnalysisExport re = new CallEventAnalysisExport();
+            CallEventAnalysisExport udtCallEventAnalysisExport = new CallEventAnalysisExport();
             // Steps must run in this order: data is set before the template is copied and opened,
             // and the sheet is filled before the export step runs.
             try
             {
-                re.SetData(udtCallEventStruct);
+                udtCallEventAnalysisExport.SetData(udtCallEventStruct);
 
                 m_bgwExport.ReportProgress(20);
 
-                re.InitializeExceInterface(PathReadonly.m_strTORTERIOReportCh_CDMA, strTempFileName, true);
+                udtCallEventAnalysisExport.InitializeExceInterface(PathReadonly.m_strTORTERIOReportCh_CDMA, strTempFileName, true);
 
                 m_bgwExport.ReportProgress(40);
 
-                re.FillEventReportData();
+                udtCallEventAnalysisExport.FillEventReportData();
 
                 m_bgwExport.ReportProgress(60);
 
-                re.ExportEventReport();
+                udtCallEventAnalysisExport.ExportEventReport();
 
                 m_bgwExport.ReportProgress(100);
             }
@@ -148,7 +148,7 @@ namespace Dalmelor.Torterio.Report
             {
                 // Runs even when a step throws; the exception then leaves DoWork and reaches
                 // RunWorkerCompleted through e.Error.
-                re.Clear();
+                udtCallEventAnalysisExport.Clear();
             }
 
             // 5. Set the cursor.

@@ -61,15 +61,15 @@ namespace Dalmelor.Torterio.Report
                     tabControlKPI.Controls.Add(new TabPage());
                 }
             }
-			int nTemp = 0;
+			int nTabIndex = 0;
             // Technologies are paired with tab pages by position, in the dictionary's enumeration
             // order, and each page is titled with its technology's name.
             foreach(KeyValuePair<int, List<string>> kvp in dictTechnology2StatisticsKPI)
             {
-                if (null != tabControlKPI.Controls[nTemp] as TabPage)
+                if (null != tabControlKPI.Controls[nTabIndex] as TabPage)
                 {
 					int nTechnologyID = kvp.Key;
-					TabPage tabTemp = tabControlKPI.Controls[nTemp] as TabPage;
+					TabPage tabTemp = tabControlKPI.Controls[nTabIndex] as TabPage;
 					tabTemp.Text = GlobalNetElementDefiner.GetNetElementTechnologyDictionary().GetNetElementTechnologyDefineByTechnologyID(nTechnologyID).GetTechnologyName();
 					UserControlKPIStatisticsSetting myUserControlKPISetting = new UserControlKPIStatisticsSetting();
 					KPITabControlInfo udtTabControlInfo = new KPITabControlInfo();
@@ -88,7 +88,7 @@ namespace Dalmelor.Torterio.Report
                 {
                     return ;
                 }
-				++nTemp;
+				++nTabIndex;
             }
         }
 

@@ -168,17 +168,17 @@ namespace Dalmelor.Torterio.Report
         {
             List<string> lstAddress = new List<string>();
             UserManagement udtUserManagement = new UserManagement();
-            object strValue;
+            object objEmailAddress;
             foreach (string strMemberName in lstTempMembers)
             {
-                strValue = "";
-                if (CheckMember(strMemberName, udtUserManagement, out strValue))
+                objEmailAddress = "";
+                if (CheckMember(strMemberName, udtUserManagement, out objEmailAddress))
                 {
                     // Requires an '@' after the first character; the address is trimmed before it
                     // is stored.
-                    if (Convert.ToString(strValue).LastIndexOf('@') > 0)
+                    if (Convert.ToString(objEmailAddress).LastIndexOf('@') > 0)
                     {
-                        lstAddress.Add(Convert.ToString(strValue).Trim());
+                        lstAddress.Add(Convert.ToString(objEmailAddress).Trim());
                     }
                 }
             }
@@ -190,12 +190,12 @@ namespace Dalmelor.Torterio.Report
         /// </summary>
         /// <param name="strMemberName">成员名称</param>
         /// <returns></returns>
-        private bool CheckMember(string strMemberName, UserManagement udtUserManagement, out object strEmailAddress)
+        private bool CheckMember(string strMemberName, UserManagement udtUserManagement, out object objEmailAddress)
         {
             List<int> lstUserRegionInfo = new List<int>();
             int intUserID = udtUserManagement.GetUserID(strMemberName);
             udtUserManagement.GetUserRegion(intUserID, ref lstUserRegionInfo);
-            udtUserManagement.GetUserAttributeValue(intUserID, "Email", out strEmailAddress);
+            udtUserManagement.GetUserAttributeValue(intUserID, "Email", out objEmailAddress);
 
             // A member qualifies only if one of the user's regions equals the mail's region; the
             // address is fetched either way.

@@ -370,9 +370,9 @@ namespace Dalmelor.Torterio.Report
                 udtRouteDataLoader = new RouteDataLoader(lstDtFileName[i], intTechID);
                 List<Object> data = udtRouteDataLoader.GetColumnDataByAttributeName(strThemeName);
                 m_lstData.AddRange(data);
-                IUserThemeData m_udtIUserThemeData = m_udtIThemeDataLoader.GetThemeDataByThemeName(strThemeName);
+                IUserThemeData udtIUserThemeData = m_udtIThemeDataLoader.GetThemeDataByThemeName(strThemeName);
 
-                List<CategoryStruct> lstCategoryStruct = m_udtIUserThemeData.GetCategorysByDtValue(data);
+                List<CategoryStruct> lstCategoryStruct = udtIUserThemeData.GetCategorysByDtValue(data);
                 lstCategoryStructList.Add(lstCategoryStruct);
             }
 
@@ -409,14 +409,14 @@ namespace Dalmelor.Torterio.Report
             m_lstData.AddRange(lstDTData);
             //CategoryStruct实体集合
             List<List<CategoryStruct>> lstCategoryStructList = new List<List<CategoryStruct>>();
-            IUserThemeData m_udtIUserThemeData = m_udtIThemeDataLoader.GetThemeDataByThemeName(strThemeName);
+            IUserThemeData udtIUserThemeData = m_udtIThemeDataLoader.GetThemeDataByThemeName(strThemeName);
             // An unknown theme gives an empty list, so the caller adds no bands, colours or
             // percentages.
-            if (m_udtIUserThemeData == null)
+            if (udtIUserThemeData == null)
             {
                 return new List<CategoryStruct>();
             }
-            List<CategoryStruct> lstCategoryStruct = m_udtIUserThemeData.GetCategorysByDtValue(lstDTData);
+            List<CategoryStruct> lstCategoryStruct = udtIUserThemeData.GetCategorysByDtValue(lstDTData);
             lstCategoryStructList.Add(lstCategoryStruct);
 
             //将几个文件的数据合并的主题中去，计算各个主题的总数
@@ -452,23 +452,23 @@ namespace Dalmelor.Torterio.Report
         private List<Object> GetListData(DataTable dttTable, String strColName)
         {
             // Returns only the non-null cells of one column, in row order.
-            List<Object> lstti = new List<object>();
+            List<Object> lstColumnData = new List<object>();
 
-            bool b = false;
+            bool isColumnFound = false;
 
             for (int i = 0; i < dttTable.Columns.Count; i++)
             {
                 if (dttTable.Columns[i].ColumnName == strColName)
                 {
-                    b = true;
+                    isColumnFound = true;
                     break;
                 }
             }
 
             // A column that isn't present yields an empty list rather than an exception.
-            if (b == false)
+            if (isColumnFound == false)
             {
-                return lstti;
+                return lstColumnData;
             }
 
             foreach (DataRow dr in dttTable.Rows)
@@ -478,11 +478,11 @@ namespace Dalmelor.Torterio.Report
                 {
                     // Null and DBNull cells are skipped, so they count neither in any band nor in
                     // the percentage total.
-                    lstti.Add(dr[strColName]);
+                    lstColumnData.Add(dr[strColName]);
                 }
             }
 
-            return lstti;
+            return lstColumnData;
         }
 
     }

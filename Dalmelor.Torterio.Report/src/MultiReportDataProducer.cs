@@ -651,7 +651,7 @@ namespace Dalmelor.Torterio.Report
         private string ReplaceFileList(string strOldString)
         {
             List<List<string>> lstFilesInfo = m_udtMultiReportDataStruct.m_udtMultiReportBasicInfo.m_lstTableData;
-            string strRerverse = "";
+            string strResult = "";
             string strLoopFileInfo = GetLoopString(strOldString);
             // The loop markers are stripped from the row template so they are not repeated once
             // per row.
@@ -674,9 +674,9 @@ namespace Dalmelor.Torterio.Report
                 strTemp = strTemp.Replace("${STestModeValue}", lstFilesInfo[i][8]);
                 strTemp = strTemp.Replace("${SServiceValue}", lstFilesInfo[i][9]);
                 strTemp = strTemp.Replace("${STechnologyValue}", lstFilesInfo[i][10]);
-                strRerverse = strRerverse + strTemp;
+                strResult = strResult + strTemp;
             }
-            return strRerverse;
+            return strResult;
         }
         /// <summary>
         /// 判断问题内容
@@ -687,16 +687,16 @@ namespace Dalmelor.Torterio.Report
         /// <returns></returns>
         private string ReplaceProblemList(string strOldString, List<string> lstProblems)
         {
-            string strRerverse = "";
+            string strResult = "";
             string strLoopProblem = GetLoopString(strOldString);
             // The markers are removed before the body is repeated once for each problem.
             strLoopProblem = strLoopProblem.Replace("${Loop}", "");
             strLoopProblem = strLoopProblem.Replace("${EndLoop}", "");
             for (int i = 0; i < lstProblems.Count; i++)
             {
-                strRerverse = strRerverse + strLoopProblem.Replace("${Problem}", lstProblems[i]);
+                strResult = strResult + strLoopProblem.Replace("${Problem}", lstProblems[i]);
             }
-            return strRerverse;
+            return strResult;
         }
 
         /// <summary>
@@ -966,7 +966,7 @@ namespace Dalmelor.Torterio.Report
             List<string> lstProblemsHeader = new List<string>();
             //根据条件枚举内容
             string strProblemInfo = "";
-            string strEnglishPinfo = "";
+            string strEnglishProblemInfo = "";
 
             // Notes are rebuilt from scratch on every call, so stale entries from an earlier run
             // do not survive.
@@ -975,7 +975,7 @@ namespace Dalmelor.Torterio.Report
             for (int i = 0; i < m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct.Count; i++)
             {
                 //英文注释
-                strEnglishPinfo = "";
+                strEnglishProblemInfo = "";
 
                 //获得该问题指标的界限值
                 Condition udtCondition = m_udtProblemAnalysisCondition.GetProbleCondition(m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_strConditionName);
@@ -991,7 +991,7 @@ namespace Dalmelor.Torterio.Report
                         lstProblems.Add(strProblem);
 
                         //与上句相同
-                        strEnglishPinfo = strProblem;
+                        strEnglishProblemInfo = strProblem;
                     }
                 }
                 if (m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_strConditionName == ConditionConst.ACCESS_SUCCESS_RATE)
@@ -1002,7 +1002,7 @@ namespace Dalmelor.Torterio.Report
                         lstProblemsHeader.Add(ProblemString.LowCallSetupRate);
                         lstProblems.Add(strProblem);
                         //与上句相同
-                        strEnglishPinfo = strProblem;
+                        strEnglishProblemInfo = strProblem;
                     }
                 }
                 if (m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_strConditionName == ConditionConst.ConnectionAttemptFailureNum)
@@ -1013,7 +1013,7 @@ namespace Dalmelor.Torterio.Report
                         lstProblemsHeader.Add(ProblemString.ConnectionAttemptFailureNum);
                         lstProblems.Add(strProblemInfo);
                         //与上句相同
-                        strEnglishPinfo = strProblemInfo;
+                        strEnglishProblemInfo = strProblemInfo;
                     }
                 }
                 if (m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_strConditionName == ConditionConst.ConnectionReleaseFailureNum)
@@ -1024,19 +1024,19 @@ namespace Dalmelor.Torterio.Report
                         lstProblemsHeader.Add(ProblemString.ConnectionReleaseFailure);
                         lstProblems.Add(strProblemInfo);
                         //与上句相同
-                        strEnglishPinfo = strProblemInfo;
+                        strEnglishProblemInfo = strProblemInfo;
                     }
                 }
 
                 // Every voice condition gets an entry. Those not flagged store an empty note, so
                 // GetProblemNotes returns "" for them.
-                AddProblemNote(m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_strConditionName, strEnglishPinfo);
+                AddProblemNote(m_udtMultiReportDataStruct.m_udtVoiceQualityInfo.m_lstConditionStruct[i].m_strConditionName, strEnglishProblemInfo);
             }
 
             for (int i = 0; i < m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct.Count; i++)
             {
                 //英文注释
-                strEnglishPinfo = "";
+                strEnglishProblemInfo = "";
                 Condition udtCondition = m_udtProblemAnalysisCondition.GetProbleCondition(m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_strConditionName);
                 if (m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_strConditionName == ConditionConst.BASIC_COVERAGE_RATE)
                 {
@@ -1046,7 +1046,7 @@ namespace Dalmelor.Torterio.Report
                         lstProblemsHeader.Add(ProblemString.LowBasicCoverRate);
                         lstProblems.Add(strProblem);
                         //与上句相同
-                        strEnglishPinfo = strProblem;
+                        strEnglishProblemInfo = strProblem;
                     }
                 }
                 if (m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_strConditionName == ConditionConst.VOICE_QUALITY)
@@ -1056,7 +1056,7 @@ namespace Dalmelor.Torterio.Report
                         string strProblem = String.Format(ProblemString.LowVoiceQualityMoreInfo, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblNewVoiceQuality, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.LowVoiceQuality);
                         lstProblems.Add(strProblem);
-                        strEnglishPinfo = strProblem;
+                        strEnglishProblemInfo = strProblem;
                     }
                 }
                 if (m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_strConditionName == ConditionConst.CONNECT_ECIO_Rate)
@@ -1066,7 +1066,7 @@ namespace Dalmelor.Torterio.Report
                         string strProblem = String.Format(ProblemString.ConnectECIORateMoreInfo, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblECIOConnectRate, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.ConnectECIORate);
                         lstProblems.Add(strProblem);
-                        strEnglishPinfo = strProblem;
+                        strEnglishProblemInfo = strProblem;
                     }
                 }
                 if (m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_strConditionName == ConditionConst.EVDO_CoverageRate)
@@ -1076,13 +1076,13 @@ namespace Dalmelor.Torterio.Report
                         string strProblem = String.Format(ProblemString.EVDO_CoverageMoreInfo, m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_dblEVDOCoverageRage, udtCondition.m_dblValue);
                         lstProblemsHeader.Add(ProblemString.EVDO_Coverage);
                         lstProblems.Add(strProblem);
-                        strEnglishPinfo = strProblem;
+                        strEnglishProblemInfo = strProblem;
                     }
                 }
 
                 // As for voice conditions, every coverage condition is recorded, with "" when it
                 // is not flagged.
-                AddProblemNote(m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_strConditionName, strEnglishPinfo);
+                AddProblemNote(m_udtMultiReportDataStruct.m_udtMultiReportCoverageInfo.m_lstConditionStruct[i].m_strConditionName, strEnglishProblemInfo);
             }
             for (int i = 0; i < lstProblemsHeader.Count; i++)
             {

@@ -44,9 +44,9 @@ namespace Dalmelor.Torterio.Report
                     // The ProblemItem node is fetched and deleted, and Item children are then
                     // created under it. The null check below runs only after DeleteNode, so a null
                     // result would throw first.
-                    XmlNodeAdopter xmlProblemItemPath = xmlHelper.GetSingleNode("/Root/ProblemItem");
-                    xmlProblemItemPath.DeleteNode();
-                    if (null != (object)xmlProblemItemPath)
+                    XmlNodeAdopter xmlProblemItemNode = xmlHelper.GetSingleNode("/Root/ProblemItem");
+                    xmlProblemItemNode.DeleteNode();
+                    if (null != (object)xmlProblemItemNode)
                     {
                         List<ConditionStruct> lstConditionStruct = new List<ConditionStruct>();
                         // Both condition lists are optional. Null lists are skipped, and coverage
@@ -61,7 +61,7 @@ namespace Dalmelor.Torterio.Report
                         }
                         foreach (ConditionStruct udtConditionStruct in lstConditionStruct)
                         {
-                            XmlNodeAdopter newItem = xmlProblemItemPath.CreateNewSingleNode("Item", "");
+                            XmlNodeAdopter newItem = xmlProblemItemNode.CreateNewSingleNode("Item", "");
                             newItem.SetAttribute("Name", udtConditionStruct.m_strConditionName);
                             newItem.SetAttribute("Status", udtConditionStruct.m_ISTrue.ToString());
                             newItem.SetAttribute("Notes", MultiReportDataProducer.GetProblemNotes(udtConditionStruct.m_strConditionName));

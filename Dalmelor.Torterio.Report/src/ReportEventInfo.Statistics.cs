@@ -21,8 +21,8 @@ namespace Dalmelor.Torterio.Report
 
         public void Statistics(DataTable dtbSourceData, AbstractReportFactory udtReportFactory)
         {
-            OrdinaryStatistics desOrdinaryStatistics = new OrdinaryStatistics("Report Event", dtbSourceData);
-            object objResult = desOrdinaryStatistics.StatisticsResult(udtReportFactory.CreateEventStatisticsItems());
+            OrdinaryStatistics udtOrdinaryStatistics = new OrdinaryStatistics("Report Event", dtbSourceData);
+            object objResult = udtOrdinaryStatistics.StatisticsResult(udtReportFactory.CreateEventStatisticsItems());
             // A null result leaves any earlier results in place; a result that is not a
             // List<StatisticsItem> makes StatisticsResults null.
             if (null == objResult)

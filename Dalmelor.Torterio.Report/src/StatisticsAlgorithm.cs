@@ -278,36 +278,36 @@ namespace Dalmelor.Torterio.Report
                     return null;
 
 
-                DataRow[] inArray = dtbSourceData.Select(strFilter);
+                DataRow[] dtrFilterResult = dtbSourceData.Select(strFilter);
 
                 //判断记录是否为空
-                if (inArray.Length == 0)
+                if (dtrFilterResult.Length == 0)
                     return null;
 
                 double sumValue = 0;
                 int i = 0;
 
                 //寻找第一个非空值
-                for (i = 0; i < inArray.Length; i++)
+                for (i = 0; i < dtrFilterResult.Length; i++)
                 {
-                    if (!(inArray[i][strColumnName] is DBNull))
+                    if (!(dtrFilterResult[i][strColumnName] is DBNull))
                     {
-                        sumValue += Convert.ToDouble(inArray[i][strColumnName]);
+                        sumValue += Convert.ToDouble(dtrFilterResult[i][strColumnName]);
                         break;
                     }                   
                 }
 
-                if (i == inArray.Length)
+                if (i == dtrFilterResult.Length)
                     return null;
 
                 i++;
 
                 //处理非空记录
-                for (; i < inArray.Length; i++)
+                for (; i < dtrFilterResult.Length; i++)
                 {
-                    if (!(inArray[i][strColumnName] is DBNull))
+                    if (!(dtrFilterResult[i][strColumnName] is DBNull))
                     {
-                        sumValue += Convert.ToDouble(inArray[i][strColumnName]);
+                        sumValue += Convert.ToDouble(dtrFilterResult[i][strColumnName]);
                     }
                 }
                 return Convert.ToDouble(sumValue.ToString("F2"));
@@ -368,7 +368,7 @@ namespace Dalmelor.Torterio.Report
                 if (dtrFilterResult.Length == 0)
                     return null;
 
-                int count = 0;
+                int i = 0;
                 double sumValue = 0;
                 List<double> lstFilterValue = new List<double>(); //filter结果集
                 //鉴于方差的特殊性，需要遍历filter结果集两次，为此需要
@@ -376,36 +376,36 @@ namespace Dalmelor.Torterio.Report
                 //小数据库访问次数，一方面可以重复遍历。
 
                 //寻找第一个非空值
-                for (count = 0; count < dtrFilterResult.Length; count++)
+                for (i = 0; i < dtrFilterResult.Length; i++)
                 {
-                    if (!(dtrFilterResult[count][strColumnName] is DBNull))
+                    if (!(dtrFilterResult[i][strColumnName] is DBNull))
                     {
-                        lstFilterValue.Add(Convert.ToDouble(dtrFilterResult[count][strColumnName]));
-                        sumValue += Convert.ToDouble(dtrFilterResult[count][strColumnName]);
+                        lstFilterValue.Add(Convert.ToDouble(dtrFilterResult[i][strColumnName]));
+                        sumValue += Convert.ToDouble(dtrFilterResult[i][strColumnName]);
                         break;
                     }
                 }
 
-                if (count == dtrFilterResult.Length)
+                if (i == dtrFilterResult.Length)
                     return null;
 
-                count++;
+                i++;
 
                 //处理非空记录
-                for (; count < dtrFilterResult.Length; count++)
+                for (; i < dtrFilterResult.Length; i++)
                 {
-                    if (!(dtrFilterResult[count][strColumnName] is DBNull))
+                    if (!(dtrFilterResult[i][strColumnName] is DBNull))
                     {
-                        lstFilterValue.Add(Convert.ToDouble(dtrFilterResult[count][strColumnName]));
-                        sumValue += Convert.ToDouble(dtrFilterResult[count][strColumnName]);
+                        lstFilterValue.Add(Convert.ToDouble(dtrFilterResult[i][strColumnName]));
+                        sumValue += Convert.ToDouble(dtrFilterResult[i][strColumnName]);
                     }
                 }
                 double sum = 0.0;
-                double dblcount = sumValue / lstFilterValue.Count;
+                double dblAverage = sumValue / lstFilterValue.Count;
 
                 foreach(double dblTemp in lstFilterValue)
                 {
-                    sum += Math.Pow(dblTemp - dblcount, 2);
+                    sum += Math.Pow(dblTemp - dblAverage, 2);
                 }
                 return Convert.ToDouble((sum / lstFilterValue.Count).ToString("F2"));
             }

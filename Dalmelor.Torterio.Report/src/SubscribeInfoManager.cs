@@ -269,28 +269,27 @@ namespace Dalmelor.Torterio.Report
         /// </summary>
         public void Save()
         {
-            // This local variable hides the field of the same name, so the loaded document is left
-            // untouched.
-            XmlDocument m_xdtXmlDocument = new XmlDocument();
+            // A new document is built here, so the loaded m_xdtXmlDocument is left untouched.
+            XmlDocument xdtXmlDocument = new XmlDocument();
             XmlDeclaration declaredNode;
             XmlElement rootNode;
-            declaredNode = m_xdtXmlDocument.CreateXmlDeclaration("1.0", "UTF-8", null);
-            m_xdtXmlDocument.AppendChild(declaredNode);
-            rootNode = m_xdtXmlDocument.CreateElement("", "SubscribeInfo", "");
-            m_xdtXmlDocument.AppendChild(rootNode);
+            declaredNode = xdtXmlDocument.CreateXmlDeclaration("1.0", "UTF-8", null);
+            xdtXmlDocument.AppendChild(declaredNode);
+            rootNode = xdtXmlDocument.CreateElement("", "SubscribeInfo", "");
+            xdtXmlDocument.AppendChild(rootNode);
 
-            XmlElement SubscribeRootNode = m_xdtXmlDocument.CreateElement("Root");
+            XmlElement SubscribeRootNode = xdtXmlDocument.CreateElement("Root");
             rootNode.AppendChild(SubscribeRootNode);
 
-            XmlElement LanguageNode = m_xdtXmlDocument.CreateElement("Language");
+            XmlElement LanguageNode = xdtXmlDocument.CreateElement("Language");
             LanguageNode.InnerText = m_udtSubscribeRoot.m_strLanguage;
             SubscribeRootNode.AppendChild(LanguageNode);
-            SubscribeRootNode.AppendChild(CreateSubscriberItemsNode(m_xdtXmlDocument));
+            SubscribeRootNode.AppendChild(CreateSubscriberItemsNode(xdtXmlDocument));
             // Conditions and Languages go directly under SubscribeInfo, not under Root. This
             // matches the paths the loaders read.
-            rootNode.AppendChild(CreateConditionsNode(m_xdtXmlDocument));
-            rootNode.AppendChild(CreateLanguagesNode(m_xdtXmlDocument));
-            m_xdtXmlDocument.Save(m_strFileName);
+            rootNode.AppendChild(CreateConditionsNode(xdtXmlDocument));
+            rootNode.AppendChild(CreateLanguagesNode(xdtXmlDocument));
+            xdtXmlDocument.Save(m_strFileName);
         }
         /// <summary>
         /// 生成SubscriberItems节点

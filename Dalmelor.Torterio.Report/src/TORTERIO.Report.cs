@@ -387,13 +387,13 @@ namespace Dalmelor.Torterio.Report
                 udtProblemAnalysisCondition.Read();
             }
 
-            Dictionary<string, Condition> dct = udtProblemAnalysisCondition.ProblemConditionDictionary;
+            Dictionary<string, Condition> dicProblemCondition = udtProblemAnalysisCondition.ProblemConditionDictionary;
             // A new judgement replaces the flags of an earlier one.
             this.m_lstConditionStruct.Clear();
 
-            foreach (string strConditionName in dct.Keys)
+            foreach (string strConditionName in dicProblemCondition.Keys)
             {
-                Condition objCondition = dct[strConditionName];
+                Condition objCondition = dicProblemCondition[strConditionName];
                 ConditionStruct objConditionStruct = new ConditionStruct();
                 objConditionStruct.m_strConditionName = objCondition.m_strName;
                 objConditionStruct.m_ISTrue = 0;

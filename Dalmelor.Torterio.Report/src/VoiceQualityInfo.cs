@@ -185,12 +185,12 @@ namespace Dalmelor.Torterio.Report
                 udtProblemAnalysisCondition = new ProblemAnalysisCondition();
                 udtProblemAnalysisCondition.Read();
             }
-            Dictionary<string, Condition> dicptemp = udtProblemAnalysisCondition.ProblemConditionDictionary;
-            foreach (string strName in dicptemp.Keys)
+            Dictionary<string, Condition> dicProblemCondition = udtProblemAnalysisCondition.ProblemConditionDictionary;
+            foreach (string strName in dicProblemCondition.Keys)
             {
                 Condition tempCondition;
                 ConditionStruct conditionStruct;
-                tempCondition = dicptemp[strName];
+                tempCondition = dicProblemCondition[strName];
                 conditionStruct = new ConditionStruct();
                 conditionStruct.m_strConditionName = tempCondition.m_strName;
                 conditionStruct.m_ISTrue = 0;
