@@ -20,8 +20,7 @@ namespace Dalmelor.Torterio.Report
         public virtual List<KpiStatisticsItem> CreateKpiStatisticsItems(List<string> lstStatisticsAttribute, List<StatisticsType> lstStatisticsType)
         {
             List<KpiStatisticsItem> lstKpiStatisticsItems = new List<KpiStatisticsItem>();
-            string strThemeFilePath = PathReadonly.m_strDriveTestThemeFile;
-            IThemeDataLoader udtThemeDataLoader = new RouteTestThemeDataLoader(strThemeFilePath);
+            IThemeDataLoader udtThemeDataLoader = new RouteTestThemeDataLoader(PathReadonly.m_strDriveTestThemeFile);
             foreach (string strStatisticsAttribute in lstStatisticsAttribute)
             {
                 lstKpiStatisticsItems.Add(CreateKpiStatisticsItem(strStatisticsAttribute, lstStatisticsType, udtThemeDataLoader));
@@ -60,7 +59,7 @@ namespace Dalmelor.Torterio.Report
                 {
                     udtCategoryStatisticsItem.StatisticsItems.Add(new StatisticsItem(strAttributeName, enumType, StatisticsArgsType.FilterFilter, udtCategoryItem.QueryText, strAttributeName, string.Format(MySql.Filter_Attribute_NotNull, strAttributeName)));
                 }
-                else // 2) For Min, Max, Avererage
+                else // 2) For Min, Max, Average
                 {
                     udtCategoryStatisticsItem.StatisticsItems.Add(new StatisticsItem(strAttributeName, enumType, StatisticsArgsType.FilterAttribute, udtCategoryItem.QueryText, strAttributeName, ""));
                 }

@@ -744,11 +744,9 @@ namespace Dalmelor.Torterio.Report
                 // settings, so each language can use its own compare template.
                 SubscribeInfoManager udtSubscribeInfoManager = new SubscribeInfoManager();
                 udtSubscribeInfoManager.Load(PathReadonly.m_strEMailSubscribeInfo);
-                string tplName = udtSubscribeInfoManager.GetCompareReportTemplate(udtSubscribeInfoManager.m_udtSubscribeRoot.m_strLanguage);
-
                 // The path is joined with a literal backslash, so m_strTemplatePath is expected to
                 // have no trailing separator.
-                return PathReadonly.m_strTemplatePath + "\\" + tplName;
+                return PathReadonly.m_strTemplatePath + "\\" + udtSubscribeInfoManager.GetCompareReportTemplate(udtSubscribeInfoManager.m_udtSubscribeRoot.m_strLanguage);
             }
             catch (Exception ex)
             {

@@ -128,7 +128,7 @@ namespace Dalmelor.Torterio.Report
         }
 
         /// <summary>
-        /// IMIS号。
+        /// IMSI号。
         /// </summary>
         public string IMSINumber
         {

@@ -13,7 +13,7 @@ namespace Dalmelor.Torterio.Report
     public class EMailSMTPServerConfiguer
     {
         public string m_strIPAddress = "";
-        public int m_intPort = 25;
+        public int m_intPort = Dalmelor.Torterio.Framework.Email.EmailReadOnly.Email_Server_Defaule_Port;
         public int m_intLoginType = 0;
         public string m_strUserName = "";
         public string m_strPassword = "";

@@ -52,7 +52,7 @@ namespace Dalmelor.Torterio.Report
                 foreach (System.Xml.XmlNode tempNode in tempXmlNode.ChildNodes)
                 {
                     tempEmailCondition = new EmailCondition();
-                    tempEmailCondition.m_strName = Convert.ToString(tempNode.SelectSingleNode("Name").InnerText);
+                    tempEmailCondition.m_strName = tempNode.SelectSingleNode("Name").InnerText;
                     tempEmailCondition.m_intRelation = Convert.ToInt32(tempNode.SelectSingleNode("Relation").InnerText);
                     tempEmailCondition.m_dblValue = Convert.ToDouble(tempNode.SelectSingleNode("Value").InnerText);
                     m_lstEmailCondition.Add(tempEmailCondition);

@@ -480,15 +480,14 @@ namespace Dalmelor.Torterio.Report
             {
                 // Late-bound InvokeMember calls Application.Run with however many arguments the
                 // array holds.
-                object objReturn = oApp.GetType().InvokeMember("Run", BindingFlags.InvokeMethod, null, oApp, oRunArgs);
-                return objReturn;
+                return oApp.GetType().InvokeMember("Run", BindingFlags.InvokeMethod, null, oApp, oRunArgs);
             }
             catch (Exception ex)
             {
                 // InvokeMember wraps the callee's error in TargetInvocationException, so the inner
                 // exception is rethrown when it has a message; the caller then sees Excel's own
                 // error.
-                if (ex.InnerException != null && ex.InnerException.Message.ToString().Length > 0)
+                if (ex.InnerException != null && ex.InnerException.Message.Length > 0)
                 {
                     throw ex.InnerException;
                 }

@@ -54,7 +54,7 @@ namespace Dalmelor.Torterio.Report
                 Missing.Value, Missing.Value, Missing.Value, Missing.Value,
                 Missing.Value, Missing.Value);
 
-                //add a new Sheet,rename:DataForReport
+                //add a new Sheet,rename:ReportData
                 object result = null;
                 // The template's macro must create a sheet named ReportData, because that sheet is
                 // looked up by name next.

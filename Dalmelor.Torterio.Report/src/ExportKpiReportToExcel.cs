@@ -44,7 +44,8 @@ namespace Dalmelor.Torterio.Report
 
             try
             {
-                // Excel is started before the try body so the finally block can always quit it.
+                // excelApplication is declared before the try body so the finally block can always
+                // quit it.
                 excelApplication = new Application();
                 // Quit closes the workbook without asking, also after a failed step.
                 excelApplication.DisplayAlerts = false;

@@ -141,8 +141,7 @@ namespace Dalmelor.Torterio.Report
 
             // GetTempFileName creates an empty temp file; only its name is reused, with an .xls
             // extension, as the report path.
-            string strBaseName = Path.GetTempPath() + Path.GetFileNameWithoutExtension(Path.GetTempFileName());
-            string strFileName = strBaseName + ".xls";
+            string strFileName = Path.GetTempPath() + Path.GetFileNameWithoutExtension(Path.GetTempFileName()) + ".xls";
 
             // m_strAttributeName is kept in step with cmbColumn by its change handler, so it names
             // the KPI that was checked above.

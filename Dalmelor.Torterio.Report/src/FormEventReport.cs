@@ -89,7 +89,7 @@ namespace Dalmelor.Torterio.Report
         }
 
         /// <summary>
-        /// Expot the statistics data.
+        /// Export the statistics data.
         /// </summary>
         /// <param name="sender">The sender</param>
         /// <param name="e">The parameter</param>
@@ -113,7 +113,7 @@ namespace Dalmelor.Torterio.Report
             // Setting the maximum to 100 makes each Value assignment below read as a percentage.
             prbReport.Maximum = 100;
 
-            // 2. Get the tempory file name.
+            // 2. Get the temporary file name.
             string strTempFileName = Path.GetTempPath() + Path.GetFileNameWithoutExtension(Path.GetTempFileName()) + ".xls";
 
             // 3. Load call event data.

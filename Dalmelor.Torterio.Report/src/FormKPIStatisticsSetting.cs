@@ -76,7 +76,7 @@ namespace Dalmelor.Torterio.Report
 					udtTabControlInfo.TechnologyID = nTechnologyID;
 					udtTabControlInfo.KPITabPage = tabTemp;
 					udtTabControlInfo.KPIUserControl = myUserControlKPISetting;
-					// The full list holds only visible attributes whose analysis type is 1; the
+					// The full list holds only visible attributes whose analysis type is KPIAnalysis; the
 					// selected list is the one loaded from the configuration.
 					udtTabControlInfo.AllKPIList = GetStatisticsKPI(nTechnologyID);
 					udtTabControlInfo.SelectedKPIList = kvp.Value;
@@ -106,7 +106,7 @@ namespace Dalmelor.Torterio.Report
 
             for (int index = 0; index < lstRouteAttribute.Count; ++index)
             {
-                if (lstRouteAttribute[index].m_IsVisible && (1 == lstRouteAttribute[index].m_intAnalysisType))
+                if (lstRouteAttribute[index].m_IsVisible && ((int)Dalmelor.Torterio.Framework.Common.AnalysisType.KPIAnalysis == lstRouteAttribute[index].m_intAnalysisType))
                 {
                     lstKPIName.Add(lstRouteAttribute[index].m_strAttibuteName);
                 }

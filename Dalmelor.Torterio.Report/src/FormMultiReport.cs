@@ -10,7 +10,7 @@ namespace Dalmelor.Torterio.Report
     public partial class FormMultiReport : Form
     {
         private List<string> m_lstDTCSVFileName = new List<string>();//need to get all relative dt csv file
-        private List<string> m_lstRelativePath = new List<string>();//need to get all relative dt csv filerelative path
+        private List<string> m_lstRelativePath = new List<string>();//need to get all relative dt csv file relative path
         private List<string> m_lstEventFileName = new List<string>();//need to get all relative event csv filePath
         public delegate void FillMultiKPIDataHandler(List<string> lstDtCSVFileName, object objMultiKPIWorksheet, int intTechnologyID, DataTable tmpData);
         public event FillMultiKPIDataHandler FillMultiKPIDataEvent;
@@ -141,7 +141,7 @@ namespace Dalmelor.Torterio.Report
                 // KpiReportToExcel: input:lstKpisWorkBook; 向KpiReportToExcel填充数据（NewSheet）
                 FillMultiKPIData(tempMultiReportDataExport.GetMultiKPIWorksheet());
                 prbReport.Value = 60;
-                //name sheet as CAll Event(虽然这个不是call event, but is call statistics)
+                //name sheet as Call Event(虽然这个不是call event, but is call statistics)
                 FillCallEventData(tempMultiReportDataExport.GetCallEventWorksheet());
                 prbReport.Value = 80;
 

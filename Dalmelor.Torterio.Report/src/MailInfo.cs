@@ -52,15 +52,15 @@ namespace Dalmelor.Torterio.Report
                 rootElement = tempXmlDocument.CreateElement("", "EmailInfo", "");
                 tempXmlDocument.AppendChild(rootElement);
                 fileElement = tempXmlDocument.CreateElement("Subject");
-                fileElement.InnerText = Convert.ToString(m_strMailSubject);
+                fileElement.InnerText = m_strMailSubject;
                 rootElement.AppendChild(fileElement);
                 fileElement = tempXmlDocument.CreateElement("Body");
-                fileElement.InnerText = Convert.ToString(m_strBodyFileName);
+                fileElement.InnerText = m_strBodyFileName;
                 rootElement.AppendChild(fileElement);
                 // The element name keeps the spelling Attatchment; LoadXml matches the same name,
                 // so both must change together.
                 fileElement = tempXmlDocument.CreateElement("Attatchment");
-                fileElement.InnerText = Convert.ToString(m_strAttatchment);
+                fileElement.InnerText = m_strAttatchment;
                 rootElement.AppendChild(fileElement);
                 fileElement = tempXmlDocument.CreateElement("RegionID");
                 fileElement.InnerText = Convert.ToString(m_intRegionID);
@@ -93,15 +93,15 @@ namespace Dalmelor.Torterio.Report
                 {
                     if ("Subject" == tempNode.Name)
                     {
-                        m_strMailSubject = Convert.ToString(tempNode.InnerText);
+                        m_strMailSubject = tempNode.InnerText;
                     }
                     else if ("Body" == tempNode.Name)
                     {
-                        m_strBodyFileName = Convert.ToString(tempNode.InnerText);
+                        m_strBodyFileName = tempNode.InnerText;
                     }
                     else if ("Attatchment" == tempNode.Name)
                     {
-                        m_strAttatchment = Convert.ToString(tempNode.InnerText);
+                        m_strAttatchment = tempNode.InnerText;
                     }
                     else if ("RegionID" == tempNode.Name)
                     {
@@ -134,7 +134,7 @@ namespace Dalmelor.Torterio.Report
             foreach (System.Xml.XmlNode tempNode in xmlTempNode.ChildNodes)
             {
                 tempConditionStruct = new ConditionStruct();
-                tempConditionStruct.m_strConditionName = Convert.ToString(tempNode.Attributes["Name"].Value);
+                tempConditionStruct.m_strConditionName = tempNode.Attributes["Name"].Value;
                 tempConditionStruct.m_ISTrue = Convert.ToInt32(tempNode.Attributes["IS"].Value);
                 tempLstConditionStruct.Add(tempConditionStruct);
             }

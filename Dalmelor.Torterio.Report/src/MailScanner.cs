@@ -158,9 +158,7 @@ namespace Dalmelor.Torterio.Report
 
         private StringCollection GetAddressList(List<string> lstSubscribeName)
         {
-            StringCollection strAddress = new StringCollection();
-
-            return strAddress;
+            return new StringCollection();
 
         }
 
@@ -271,9 +269,7 @@ namespace Dalmelor.Torterio.Report
                 rdrFile.Close();
                 // Text read as UTF-8 is re-encoded as GB2312; characters without a GB2312 form are
                 // replaced.
-                byte[] data = Encoding.GetEncoding("gb2312").GetBytes(strText.ToCharArray());
-
-                return data;
+                return Encoding.GetEncoding("gb2312").GetBytes(strText.ToCharArray());
             }
             catch (Exception e)
             {

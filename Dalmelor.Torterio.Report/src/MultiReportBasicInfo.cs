@@ -200,8 +200,7 @@ namespace Dalmelor.Torterio.Report
                             //测试文件名称
                             m_strOrginalFileName = Convert.ToString(dttQueryResult.Rows[0]["OriginalFileName"]);
                             //测试时长
-                            TimeSpan ts1 = (Convert.ToDateTime(dttQueryResult.Rows[0]["EndTestTime"]) - Convert.ToDateTime(dttQueryResult.Rows[0]["BeginTestTime"]));
-                            m_dblTestTime += Convert.ToDouble(ts1.TotalHours);
+                            m_dblTestTime += (Convert.ToDateTime(dttQueryResult.Rows[0]["EndTestTime"]) - Convert.ToDateTime(dttQueryResult.Rows[0]["BeginTestTime"])).TotalHours;
                             //解码文件名称
                             m_strParseFileName = Convert.ToString(dttQueryResult.Rows[0]["ParseFileName"]);
                             m_intTechID = Convert.ToInt32(dttQueryResult.Rows[0]["TestTechnologyID"]);
@@ -292,12 +291,10 @@ namespace Dalmelor.Torterio.Report
         /// <returns></returns>
         private DataTable GetDriveTestFileInfoByFilter(string strSql)
         {
-            DataTable dttDataTable = null;
             using ( IDbCommandService udtDbCommandService = DbCommandServiceFactory.Create())
             {
-                dttDataTable = (DataTable )udtDbCommandService.ExecuteQuerySQL((WrappedString)strSql);
+                return (DataTable )udtDbCommandService.ExecuteQuerySQL((WrappedString)strSql);
             }
-            return dttDataTable;
         }
 
         /// <summary>

@@ -297,11 +297,7 @@ namespace Dalmelor.Torterio.Report
         {
             try
             {
-                double d = Convert.ToDouble(strSrc);
-
-                string sRes = d.ToString("f2") + "%";
-
-                return sRes;
+                return Convert.ToDouble(strSrc).ToString("f2") + "%";
             }
             catch
             {

@@ -409,7 +409,7 @@ namespace Dalmelor.Torterio.Report
             string strProblemsString = "";
             // Called for its side effect on m_dicConst2ProblemNotes. The returned list and the
             // header text are discarded.
-            List<String> lstProblems = GetEnglishProblemsList(lstEmailCondition, ref strProblemsString);
+            GetEnglishProblemsList(lstEmailCondition, ref strProblemsString);
 
             return dicProblemNotes;
         }
@@ -707,13 +707,11 @@ namespace Dalmelor.Torterio.Report
         private string GetLoopString(string strOldString)
         {
             //取得循环结构
-            string strMarkerLoop = "";
             // Takes the text from the first "${Loop}" through the end of the 10-character
             // "${EndLoop}" marker, hence the +10. Only the first loop
             // block is found. If either marker is missing, IndexOf returns -1 and Substring
             // throws.
-            strMarkerLoop = strOldString.Substring(strOldString.IndexOf("${Loop}"), strOldString.IndexOf("${EndLoop}") - strOldString.IndexOf("${Loop}") + 10);
-            return strMarkerLoop;
+            return strOldString.Substring(strOldString.IndexOf("${Loop}"), strOldString.IndexOf("${EndLoop}") - strOldString.IndexOf("${Loop}") + 10);
         }
 
         /// <summary>
@@ -739,8 +737,7 @@ namespace Dalmelor.Torterio.Report
             // from this base.
             string strFileName = Path.GetFileNameWithoutExtension(Path.GetFileNameWithoutExtension(strDTFullFileName));
             string strDirName = Path.GetDirectoryName(strDTFullFileName) + "\\";
-            string strResult = strDirName + strFileName + ReadOnlyData.m_strCallEventFielName;
-            return strResult;
+            return strDirName + strFileName + ReadOnlyData.m_strCallEventFielName;
         }
         private List<int> GetDeviceID(List<string> lstDTFullFileName, List<string> lstRelativePath)
         {

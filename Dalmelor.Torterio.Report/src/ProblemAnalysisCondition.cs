@@ -77,14 +77,12 @@ namespace Dalmelor.Torterio.Report
 
         public void Write()
         {
-            string strFileName = PathReadonly.m_strConfigurePath + @"\ProblemAnalysisCondition.xml";
-            Write(strFileName);
+            Write(PathReadonly.m_strConfigurePath + @"\ProblemAnalysisCondition.xml");
         }
 
         public void Read()
         {
-            string strFileName = PathReadonly.m_strConfigurePath + @"\ProblemAnalysisCondition.xml";
-            Read(strFileName);
+            Read(PathReadonly.m_strConfigurePath + @"\ProblemAnalysisCondition.xml");
         }
 
         /// <summary>

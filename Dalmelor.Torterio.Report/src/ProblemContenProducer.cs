@@ -46,7 +46,7 @@ namespace Dalmelor.Torterio.Report
                     // result would throw first.
                     XmlNodeAdopter xmlProblemItemNode = xmlHelper.GetSingleNode("/Root/ProblemItem");
                     xmlProblemItemNode.DeleteNode();
-                    if (null != (object)xmlProblemItemNode)
+                    if (null != xmlProblemItemNode)
                     {
                         List<ConditionStruct> lstConditionStruct = new List<ConditionStruct>();
                         // Both condition lists are optional. Null lists are skipped, and coverage

@@ -404,7 +404,7 @@ namespace Dalmelor.Torterio.Report
             XmlNode SubscribeRootNode = m_xdtXmlDocument.SelectSingleNode("/SubscribeInfo/Root/Language");
             if (SubscribeRootNode != null)
             {
-                m_udtSubscribeRoot.m_strLanguage = Convert.ToString(SubscribeRootNode.InnerText);
+                m_udtSubscribeRoot.m_strLanguage = SubscribeRootNode.InnerText;
             }
             //2、将SubscriberItem元素赋值到类中
             XmlNodeList SubscriberItemNodeList = m_xdtXmlDocument.SelectNodes("/SubscribeInfo/Root/SubscriberItems/Item");

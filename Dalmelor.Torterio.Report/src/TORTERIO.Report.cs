@@ -735,14 +735,12 @@ namespace Dalmelor.Torterio.Report
         /// <remarks></remarks>
         private int GetCountByThemeCondition(string strCondition)
         {
-            DataRow[] dtrSelectRows = null;
             int count = 0;
             try
             {
                 // The condition is a DataTable.Select filter expression; an invalid expression or
                 // a missing column throws, which is reported on the console and counted as 0.
-                dtrSelectRows = this.m_dttDTDataTable.Select(strCondition);
-                count = dtrSelectRows.Length;
+                count = this.m_dttDTDataTable.Select(strCondition).Length;
 
             }
             catch (Exception exp)
@@ -949,13 +947,12 @@ namespace Dalmelor.Torterio.Report
         }
 
         /// <summary>
-        /// Construct the calll event table.
+        /// Construct the call event table.
         /// </summary>
         /// <returns>Call event table.</returns>
         private DataTable GetCallEventTable()
         {
-            DataTable tmpCallEventTable = new DataTable();
-            tmpCallEventTable = this.CreateDataTable();
+            DataTable tmpCallEventTable = this.CreateDataTable();
             // Values must follow the column order of CreateDataTable exactly, since the row is
             // added by position; the end counts and the long-call flag are not part of the table.
             tmpCallEventTable.Rows.Add(new Object[] { 
@@ -1005,7 +1002,7 @@ namespace Dalmelor.Torterio.Report
         }
 
         /// <summary>
-        /// This function exists for test perpose.
+        /// This function exists for test purposes.
         /// </summary>
         /// <param name="table">Data table</param>
         /// <param name="label"></param>

@@ -28,11 +28,9 @@ namespace Dalmelor.Torterio.Report
         /// </summary>
         public void InitalizeKPI(KPITabControlInfo udtKPITabControlInfo)
         {
-            List<string> lstSelectedKPI = udtKPITabControlInfo.SelectedKPIList;
-            lstbDestKPI.Items.AddRange(lstSelectedKPI.ToArray());
+            lstbDestKPI.Items.AddRange(udtKPITabControlInfo.SelectedKPIList.ToArray());
 
-            List<string> lstUnSelectedKPI = GetUnSelectedKPI(udtKPITabControlInfo.AllKPIList, udtKPITabControlInfo.SelectedKPIList);
-            lstbSourceKPI.Items.AddRange(lstUnSelectedKPI.ToArray()); 
+            lstbSourceKPI.Items.AddRange(GetUnSelectedKPI(udtKPITabControlInfo.AllKPIList, udtKPITabControlInfo.SelectedKPIList).ToArray()); 
         }
 
         public List<string> GetNewSelectedKPI()

@@ -110,16 +110,16 @@ namespace Dalmelor.Torterio.Report
 
 
             m_strVoiceDropRate = udtXmlNodeAdopter.GetAttribute(
-                                    StatisticsResultNodeInfo.REPORT_INFO_EVENT_ALL_DROPOUT_RATE, ""); ;
+                                    StatisticsResultNodeInfo.REPORT_INFO_EVENT_ALL_DROPOUT_RATE, "");
 
             m_strVoiceStartCallCount = udtXmlNodeAdopter.GetAttribute(
-                                    StatisticsResultNodeInfo.REPORT_INFO_EVENT_AllCALL_COUNT, ""); ;
+                                    StatisticsResultNodeInfo.REPORT_INFO_EVENT_AllCALL_COUNT, "");
 
             m_strVoiceCallSuccessCount = udtXmlNodeAdopter.GetAttribute(
                                     StatisticsResultNodeInfo.REPORT_INFO_EVENT_ALLSUCCEED_COUNT, "");
 
             m_strVoiceDropCount = udtXmlNodeAdopter.GetAttribute(
-                                    StatisticsResultNodeInfo.REPORT_INFO_EVENT_ALL_DROPOUT_COUNT, ""); ;
+                                    StatisticsResultNodeInfo.REPORT_INFO_EVENT_ALL_DROPOUT_COUNT, "");
 
             if ("" != m_strVoiceDropCount)
             {
@@ -253,7 +253,7 @@ namespace Dalmelor.Torterio.Report
             List<Condition> tempEmailConditionList = tempSubscribeInfoManager.m_lstCondition;
             for (int i = 0; i < tempEmailConditionList.Count; i++)
             {
-                ConditionStruct tempConditionStruct = new ConditionStruct(); ;
+                ConditionStruct tempConditionStruct = new ConditionStruct();
                 if (tempEmailConditionList[i].m_strName == ConditionConst.CALL_DROP)
                 {
                    
@@ -312,7 +312,7 @@ namespace Dalmelor.Torterio.Report
             if (tempCallEventStruct.m_intCallStartCount != 0)
             {
                 // The rate is rounded to two decimals through a string: 2 of 3 calls gives 66.67.
-                m_dblTempAccessSuccessRate = Convert.ToDouble(Convert.ToDouble(tempCallEventStruct.m_intCall_SetupCount * 100d /
+                m_dblTempAccessSuccessRate = Convert.ToDouble((tempCallEventStruct.m_intCall_SetupCount * 100d /
                     tempCallEventStruct.m_intCallStartCount).ToString("F2"));
                 m_dblAccessRate = m_dblTempAccessSuccessRate;
                 m_strVoiceAccessSuccessRate = Convert.ToString(m_dblTempAccessSuccessRate) + "%";
